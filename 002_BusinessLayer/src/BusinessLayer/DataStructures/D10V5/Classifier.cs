@@ -1,0 +1,8 @@
+namespace BluetoothLE.Core.BusinessLayer.DataStructures.D10.V5
+{
+    public class Classifier
+    {
+        public virtual int ClassifierValue { get; set; }
+        public virtual bool Fb4HNewData { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Plugin.BLE.Abstractions.Contracts;
+using BluetoothLE.Core.DataLayer.Repositories;
+using BluetoothLE.Core.BusinessLayer.Security;
+using Autofac;
+using BluetoothLE.Core.BusinessLayer;
+
+namespace BluetoothLE.Core.BusinessLayer.DataStructures.D10.V6
+{
+    public class AudioLevels : V5.AudioLevels
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Plugin.BLE.Abstractions.Contracts;
+using BluetoothLE.Core.DataLayer.Repositories;
+using BluetoothLE.Core.BusinessLayer.Security;
+using Autofac;
+using BluetoothLE.Core.BusinessLayer;
+using Foundation.Core.BusinessLayer;
+using Foundation.Core.BusinessLayer.DataStructures;
+
+namespace BluetoothLE.Core.BusinessLayer.DataStructures.D10.V6
+{
+    public class AudioLevelsBlock : V5.AudioLevelsBlock
+    {
+        public AudioLevelsBlock(int startIndex, int length) : base(startIndex, length)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Plugin.BLE.Abstractions.Contracts;
+using BluetoothLE.Core.DataLayer.Repositories;
+using BluetoothLE.Core.BusinessLayer.Security;
+using Autofac;
+using BluetoothLE.Core.BusinessLayer;
+
+namespace BluetoothLE.Core.BusinessLayer.DataStructures.D10.V6
+{
+    public class Classifier : V5.Classifier
+    {
+        public override bool Fb4HNewData { get; set; }
+    }
+}

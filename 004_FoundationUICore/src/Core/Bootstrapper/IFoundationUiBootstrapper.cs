@@ -1,0 +1,9 @@
+using Autofac;
+
+namespace FoundationUI.Core.Bootstrapper
+{
+    public interface IFoundationUiBootstrapper
+    {
+        void RegisterFoundationUiClasses(ContainerBuilder containerBuilder);
+    }
+}

@@ -1,0 +1,5 @@
+using Xamarin.Forms;
+
+namespace FoundationUI.Core.Views.MainDrawer {
+    public class MasterContentPage : ContentPage { }
+}

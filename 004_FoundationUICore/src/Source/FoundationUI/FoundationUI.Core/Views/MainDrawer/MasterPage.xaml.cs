@@ -1,0 +1,9 @@
+using Xamarin.Forms.Xaml;
+
+namespace FoundationUI.Core.Views.MainDrawer {
+    public partial class MasterPage : MasterContentPage {
+        public MasterPage() {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace FoundationUI.Core.Widgets
+{
+    public class RoundedEntry : Xamarin.Forms.Entry
+    {
+        public RoundedEntry()
+        {
+        }
+    }
+}

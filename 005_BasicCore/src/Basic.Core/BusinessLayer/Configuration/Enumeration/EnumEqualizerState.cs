@@ -1,0 +1,20 @@
+namespace Basic.Core.BusinessLayer.Configuration
+{
+    public enum EnumEqualizerState
+    {
+        /// <summary>
+        /// The zero value persisted in DBM for this particular state.
+        /// </summary>
+        Unknown = 0,
+        
+        /// <summary>
+        /// The 1 value persisted in DBM for this particular state.
+        /// </summary>
+        Supported = 1,
+        
+        /// <summary>
+        /// The 2 value persisted in DBM for this particular state.
+        /// </summary>
+        NotSupported = 2
+    }
+}

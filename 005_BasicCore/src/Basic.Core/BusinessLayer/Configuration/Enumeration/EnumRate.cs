@@ -1,0 +1,23 @@
+namespace Basic.Core.BusinessLayer.Configuration
+{
+	/// <summary>
+	/// Enumeration for EnumRate
+	/// </summary>
+	public enum EnumRate
+	{
+		/// <summary>
+		/// State of app is not rated yet.
+		/// </summary>
+		NotRated=0,
+
+		/// <summary>
+		/// State of app is rated.
+		/// </summary>
+		Rated=1,
+
+		/// <summary>
+		/// User does not want to rate app.
+		/// </summary>
+		Never=2
+	}
+}

@@ -1,0 +1,60 @@
+namespace Basic.Core.BusinessLayer.Configuration
+{
+	public enum EnumSetup
+	{
+		/// <summary>
+		/// app information
+		/// </summary>
+		AppInfo = 0,                
+
+		/// <summary>
+		/// Legitimation and Verification.
+		/// </summary>
+		LegitimationAndVerification,                
+
+		/// <summary>
+		/// Brand selection
+		/// </summary>
+		BrandSelection,
+        
+		/// <summary>
+		/// Custom molds
+		/// </summary>
+		CustomMolds,  
+        
+		/// <summary>
+		/// Customer
+		/// </summary>
+		Customer,
+        
+		/// <summary>
+		/// Set country
+		/// </summary>
+		CountrySelection,
+        
+		/// <summary>
+		/// Hi Data List
+		/// </summary>
+		HiList,
+
+		/// <summary>
+		/// Single Sign On
+		/// </summary>
+		SingleSignOn,
+
+		/// <summary>
+		/// Cloud Opt In
+		/// </summary>
+		CloudOptIn,
+
+		/// <summary>
+		/// Consultant Login PIN  Setup
+		/// </summary>		
+		ConsultantLoginPinSetup,
+
+		/// <summary>
+		/// Consultant Login
+		/// </summary>
+		ConsultantLogin
+	}
+}

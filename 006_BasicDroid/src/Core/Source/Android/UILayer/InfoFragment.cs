@@ -1,0 +1,35 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Basic.Core.ApplicationLayer;
+using System;
+using Android.Content;
+using Android.Views.Accessibility;
+using Basic.Droid.ApplicationLayer.Managers.Utilities;
+
+namespace Basic.Droid.UILayer
+{
+    /// <summary>
+    /// Enum for InfoListFragment List and Details
+    /// </summary>
+    public enum InfoDetailEnum
+    {
+        MedicalInfo,
+        SupportedHearingAids,
+        UserGuide,
+        FAQs,
+        AppInfo,
+        Imprint,
+        Language,
+        Country,
+        Brand,
+        SupportedDevices,
+        BackupRestoreInfo,
+        BackupRestore,
+        BackupUserInput,
+        RestoreUserInput,
+        BackupList,
+        HiTailoring,
+        Statistics
+    }
+}

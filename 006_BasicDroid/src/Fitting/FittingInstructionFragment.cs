@@ -1,0 +1,27 @@
+using Android.App;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Basic.Droid.ApplicationLayer.Managers.Utilities;
+
+namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
+{
+    /// <summary>
+    /// Enum for instruction types
+    /// </summary>
+    public enum InstructionType
+    {
+        FitCoupling,
+        AssembleHI
+    }
+
+    /// <summary>
+    /// Enum for Fitting types
+    /// </summary>
+    public enum FittingType
+    {
+        BTE,
+        ITC,
+        CIC
+    }
+}

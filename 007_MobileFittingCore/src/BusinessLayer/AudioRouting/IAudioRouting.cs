@@ -1,0 +1,7 @@
+namespace MobileFitting.Core.BusinessLayer.AudioRouting
+{
+    public interface IAudioRouting
+    {
+        void ForceAudioToSpeaker();
+    }
+}

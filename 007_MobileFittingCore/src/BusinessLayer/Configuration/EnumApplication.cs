@@ -1,0 +1,14 @@
+namespace MobileFitting.Core.BusinessLayer.Configuration
+{
+    public enum EnumApplication
+    {
+        RcApps_Arc,
+        RcApps_Erc,
+        RcApps_Rrc,
+        RcApps_Src,
+        MfApps_Basic,
+        TcApps_MyHearing,
+        KioskApp,
+        OpticsApp
+    }
+}

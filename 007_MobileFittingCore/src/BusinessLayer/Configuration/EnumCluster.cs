@@ -1,0 +1,13 @@
+namespace MobileFitting.Core.BusinessLayer.Configuration
+{
+    public enum EnumCluster
+    {
+        None,
+        P1,
+        P2,
+        P3,
+        P4,
+        P5,
+        P6
+    }
+}

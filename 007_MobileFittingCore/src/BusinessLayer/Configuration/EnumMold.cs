@@ -1,0 +1,11 @@
+namespace MobileFitting.Core.BusinessLayer.Configuration
+{
+    public enum EnumMold
+    {
+        None,
+        CustomMold,
+        Tip,
+        ClickSleeve,
+        OpenThinTube
+    }
+}

@@ -1,0 +1,8 @@
+namespace MobileFitting.Core.BusinessLayer.Configuration
+{
+    public enum EnumPlatform
+    {
+        iOS,
+        Android
+    }
+}

@@ -1,0 +1,11 @@
+namespace MobileFitting.Core.BusinessLayer.Configuration
+{
+    public enum EnumProductGroup
+    {
+        P,
+        SP,
+        S,
+        CIC,
+        ITC
+    }
+}

@@ -1,0 +1,23 @@
+namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
+{
+    /// <summary>
+    ///     Enumeration for Hearing Instument Category.
+    /// </summary>
+    public enum HiCategory
+    {
+        /// <summary>
+        ///     Normal Tv, not fun or fast
+        /// </summary>
+        Other,
+
+        /// <summary>
+        ///     Fun TV
+        /// </summary>
+        Fun,
+
+        /// <summary>
+        ///     Fast TV
+        /// </summary>
+        Fast
+    }
+}

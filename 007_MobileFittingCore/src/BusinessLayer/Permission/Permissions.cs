@@ -1,0 +1,12 @@
+namespace MobileFitting.Core.BusinessLayer.Permission
+{
+    public enum EnumPermission
+    {
+        Camera,
+        Contacts,
+        Location,
+        Microphone,
+        Storage,
+        PhoneState
+    }
+}

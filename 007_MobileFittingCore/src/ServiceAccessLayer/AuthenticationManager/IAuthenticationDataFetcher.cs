@@ -1,0 +1,9 @@
+using System;
+
+namespace MobileFitting.Core.ServiceAccessLayer.AuthenticationManager
+{
+    public interface IAuthenticationDataFetcher
+    {
+        string Fetch(Uri uri);
+    }
+}
