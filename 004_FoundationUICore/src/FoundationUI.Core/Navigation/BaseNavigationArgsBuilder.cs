@@ -1,0 +1,10 @@
+namespace FoundationUI.Core.Navigation
+{
+    public class BaseNavigationArgsBuilder
+    {
+        public BaseNavigationArgs BuildBase()
+        {
+            return new BaseNavigationArgs();
+        }
+    }
+}
