@@ -38,6 +38,16 @@ namespace Xamarin.Forms
             get { return _logicalChildren; }
         }
 
+        /// <summary>
+        /// Puts a new child in the place of the one the field holds.
+        /// </summary>
+        protected void SetLogicalChild<T>(ref T field, T value) where T : Element
+        {
+            RemoveLogicalChild(field);
+            field = value;
+            AddLogicalChild(value);
+        }
+
         protected void AddLogicalChild(Element child)
         {
             if (child == null)

@@ -14,9 +14,7 @@ namespace Xamarin.Forms
             get { return _master; }
             set
             {
-                RemoveLogicalChild(_master);
-                _master = value;
-                AddLogicalChild(value);
+                SetLogicalChild(ref _master, value);
                 OnPropertyChanged();
             }
         }
@@ -26,9 +24,7 @@ namespace Xamarin.Forms
             get { return _detail; }
             set
             {
-                RemoveLogicalChild(_detail);
-                _detail = value;
-                AddLogicalChild(value);
+                SetLogicalChild(ref _detail, value);
                 OnPropertyChanged();
             }
         }

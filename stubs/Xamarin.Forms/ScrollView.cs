@@ -10,9 +10,7 @@ namespace Xamarin.Forms
             get { return _content; }
             set
             {
-                RemoveLogicalChild(_content);
-                _content = value;
-                AddLogicalChild(value);
+                SetLogicalChild(ref _content, value);
             }
         }
     }

@@ -10,9 +10,7 @@ namespace Xamarin.Forms
             get { return _view; }
             set
             {
-                RemoveLogicalChild(_view);
-                _view = value;
-                AddLogicalChild(value);
+                SetLogicalChild(ref _view, value);
             }
         }
     }
