@@ -76,7 +76,7 @@ namespace Basic.Core.DataLayer
         /// </summary>
         private void GetDbConnection()
         {
-            var connection = new SQLiteConnection(AppData.DbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.SharedCache, false, AppData.DbPassword);
+            var connection = new SQLiteConnection(new SQLiteConnectionString(AppData.DbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.SharedCache, false, AppData.DbPassword));
 
             // Set the license key
             connection.ExecuteScalar<int>(string.Format("PRAGMA cipher_license = '{0}'", key));
@@ -1061,6 +1061,12 @@ namespace Basic.Core.DataLayer
         public void DeleteShoeboxDataList(IList<string> shoeboxIds)
         {
             DeleteRecordsByNonPrimaryKey<Shoebox>(shoeboxIds);
+        }
+
+        public IList<Shoebox> GetChangedShoeboxDataList()
+        {
+            // Shoebox rows keep no Status: every row counts as changed.
+            return DBManager.DbData.SqLiteConnection.Table<Shoebox>().ToList();
         }
 
         #endregion

@@ -384,7 +384,7 @@ namespace Basic.Core.BusinessLayer.DBUpdater
 
         private bool UpdateConfigurationTable()
         {
-            var itemsToUpdate = new List<Configuration>();
+            var itemsToUpdate = new List<DataStructures.Configuration>();
             var configurations = _configurationRepository.GetConfigurations();
             if (configurations == null || !configurations.Any())
             {

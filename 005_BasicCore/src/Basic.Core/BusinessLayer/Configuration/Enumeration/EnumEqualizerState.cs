@@ -15,6 +15,14 @@ namespace Basic.Core.BusinessLayer.Configuration
         /// <summary>
         /// The 2 value persisted in DBM for this particular state.
         /// </summary>
-        NotSupported = 2
+        NotSupported = 2,
+
+        // Values 006 uses, appended so that stored numbers stay
+        On,
+        Off,
+        None,
+        Yes,
+        No,
+        UserNotActive
     }
 }

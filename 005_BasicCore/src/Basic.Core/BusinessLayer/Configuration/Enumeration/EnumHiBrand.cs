@@ -19,6 +19,26 @@ namespace Basic.Core.BusinessLayer.Configuration
 
 		Zalvovio,
 
-		Vibe
+		Vibe,
+
+		// Values 005 and 006 use, appended so that stored numbers stay
+		Bernafon,
+		Widex,
+		Rexton,
+		Prolink,
+		Belmerex,
+		BelmerexMedical,
+		Mode3OpenDryMaster,
+		VIBE_WW,
+		VIBE_TW,
+		ELROTO,
+		Dorvenia,
+		CallioS,
+		WidexCiHx,
+		Audeo_Pro_IX,
+		Alralin,
+		HI,
+		C,
+		Fitting
 	}
 }

@@ -18,6 +18,13 @@ namespace Basic.Core.BusinessLayer.Configuration
 		/// <summary>
 		/// User does not want to rate app.
 		/// </summary>
-		Never=2
+		Never=2,
+
+		// Values 006 uses, appended so that stored numbers stay
+		Yes,
+		No,
+		RemindLater,
+		NeverRate,
+		AlreadyRated
 	}
 }

@@ -55,6 +55,25 @@ namespace Basic.Core.BusinessLayer.Configuration
 		/// <summary>
 		/// Consultant Login
 		/// </summary>
-		ConsultantLogin
+		ConsultantLogin,
+
+		// States 006 uses, appended so that stored numbers stay
+		None,
+		TermsAndCondition,
+		Termsofuse,
+		Complete_County,
+		Complete_Language,
+		Complete_PatientLogin,
+		Complete_ConsultantLogin,
+		Legitimation,
+		ImportantInformation,
+		Brand,
+		CustomMold,
+		Email,
+		SelectHIDone,
+		LocaleDone,
+		SingleSignOnFinished,
+		FinalisedNoCloud,
+		FinalisedCloud
 	}
 }

@@ -480,19 +480,19 @@ namespace Basic.Core.BusinessLayer.DBManager
                 {
                     {
                         500,
-                        new[] {device.V500Hz.FitRangeMin, device.V500Hz.FitRangeMax}
+                        new float[] {device.V500Hz.FitRangeMin, device.V500Hz.FitRangeMax}
                     },
                     {
                         1000,
-                        new[] {device.V1Khz.FitRangeMin, device.V1Khz.FitRangeMax}
+                        new float[] {device.V1Khz.FitRangeMin, device.V1Khz.FitRangeMax}
                     },
                     {
                         2000,
-                        new[] {device.V2Khz.FitRangeMin, device.V2Khz.FitRangeMax}
+                        new float[] {device.V2Khz.FitRangeMin, device.V2Khz.FitRangeMax}
                     },
                     {
                         4000,
-                        new[] {device.V4Khz.FitRangeMin, device.V4Khz.FitRangeMax}
+                        new float[] {device.V4Khz.FitRangeMin, device.V4Khz.FitRangeMax}
                     }
                 };
                 return result;
@@ -618,19 +618,19 @@ namespace Basic.Core.BusinessLayer.DBManager
                 {
                     {
                         500,
-                        new[] {device.V500Hz.FitRangeMinUi, device.V500Hz.FitRangeMaxUi}
+                        new float[] {device.V500Hz.FitRangeMinUi, device.V500Hz.FitRangeMaxUi}
                     },
                     {
                         1000,
-                        new[] {device.V1Khz.FitRangeMinUi, device.V1Khz.FitRangeMaxUi}
+                        new float[] {device.V1Khz.FitRangeMinUi, device.V1Khz.FitRangeMaxUi}
                     },
                     {
                         2000,
-                        new[] {device.V2Khz.FitRangeMinUi, device.V2Khz.FitRangeMaxUi}
+                        new float[] {device.V2Khz.FitRangeMinUi, device.V2Khz.FitRangeMaxUi}
                     },
                     {
                         4000,
-                        new[] {device.V4Khz.FitRangeMinUi, device.V4Khz.FitRangeMaxUi}
+                        new float[] {device.V4Khz.FitRangeMinUi, device.V4Khz.FitRangeMaxUi}
                     }
                 };
                 return result;
