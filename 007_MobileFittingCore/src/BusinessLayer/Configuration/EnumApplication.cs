@@ -9,6 +9,8 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         MfApps_Basic,
         TcApps_MyHearing,
         KioskApp,
-        OpticsApp
+        OpticsApp,
+        PhoneApp,
+        Basic = MfApps_Basic
     }
 }

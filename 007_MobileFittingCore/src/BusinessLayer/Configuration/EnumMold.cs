@@ -6,6 +6,7 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         CustomMold,
         Tip,
         ClickSleeve,
-        OpenThinTube
+        OpenThinTube,
+        ThickTube = CustomMold
     }
 }

@@ -18,6 +18,11 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         /// <summary>
         ///     Fast TV
         /// </summary>
-        Fast
+        Fast,
+
+        /// <summary>
+        ///     Normal Tv, not fun or fast
+        /// </summary>
+        Cat = Other
     }
 }
