@@ -181,7 +181,7 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
             }
             if (audiogram.Frequency2KHz > 90)
             {
-                normalAudiogram[1] = -(audiogram.Frequency2KHz - 90) / 6d;
+                normalAudiogram[2] = -(audiogram.Frequency2KHz - 90) / 6d;
             }
             if (audiogram.Frequency4KHz > 90)
             {
