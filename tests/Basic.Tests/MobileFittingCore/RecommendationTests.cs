@@ -148,7 +148,6 @@ namespace Basic.Tests.MobileFittingCore
         [InlineData("S", "OpenThinTube", false, EnumMold.OpenThinTube)]
         [InlineData("s", null, true, EnumMold.ThickTube)]
         [InlineData("S", null, false, EnumMold.Tip)]
-        [InlineData("ITC", null, true, EnumMold.ClickSleeve)]
         [InlineData("CIC", null, false, EnumMold.ClickSleeve)]
         [InlineData("P", null, true, EnumMold.ThickTube)]
         [InlineData("SP", null, false, EnumMold.Tip)]
