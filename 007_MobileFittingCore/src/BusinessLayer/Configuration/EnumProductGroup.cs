@@ -6,6 +6,11 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         SP,
         S,
         CIC,
-        ITC
+        ITC,
+
+        // Values 005 uses, appended
+        Custom,
+        Iem,
+        Nos
     }
 }

@@ -18,6 +18,36 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents Bi Monaural recommendation.
         /// </summary>
-        Binaural
+        Binaural,
+
+        // Names 005 and 006 use for the same states (stored numbers stay)
+        NoRecommendation = Pending,
+        NoReco = Pending,
+        NotYetRecommended = Pending,
+        None = Pending,
+        MonauralRecommendationGenerated = Monaural,
+
+        // States 005 and 006 use, appended so that stored numbers stay
+        Success = Binaural + 1,
+        Full,
+        NotComplete,
+        Audiogram,
+        BasicAndMF,
+        Continue,
+        DefaultProgramWithoutCluster,
+        Edited,
+        FitFunAndFast,
+        HNM,
+        NoRecommendationNoise,
+        NoRecommendationPure,
+        Normal,
+        NotAvailable,
+        OnSpeechComfortFeedbackScreen,
+        Recommendation,
+        Recommended,
+        Red,
+        RespFitting,
+        WillNotBenefit,
+        WithCluster
     }
 }

@@ -8,6 +8,10 @@ namespace MobileFitting.Core.BusinessLayer.Shoebox
         OHT,
         Questionaire1,
         Questionaire2,
-        quickTestBracketing
+        quickTestBracketing,
+
+        // Values 005 uses, appended so that stored numbers stay
+        Full,
+        HearingAward
     }
 }

@@ -23,6 +23,11 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         /// <summary>
         ///     Normal Tv, not fun or fast
         /// </summary>
-        Cat = Other
+        Cat = Other,
+
+        // Names 005 uses for the same categories
+        HiEvernessCategory = Other,
+        HearingAidCategory = Fun,
+        FunAndFastCategory = Fast
     }
 }
