@@ -1,0 +1,7 @@
+namespace Foundation.Core.BusinessLayer.Utilities
+{
+    public interface IInternetConnectionManager
+    {
+        bool IsInternetConnected();
+    }
+}
