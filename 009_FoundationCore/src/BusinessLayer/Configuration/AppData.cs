@@ -29,7 +29,7 @@ namespace Foundation.Core.BusinessLayer.Configuration
         public static object ActivityContext { get; set; }
 
         /// <summary>
-        /// Address of the server back-end check (app version check); none is configured by default.
+        /// Address of the server of the back-end check (app version check); none is configured by default.
         /// </summary>
         public static string VersionCheckUri { get; set; }
     }

@@ -6,7 +6,7 @@ namespace Foundation.Core.BusinessLayer.Manager
     public interface IVersionCheckManager
     {
         /// <summary>
-        /// Asks the server (AppData.VersionCheckUri) and saves its answer and message.
+        /// Asks the server at AppData.VersionCheckUri and saves its answer and message.
         /// </summary>
         void CheckVersion();
 

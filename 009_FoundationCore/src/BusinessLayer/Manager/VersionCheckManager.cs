@@ -7,9 +7,9 @@ using Newtonsoft.Json.Linq;
 namespace Foundation.Core.BusinessLayer.Manager
 {
     /// <summary>
-    /// Asks the server whether this app version may be used. The server answers with JSON
-    /// {"Status": "VersionAllowed" | "VersionNotAllowedFreeze" | "VersionNotAllowedHardFail", "MessageTitle", "MessageText"};
-    /// the answer is saved and shown at the next start.
+    /// Asks the server (GET {AppData.VersionCheckUri}/api/version/{app}/{version}) whether this app version may be
+    /// used. It answers {"Status": "Ok" | "Outdated" | "Frozen", "Title", "Message"}; the answer is saved and read at
+    /// the next start.
     /// </summary>
     public class VersionCheckManager : IVersionCheckManager
     {
@@ -17,12 +17,15 @@ namespace Foundation.Core.BusinessLayer.Manager
 
         private readonly IFoundationConfigurationManager _configurationManager;
         private readonly INetworkDataFetcher _networkDataFetcher;
+        private readonly ApplicationUtilsBase _applicationUtils;
         private readonly ILogger _logger;
 
-        public VersionCheckManager(IFoundationConfigurationManager configurationManager, INetworkDataFetcher networkDataFetcher, ILogger logger)
+        public VersionCheckManager(IFoundationConfigurationManager configurationManager, INetworkDataFetcher networkDataFetcher,
+            ApplicationUtilsBase applicationUtils, ILogger logger)
         {
             _configurationManager = configurationManager;
             _networkDataFetcher = networkDataFetcher;
+            _applicationUtils = applicationUtils;
             _logger = logger;
         }
 
@@ -33,7 +36,10 @@ namespace Foundation.Core.BusinessLayer.Manager
                 return;
             }
 
-            var answer = _networkDataFetcher.Retrieve(new Uri(AppData.VersionCheckUri));
+            var uri = new Uri(AppData.VersionCheckUri.TrimEnd('/') + "/api/version/"
+                + Uri.EscapeDataString(_configurationManager.AppName.ToString()) + "/"
+                + Uri.EscapeDataString(_applicationUtils.GetAppMajorMinorPatchVersion()));
+            var answer = _networkDataFetcher.Retrieve(uri);
             if (answer == null)
             {
                 _logger.File(LogTag, "No answer from the server; the saved status is kept");
@@ -41,9 +47,20 @@ namespace Foundation.Core.BusinessLayer.Manager
             }
 
             var json = JObject.Parse(answer);
-            _configurationManager.VersionCheckStatus = (EnumVersionCheckStatus)Enum.Parse(typeof(EnumVersionCheckStatus), (string)json["Status"]);
-            _configurationManager.MessageTitle = (string)json["MessageTitle"];
-            _configurationManager.MessageText = (string)json["MessageText"];
+            switch ((string)json["Status"])
+            {
+                case "Frozen":
+                    _configurationManager.VersionCheckStatus = EnumVersionCheckStatus.VersionNotAllowedFreeze;
+                    break;
+                case "Outdated":
+                    _configurationManager.VersionCheckStatus = EnumVersionCheckStatus.VersionNotAllowedHardFail;
+                    break;
+                default:
+                    _configurationManager.VersionCheckStatus = EnumVersionCheckStatus.VersionAllowed;
+                    break;
+            }
+            _configurationManager.MessageTitle = (string)json["Title"];
+            _configurationManager.MessageText = (string)json["Message"];
         }
 
         public EnumVersionCheckStatus GetSavedVersionStatus()
