@@ -29,6 +29,11 @@ namespace Foundation.Core.BusinessLayer.Configuration
         public static object ActivityContext { get; set; }
 
         /// <summary>
+        /// The context MobileFitting's bootstrapper is given.
+        /// </summary>
+        public static object Context { get; set; }
+
+        /// <summary>
         /// Address of the server of the back-end check (app version check); none is configured by default.
         /// </summary>
         public static string VersionCheckUri { get; set; }
