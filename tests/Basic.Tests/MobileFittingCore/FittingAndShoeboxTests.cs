@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autofac;
 using MobileFitting.Core.BusinessLayer.AudiogramValidation;
+using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures.Shoebox;
 using MobileFitting.Core.BusinessLayer.Fitting;

@@ -1,6 +1,7 @@
 using System;
 using Autofac;
 using MobileFitting.Core.BusinessLayer.AuthenticationManager;
+using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.PinSetup;
 using MobileFitting.Core.ServiceAccessLayer.AuthenticationManager;

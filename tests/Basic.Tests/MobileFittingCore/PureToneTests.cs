@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Autofac;
+using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.PureToneEstimation;
 using MobileFitting.Core.BusinessLayer.Utilities;

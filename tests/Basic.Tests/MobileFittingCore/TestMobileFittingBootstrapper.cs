@@ -1,5 +1,6 @@
 using Autofac;
 using MobileFitting.Core.BusinessLayer.Bootstrapper;
+using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 
 namespace Basic.Tests.MobileFittingCore

@@ -7,7 +7,7 @@ using Basic.Core.DataAccessLayer;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using EnumEarSide = MobileFitting.Core.BusinessLayer.Configuration.EnumEarSide;
+using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 using EnumLanguage = Foundation.Core.BusinessLayer.Configuration.EnumLanguage;
 
 namespace Basic.Core.BusinessLayer.DBUpdater

@@ -30,7 +30,7 @@ using Enum = System.Enum;
 using Math = System.Math;
 using Point = Android.Graphics.Point;
 using Color = Android.Graphics.Color;
-using EnumEarSide = MobileFitting.Core.BusinessLayer.Configuration.EnumEarSide;
+using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 using EnumFourBandEqualizer = MobileFitting.Core.BusinessLayer.Fitting.EnumFourBandEqualizer;
 using Foundation.Droid.UILayer.Fragments;
 using Recommendation = Basic.Core.BusinessLayer.DataStructures.Recommendation;
@@ -61,7 +61,7 @@ namespace Basic.Droid.UILayer
         private string _customerId;
         private int _defaultVolume = 4;
         private IFittingCommunication _dataPass;
-        private MobileFitting.Core.BusinessLayer.Configuration.EnumEarSide _earSide;
+        private Foundation.Core.BusinessLayer.Configuration.EnumEarSide _earSide;
         private int _exSettingsThumbnailValue1KHz;
         private int _exSettingsThumbnailValue2KHz;
         private int _exSettingsThumbnailValue4KHz;

@@ -113,7 +113,7 @@ namespace Basic.Droid.UILayer
 
         private void PopulateDeviceList()
         {
-            var devices = _supportedDevices.DevicesList(MobileFitting.Core.BusinessLayer.Configuration.EnumPlatform.Android, _applicationUtils.IsPhone(), MobileFitting.Core.BusinessLayer.Configuration.EnumBrand.Neutral);
+            var devices = _supportedDevices.DevicesList(Foundation.Core.BusinessLayer.Configuration.EnumPlatform.Android, _applicationUtils.IsPhone(), Foundation.Core.BusinessLayer.Configuration.EnumBrand.Neutral);
             _listViewDevices.Adapter = new SupportedDeviceListAdapter(Activity, devices, _selectedDevice);
             _listViewDevices.ItemClick += (sender, e) =>
             {

@@ -21,7 +21,7 @@ using MobileFitting.Core.BusinessLayer.PureToneEstimation;
 using MobileFitting.Droid.ApplicationLayer.Bootstrapper;
 using MobileFitting.Droid.ApplicationLayer.PureToneEstimation;
 using AppBrand = Foundation.Core.BusinessLayer.Configuration.AppData;
-using EnumApp = MobileFitting.Core.BusinessLayer.Configuration.EnumApplication;
+using EnumApp = Foundation.Core.BusinessLayer.Configuration.EnumApplication;
 using EnumBrand = Foundation.Core.BusinessLayer.Configuration.EnumBrand;
 using Application = Android.App.Application;
 using File = System.IO.File;

@@ -29,7 +29,7 @@ using Basic.Core.BusinessLayer.Models.Fitting.QSCalibration;
 using Basic.Core.BusinessLayer.DataStructures.Calibration;
 using Basic.Core.BusinessLayer.DBManager;
 using Tuple = System.Tuple;
-using EnumEarSide = MobileFitting.Core.BusinessLayer.Configuration.EnumEarSide;
+using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 using Managers = Basic.Droid.ApplicationLayer.Managers;
 using Android.Graphics;
 using Android.Text.Style;

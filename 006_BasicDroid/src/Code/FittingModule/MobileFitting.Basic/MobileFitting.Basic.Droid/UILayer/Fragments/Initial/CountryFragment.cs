@@ -495,7 +495,7 @@ namespace Basic.Droid.UILayer
             position = _countryList.IndexOf(_selectedCountry);
             if (position == -1)
             {
-                _selectedCountry = _supportedCountires.DefaultCountry(MobileFitting.Core.BusinessLayer.Configuration.EnumApplication.Basic);
+                _selectedCountry = _supportedCountires.DefaultCountry(Foundation.Core.BusinessLayer.Configuration.EnumApplication.Basic);
                 position = _countryList.IndexOf(_selectedCountry);
             }
 
