@@ -111,8 +111,8 @@ namespace Basic.Core.DataLayer
 
         public int ReKeyDatabase(string currentPassword, string newPassword)
         {
-            DBManager.DbData.SqLiteConnection.Execute(string.Format("PRAGMA key = '{0}';", EscapeSqlLiteral(currentPassword)));
-            return DBManager.DbData.SqLiteConnection.Execute(string.Format("PRAGMA rekey = '{0}';", EscapeSqlLiteral(newPassword)));
+            DBManager.DbData.SqLiteConnection.ExecuteScalar<int>(string.Format("PRAGMA key = '{0}';", EscapeSqlLiteral(currentPassword)));
+            return DBManager.DbData.SqLiteConnection.ExecuteScalar<int>(string.Format("PRAGMA rekey = '{0}';", EscapeSqlLiteral(newPassword)));
         }
      
 

@@ -1,7 +1,8 @@
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.DataLayer;
-using Basic.Core.ServiceAccessLayer;
 using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
+using Cluster = Basic.Core.BusinessLayer.DataStructures.Cluster;
+using FunAndFastCluster = Basic.Core.BusinessLayer.DataStructures.FunAndFastCluster;
 
 namespace Basic.Core.DataAccessLayer
 {

@@ -1,5 +1,4 @@
 using Basic.Core.BusinessLayer.DataStructures;
-using Basic.Core.BusinessLayer.Logger;
 using System.Collections.Generic;
 using MobileFitting.Core.BusinessLayer.Configuration;
 

@@ -1,5 +1,7 @@
 using Basic.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
+using Cluster = Basic.Core.BusinessLayer.DataStructures.Cluster;
+using FunAndFastCluster = Basic.Core.BusinessLayer.DataStructures.FunAndFastCluster;
 
 namespace Basic.Core.DataAccessLayer
 {

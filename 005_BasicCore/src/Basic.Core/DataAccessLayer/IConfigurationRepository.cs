@@ -1,8 +1,5 @@
 using Basic.Core.BusinessLayer.DataStructures;
-using Foundation.Core.PlatformInterfaces;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using MobileFitting.Core.BusinessLayer.Logger;
-using FoundationUI.Core.BusinessLayer.Configuration;
 using System.Collections.Generic;
 using Configuration = Basic.Core.BusinessLayer.DataStructures.Configuration;
 

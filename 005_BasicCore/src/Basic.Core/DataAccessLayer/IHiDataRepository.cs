@@ -1,8 +1,5 @@
-using Basic.Core.BusinessLayer.Logger;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using System.Collections.Generic;
-using Foundation.Core.BusinessLayer.Common;
-using FoundationUI.Core.BusinessLayer.Configuration;
 using Basic.Core.BusinessLayer.DataStructures;
 
 namespace Basic.Core.DataAccessLayer

@@ -1,5 +1,4 @@
 using Basic.Core.BusinessLayer.DataStructures;
-using Basic.Core.BusinessLayer.Logger;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Basic.Core.BusinessLayer.Logger;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using System.Collections.Generic;
 using Basic.Core.BusinessLayer.DataStructures;

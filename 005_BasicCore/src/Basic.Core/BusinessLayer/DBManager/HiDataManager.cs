@@ -1,13 +1,9 @@
 using MobileFitting.Core.BusinessLayer.Configuration;
 using System.Collections.Generic;
-using Basic.Core.BusinessLayer.Common;
 using Basic.Core.DataAccessLayer;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
-using Basic.Core.BusinessLayer.Logger;
-using Foundation.Core.BusinessLayer.Common;
 using Autofac;
-using FoundationUI.Core.BusinessLayer.Configuration;
 using HiData = Basic.Core.BusinessLayer.DataStructures.HiData;
 
 namespace Basic.Core.BusinessLayer.DBManager

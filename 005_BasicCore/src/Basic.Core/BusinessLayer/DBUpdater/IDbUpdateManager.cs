@@ -1,5 +1,4 @@
 using MobileFitting.Core.BusinessLayer.DataStructures;
-using MobileFitting.Core.BusinessLayer.Logger;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.DataAccessLayer;
 using MobileFitting.Core.BusinessLayer.Configuration;

@@ -1,4 +1,3 @@
-using MobileFitting.PlatformInterface;
 using Foundation.Core.BusinessLayer.Configuration;
 
 namespace Basic.Core.DataAccessLayer.DbAdmin
