@@ -18,6 +18,16 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         /// <summary>
         ///     Fast TV
         /// </summary>
-        Fast
+        Fast,
+
+        /// <summary>
+        ///     Normal Tv, not fun or fast
+        /// </summary>
+        Cat = Other,
+
+        // Names 005 uses for the same categories
+        HiEvernessCategory = Other,
+        HearingAidCategory = Fun,
+        FunAndFastCategory = Fast
     }
 }
