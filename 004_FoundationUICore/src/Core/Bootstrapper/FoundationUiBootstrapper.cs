@@ -15,7 +15,7 @@ namespace FoundationUI.Core.Bootstrapper
         {
             RegisterViewModels(containerBuilder);
             containerBuilder.RegisterType<LocatorService>().As<ILocator>().SingleInstance();
-            containerBuilder.RegisterType<DebugViewItemService>().As<IDebugViewItemService>();
+            containerBuilder.RegisterType<DebugViewItemService>().As<IDebugViewItemService>().SingleInstance();
             containerBuilder.RegisterType<FormsCommandFactoryService>().As<ICommandFactoryService>().SingleInstance();
             containerBuilder.RegisterType<FormsPageCache>().As<IFormsPageCache>().SingleInstance();
             containerBuilder.RegisterType<NavigationMappingsService>().As<INavigationMappingsService>().SingleInstance();
