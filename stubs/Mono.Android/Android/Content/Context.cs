@@ -1,0 +1,131 @@
+// Stands in for Android (Mono.Android): Android.Content.Context and ContextWrapper. Android is a host that is not rebuilt.
+using System;
+using Android.App;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Views;
+
+namespace Android.Content
+{
+    public enum FileCreationMode
+    {
+        Private = 0,
+        WorldReadable = 1,
+        WorldWriteable = 2,
+        Append = 32768,
+        MultiProcess = 4
+    }
+
+    /// <summary>What app code reaches the platform through: resources, assets, services, files, activities.</summary>
+    public abstract class Context : Java.Lang.Object
+    {
+        public const string AudioService = "audio";
+        public const string LayoutInflaterService = "layout_inflater";
+        public const string ConnectivityService = "connectivity";
+        public const string InputMethodService = "input_method";
+        public const string TelephonyService = "phone";
+        public const string WindowService = "window";
+        public const string KeyguardService = "keyguard";
+        public const string AccountService = "account";
+
+        public virtual Resources Resources => AndroidHost.Resources;
+
+        public virtual AssetManager Assets => AndroidHost.Assets;
+
+        public virtual PackageManager PackageManager => new PackageManager();
+
+        public virtual string PackageName => AndroidHost.PackageName;
+
+        public virtual Context ApplicationContext => AndroidHost.Application;
+
+        public virtual ContentResolver ContentResolver => new ContentResolver();
+
+        public virtual Java.IO.File FilesDir => new Java.IO.File(AndroidHost.FilesFolder);
+
+        public virtual Java.IO.File CacheDir => Folder("cache");
+
+        public virtual Java.IO.File GetExternalFilesDir(string type)
+        {
+            var folder = new Java.IO.File(System.IO.Path.Combine(AndroidHost.ExternalStorageFolder, "Android", "data", PackageName, "files", type ?? string.Empty));
+            folder.Mkdirs();
+            return folder;
+        }
+
+        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Folder("app_" + name);
+
+        public Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Folder("databases"), name);
+
+        /// <summary>The system services the app asks for; the same AudioManager for the whole app (it keeps the volumes).</summary>
+        public virtual Java.Lang.Object GetSystemService(string name)
+        {
+            switch (name)
+            {
+                case AudioService:
+                    return AndroidHost.AudioManager;
+                case LayoutInflaterService:
+                    return new LayoutInflater(this);
+                case ConnectivityService:
+                    return new Android.Net.ConnectivityManager();
+                case InputMethodService:
+                    return new Android.Views.InputMethods.InputMethodManager();
+                default:
+                    return null;
+            }
+        }
+
+        public virtual string GetString(int resId) => Resources.GetString(resId);
+
+        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
+
+        public Java.Lang.ICharSequence GetText(int resId) => new Java.Lang.String(Resources.GetString(resId));
+
+        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
+
+        public virtual Permission CheckSelfPermission(string permission) => Permission.Granted;
+
+        public virtual void StartActivity(Intent intent)
+        {
+            StartActivityFrom(this, intent, -1, null);
+        }
+
+        public void StartActivity(Type activityType)
+        {
+            StartActivity(new Intent(this, activityType));
+        }
+
+        internal static void StartActivityFrom(Context caller, Intent intent, int requestCode, object resultTarget)
+        {
+            if (intent.ComponentType == null)
+            {
+                AndroidHost.HandToOtherApp(intent);
+                return;
+            }
+            AndroidHost.StartActivity(caller, intent, requestCode, resultTarget);
+        }
+
+        private Java.IO.File Folder(string name)
+        {
+            var folder = new Java.IO.File(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(AndroidHost.FilesFolder), name));
+            folder.Mkdirs();
+            return folder;
+        }
+    }
+
+    public class ContextWrapper : Context
+    {
+        public ContextWrapper()
+        {
+        }
+
+        public ContextWrapper(Context baseContext)
+        {
+            BaseContext = baseContext;
+        }
+
+        public Context BaseContext { get; }
+    }
+
+    public class ContentResolver : Java.Lang.Object
+    {
+    }
+}
