@@ -85,7 +85,6 @@ namespace Android.Support.V4.App
             }
         }
 
-        [Obsolete]
         public virtual void OnAttach(Android.App.Activity activity)
         {
         }

@@ -269,7 +269,7 @@ namespace Android.Support.V4.App
             var target = HostState;
             if (fragment.State < Fragment.StateCreated && target >= Fragment.StateCreated)
             {
-                fragment.OnAttach(_activity);
+                fragment.OnAttach((Android.Content.Context)_activity);
                 fragment.OnCreate(null);
                 fragment.State = Fragment.StateCreated;
             }
