@@ -141,7 +141,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 						};
 				}
 			}
-			else if (AppData.ApplicationName == EnumApplication.hicentral)
+			else if (AppData.ApplicationName == EnumApplication.hicentral || AppData.ApplicationName == EnumApplication.Basic) // Basic offers the same languages (its Language_* strings)
 			{
 				_supportedLanguages = new Dictionary<string, EnumLanguage>
 					{
