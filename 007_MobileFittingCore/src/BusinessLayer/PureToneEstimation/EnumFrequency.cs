@@ -5,6 +5,10 @@ namespace MobileFitting.Core.BusinessLayer.PureToneEstimation
         Freq500Hz = 500,
         Freq1KHz = 1000,
         Freq2KHz = 2000,
-        Freq4KHz = 4000
+        Freq4KHz = 4000,
+
+        // The names 008's PureTonePlayer uses
+        Frequency2000 = Freq2KHz,
+        Frequency4000 = Freq4KHz
     }
 }

@@ -15,6 +15,7 @@ using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Droid.BusinessLayer.Extensions;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.PureToneEstimation;
+using MobileFitting.Droid.Views.Audiogram;
 
 namespace Basic.Droid.UILayer
 {

@@ -14,6 +14,7 @@ using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Core.BusinessLayer.DBManager;
 using Foundation.Core.BusinessLayer;
 using MobileFitting.Core.BusinessLayer.Configuration;
+using MobileFitting.Droid.Views.Audiogram;
 using Convert = System.Convert;
 
 namespace Basic.Droid.UILayer

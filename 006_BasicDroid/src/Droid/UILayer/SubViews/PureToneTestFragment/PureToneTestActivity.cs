@@ -26,6 +26,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
+using PureTonePlayer = Basic.Droid.ApplicationLayer.PureTone.PureTonePlayer;
 
 namespace Basic.Droid.UILayer
 {

@@ -27,6 +27,8 @@ using Application = Android.App.Application;
 using File = System.IO.File;
 using Environment = System.Environment;
 using Path = System.IO.Path;
+using PureTonePlayer = Basic.Droid.ApplicationLayer.PureTone.PureTonePlayer;
+using AndroidDeviceInfo = Basic.Droid.ApplicationLayer.Utilities.AndroidDeviceInfo;
 
 namespace Basic.Droid.ApplicationLayer.Bootstrapper
 {

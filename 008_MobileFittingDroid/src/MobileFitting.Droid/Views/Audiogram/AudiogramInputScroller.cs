@@ -5,7 +5,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-namespace Basic.Droid.UILayer
+namespace MobileFitting.Droid.Views.Audiogram
 {
     public class AudiogramInputScroller : HorizontalScrollView
     {
