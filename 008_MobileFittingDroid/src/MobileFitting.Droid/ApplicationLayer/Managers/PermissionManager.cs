@@ -52,7 +52,7 @@ namespace MobileFitting.Droid.ApplicationLayer.Managers
         {
             bool permissionGranted = false;
 
-            foreach (dynamic grantResult in grantResults)
+            foreach (int grantResult in grantResults)
             {
                 if (0 == grantResult)
                 {
