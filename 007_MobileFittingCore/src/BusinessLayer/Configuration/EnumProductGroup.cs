@@ -11,6 +11,7 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         // Values 005 uses, appended
         Custom,
         Iem,
-        Nos
+        Nos,
+        CrosTalk
     }
 }

@@ -16,6 +16,15 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents no recommendation status.
         /// </summary>
-        NoRecommendation
+        NoRecommendation,
+
+        // Names Basic.Core (005) and its app use for the same states
+        Ok = Success,
+        Error = Failure,
+
+        /// <summary>
+        ///     Represents a result the user is to be warned about (e.g. no suitable HI).
+        /// </summary>
+        Warning
     }
 }

@@ -6,6 +6,13 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         WarningStrongProfile,
         WarningProfileHigherThanRecomm,
         WarningHihigherThanRecomm,
-        WarningBetterWithMold
+        WarningBetterWithMold,
+
+        // Names Basic.Core (005) uses for the same alerts
+        NONE = None,
+        WARNING_STRONG_SOUND_PROFILE = WarningStrongProfile,
+        WARNING_SOUND_PROFILE_THAN_RECOMMENED = WarningProfileHigherThanRecomm,
+        WARNING_STRONG_SOUND_PROFILE_HI_THAN_RECOMMENDED = WarningHihigherThanRecomm,
+        WARNING_BETTER_WITH_MOLD = WarningBetterWithMold
     }
 }

@@ -1,12 +1,9 @@
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.DataAccessLayer;
-using MobileFitting.Core.BusinessLayer.Common;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
-using MobileFitting.Core.BusinessLayer.Logger;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
-using Foundation.Core.BusinessLayer.Common;
 using System.Collections.Generic;
 using Audiogram = Basic.Core.BusinessLayer.DataStructures.Audiogram;
 using Recommendation = Basic.Core.BusinessLayer.DataStructures.Recommendation;

@@ -1,8 +1,6 @@
 using Autofac;
-using Basic.Core.UtilityCommon.DependencyInjection;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
-using MobileFitting.Core.UtilityCommon.Logger;
 using System.Collections.Generic;
 
 namespace Basic.Core.BusinessLayer.RecommendationEngine

@@ -1,9 +1,7 @@
 using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.DataAccessLayer;
-using Basic.Core.UtilityCommon.DependencyInjection;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using MobileFitting.Core.UtilityCommon.Logger;
 using System;
 using System.Linq;
 

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Acoustic.Core.Dependency;
 using Basic.Core.BusinessLayer;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.DataAccessLayer;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
-using MobileFitting.Core.BusinessLayer.DataStructures.Vc;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using Audiogram = Basic.Core.BusinessLayer.DataStructures.Audiogram;
 using FittingAudiogram = MobileFitting.Core.BusinessLayer.DataStructures.Audiogram.Audiogram;

@@ -207,7 +207,7 @@ namespace Basic.Core.ServiceAccessLayer
                             recommendation.CustomerId = customer.CustomerId;
 
                             recommendation.Cluster = _enumerationMapping.ClusterConverter(
-                                (EnumCluster) settingsPayload.clusterFit.cluster);
+                                (CFitCluster) settingsPayload.clusterFit.cluster);
                             recommendation.BestVc = settingsPayload.clusterFit.bestVC;
 
 
@@ -262,7 +262,7 @@ namespace Basic.Core.ServiceAccessLayer
                             recommendation.CustomerId = customer.CustomerId;
 
                             recommendation.Cluster = _enumerationMapping.ClusterConverter(
-                                (EnumCluster) settingsPayload.clusterFit.cluster);
+                                (CFitCluster) settingsPayload.clusterFit.cluster);
                             recommendation.BestVc = settingsPayload.clusterFit.bestVC;
                             recommendation.HiName = _hiDataManager.GetHiName(hibrand,
                                 settingsPayload.hiSpecification.hiTypeUri);

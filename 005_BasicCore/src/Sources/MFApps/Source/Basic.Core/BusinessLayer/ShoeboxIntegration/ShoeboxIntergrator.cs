@@ -8,6 +8,7 @@ using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures.Shoebox;
 using MobileFitting.Core.BusinessLayer.Shoebox;
 using MobileFitting.Core.ServiceAccessLayer.CloudDataExchange;
+using Shoebox = Basic.Core.BusinessLayer.DataStructures.Shoebox;
 
 #endregion "Namespaces"
 
