@@ -1,16 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Autofac;
+using Basic.Core.BusinessLayer;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DBUpdater;
+using Basic.Core.BusinessLayer.PuretoneGainCalculator;
 using Basic.Core.BusinessLayer.RecommendationEngine;
+using Basic.Core.BusinessLayer.ShoeboxIntegration;
 using Basic.Core.DataAccessLayer;
 using Basic.Core.DataAccessLayer.DbAdmin;
 using Basic.Core.DataLayer;
+using Basic.Core.ServiceAccessLayer;
 using Basic.Tests.MobileFittingCore;
 using Foundation.Core.BusinessLayer.Bootstrapper;
 using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.BusinessLayer.Manager;
 using Foundation.Core.DataAccessLayer;
+using MobileFitting.Core.BusinessLayer.DataStructures.HiData;
 
 namespace Basic.Tests.BasicCore
 {
@@ -80,7 +87,8 @@ namespace Basic.Tests.BasicCore
 
         /// <summary>
         /// The lines of Basic.Core's BootstrapperBase.RegisterAppClasses for the classes in the build
-        /// (BootstrapperBase is not in the build yet).
+        /// (BootstrapperBase is not in the build yet),
+        /// and a language manager in place of the platform's.
         /// </summary>
         private static void RegisterAppClasses(ContainerBuilder containerBuilder)
         {
@@ -101,6 +109,11 @@ namespace Basic.Tests.BasicCore
             // DataLayer
             containerBuilder.RegisterType<GuidCreator>().SingleInstance();
 
+            // IntegrationLayer
+            containerBuilder.RegisterType<ShoeboxIntergrator>().SingleInstance();
+            containerBuilder.RegisterType<Basic.Core.BusinessLayer.ShoeboxIntegration.ShoeboxValidator>().SingleInstance();
+            containerBuilder.RegisterType<MergeShoeboxData>().SingleInstance();
+
             // DataBaseManager
             containerBuilder.RegisterType<Basic.Core.BusinessLayer.DBManager.ConfigurationManager>().As<IConfigurationManager>().SingleInstance();
             containerBuilder.RegisterType<CustomerDataManager>().As<ICustomerDataManager>().SingleInstance();
@@ -119,15 +132,75 @@ namespace Basic.Tests.BasicCore
             containerBuilder.RegisterType<HiDataDeserializer>().SingleInstance();
 
             // BusinessLayer
+            containerBuilder.RegisterType<GainCalculator>().SingleInstance();
+            containerBuilder.RegisterType<SupportedDevices>().SingleInstance();
+            containerBuilder.RegisterType<Basic.Core.BusinessLayer.PuretoneGainCalculator.TransmissionCurveRepository>().SingleInstance();
+
+            containerBuilder.RegisterType<RecommendationEngine>().As<IRecommendationEngine>()
+                .SingleInstance();
+            containerBuilder.RegisterType<RecommendationGet>().SingleInstance();
+            containerBuilder.RegisterType<RecommendationSet>().SingleInstance();
+            containerBuilder.RegisterType<RecommendationToDb>().SingleInstance();
             containerBuilder.RegisterType<RecommendationUtility>().SingleInstance();
+            containerBuilder.RegisterType<UserSelectionValidator>().SingleInstance();
+            containerBuilder.RegisterType<MobileFitting.Core.BusinessLayer.RecommendationEngine.Validator>().SingleInstance();
+
+            // Add AcousticalParameters
+            containerBuilder.RegisterType<Basic.Core.BusinessLayer.Coupling.AcousticalParameters>().SingleInstance();
+
+            // ServiceAccessLayer
+            containerBuilder.RegisterType<AudiogramMapping>().SingleInstance();
+            containerBuilder.RegisterType<CustomerMapping>().SingleInstance();
+            containerBuilder.RegisterType<RecommendationMapping>().SingleInstance();
+            containerBuilder.RegisterType<Utility>().SingleInstance();
+            containerBuilder.RegisterType<DocumentVersion>().SingleInstance();
+            containerBuilder.RegisterType<EnumerationMapping>().SingleInstance();
 
             // Utilities
             containerBuilder.RegisterType<Basic.Core.BusinessLayer.Utilities.CoreUtils>().SingleInstance();
+            containerBuilder.RegisterType<Basic.Core.BusinessLayer.Utilities.PairingController>().SingleInstance();
             containerBuilder.RegisterType<ClusterFactory>().As<IClusterFactory>().SingleInstance();
+            containerBuilder.RegisterType<RecommendationFacade>().As<IRecommendationFacade>();
+            containerBuilder.RegisterType<Statistics>().SingleInstance();
+
+            // The platform's language manager (Foundation.Droid's is not in the build): AppCenterTracker asks it for the language code.
+            containerBuilder.RegisterType<LanguageCodes>().As<ILocalizationManager>().SingleInstance();
+        }
+
+        /// <summary>
+        /// Loads the app's HI catalogue (006 Assets/HiData, copied to the test output) as 006's DbUpdateManager.UpdateHiData does.
+        /// </summary>
+        public void LoadHiCatalogue()
+        {
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets", "HiData")))
+            {
+                var xml = File.ReadAllText(file);
+                var hiData = Resolve<HiDataDeserializer>().Deserialize(ref xml);
+                Resolve<IHiDataManager>().SaveHiData(hiData);
+                Resolve<IClusterFactory>().GetClusterFactoryInstance((HiCategory)hiData.Category).SaveClusterData(hiData);
+            }
         }
 
         private sealed class FoundationBootstrapper : FoundationBootstrapperBase
         {
+        }
+
+        private sealed class LanguageCodes : ILocalizationManager
+        {
+            public Dictionary<string, EnumLanguage> SupportedLanguages { get; } = new Dictionary<string, EnumLanguage>();
+
+            public void InitLanguage(EnumLanguage initLanguage = EnumLanguage.en)
+            {
+            }
+
+            public void UpdateLanguage(EnumLanguage enumLanguage, object context = null)
+            {
+            }
+
+            public string GetLanguageCode(EnumLanguage enumLanguage)
+            {
+                return enumLanguage.ToString();
+            }
         }
     }
 }
