@@ -62,6 +62,7 @@ namespace Basic.Core.BusinessLayer.ShoeboxIntegration
             {
                 shoeboxIntegratedData.Audiograms[0].CustomerId = audiogramLeft.CustomerId;
                 shoeboxIntegratedData.Audiograms[0].Guid = audiogramLeft.Guid;
+                shoeboxIntegratedData.Audiograms[0].Id = audiogramLeft.Id;
             }
             else
             {
@@ -72,6 +73,7 @@ namespace Basic.Core.BusinessLayer.ShoeboxIntegration
             {
                 shoeboxIntegratedData.Audiograms[1].CustomerId = audiogramRight.CustomerId;
                 shoeboxIntegratedData.Audiograms[1].Guid = audiogramRight.Guid;
+                shoeboxIntegratedData.Audiograms[1].Id = audiogramRight.Id;
             }
             else
             {
