@@ -5,6 +5,8 @@ using BluetoothLE.Core.BusinessLayer.DataStructures;
 using BluetoothLE.Core.DataAccessLayer;
 using Foundation.Core.BusinessLayer.Configuration;
 using SQLite;
+using Autofac;
+using Foundation.Core.DataAccessLayer;
 
 namespace BluetoothLE.Core.DataLayer
 {
@@ -34,7 +36,8 @@ namespace BluetoothLE.Core.DataLayer
 
         private void GetDbConnection()
         {
-            var connection = new SQLiteConnection(AppData.DbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.SharedCache, false, AppData.DbPassword);
+            // The encrypted app database (AppData.DbPath, AppData.DbPassword) is opened once, by Foundation.Core.
+            var connection = AutofacContainer.IoCContainer.Resolve<FoundationDatabase>().Connection;
             connection.ExecuteScalar<int>($"PRAGMA cipher_license = '{key}'");
             connection.ExecuteScalar<int>("PRAGMA cipher_migrate;");
 

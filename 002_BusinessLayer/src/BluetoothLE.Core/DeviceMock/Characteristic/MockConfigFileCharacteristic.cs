@@ -1,5 +1,4 @@
 using System;
-using BluetoothLE.Core.Protocols;
 using Foundation.Core.BusinessLayer.Logger;
 using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;

@@ -16,6 +16,7 @@ using Foundation.Core.BusinessLayer.DBManager;
 using Foundation.Core.BusinessLayer.Logger;
 using Foundation.Core.BusinessLayer.Manager;
 using Foundation.Core.BusinessLayer.Utilities;
+using ITimer = Foundation.Core.BusinessLayer.Utilities.ITimer;
 using Foundation.Core;
 using Plugin.BLE.Abstractions.Contracts;
 using Foundation.Core.BusinessLayer.AnswerParser;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Acoustic.Core.BusinessLayer.ApplicationMode;
 using Autofac;
 using BluetoothLE.Core.BusinessLayer.BondedDevices;
 using BluetoothLE.Core.BusinessLayer.Communication;

@@ -1,5 +1,4 @@
 using Foundation.Core.BusinessLayer.DataStructures;
-using Foundation.Core.BusinessLayer.Supporters.BinaryDataManagement.V2;
 
 namespace BluetoothLE.Core.BusinessLayer.DataStructures.D10.V5
 {

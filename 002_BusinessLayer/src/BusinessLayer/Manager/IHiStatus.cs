@@ -1,0 +1,25 @@
+using Foundation.Core.BusinessLayer.Commands;
+using Foundation.Core.BusinessLayer.DataStructures;
+
+namespace BluetoothLE.Core.BusinessLayer.Manager
+{
+    /// <summary>
+    /// The current state of the paired hearing instruments as the app shows it.
+    /// </summary>
+    public interface IHiStatus
+    {
+        Program CurrentProgram { get; }
+
+        int CurrentIzoomValue { get; }
+
+        int CurrentSoundBalanceValue { get; }
+
+        bool IsMicMuted { get; }
+
+        bool IsReceiverMuted { get; }
+
+        EnumAudioStreamingSource AudioStreamingSource { get; }
+
+        int CrosVcValue { get; }
+    }
+}
