@@ -1,0 +1,35 @@
+using Autofac;
+using Foundation.Core.BusinessLayer.Bootstrapper;
+using Foundation.Core.BusinessLayer.Configuration;
+
+namespace BleDemo
+{
+    /// <summary>
+    /// Starts Foundation.Core and BluetoothLE.Core as an app would: configuration, registrations, one container,
+    /// the encrypted database.
+    /// </summary>
+    public static class DemoHost
+    {
+        public static IContainer Start(string dbPath, string logFilePath)
+        {
+            var foundationBootstrapper = new HostFoundationBootstrapper();
+            foundationBootstrapper.InitializeFoundationLayer(new FoundationBootstrapperConfiguration
+            {
+                ApplicationBrand = EnumBrand.Brivivia,
+                ApplicationPlatform = EnumPlatform.Android,
+                ApplicationName = EnumApplication.Swiss_Remote,
+                DbPath = dbPath,
+                DbPassword = "ble-demo",
+                LogFilePath = logFilePath
+            });
+            var bluetoothLeBootstrapper = new MockBluetoothLeBootstrapper();
+            foundationBootstrapper.RegisterFoundationClasses(AutofacContainer.ContainerBuilder);
+            bluetoothLeBootstrapper.RegisterBluetoothLeClasses(AutofacContainer.ContainerBuilder);
+            AutofacContainer.IoCContainer = AutofacContainer.ContainerBuilder.Build();
+            foundationBootstrapper.InitializeLogger();
+            foundationBootstrapper.InitializeFoundationDatabase();
+            bluetoothLeBootstrapper.InitializeBluetoothLeDatabase();
+            return AutofacContainer.IoCContainer;
+        }
+    }
+}
