@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Autofac;
+using BleDemo;
+using BluetoothLE.Core.BusinessLayer.AnswerParser;
+using BluetoothLE.Core.BusinessLayer.Communication;
+using BluetoothLE.Core.BusinessLayer.Configuration;
+using BluetoothLE.Core.BusinessLayer.DataStructures;
+using BluetoothLE.Core.BusinessLayer.DBManager;
+using BluetoothLE.Core.BusinessLayer.PairingManager;
+using BluetoothLE.Core.DeviceMock.Manager;
+using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.BusinessLayer.DBManager;
+using Xunit;
+
+namespace Basic.Tests.BluetoothLE
+{
+    /// <summary>
+    /// BluetoothLE.Core's jobs through the registrations of its bootstrapper, against the project's device mock.
+    /// </summary>
+    [Collection("Global")]
+    public class BleJobTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "BleJobTests", Guid.NewGuid().ToString("N"));
+        private IContainer _container;
+
+        private EnumBlePairingStatus StartAndPair(string firmwareVersion)
+        {
+            Directory.CreateDirectory(_folder);
+            HiInformation.FirmwareVersion = "5.0";
+            _container = DemoHost.Start(Path.Combine(_folder, "ble.db"), Path.Combine(_folder, "ble.log"));
+            _container.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Torronix;
+            var mockDataManager = _container.Resolve<IMockDataManager>();
+            mockDataManager.LoadMockData();
+            mockDataManager.MockData.FirmwareVersion = firmwareVersion;
+            mockDataManager.MockData.ActiveProgramInfo.CurrentProgram = 3;
+            mockDataManager.MockData.ActiveProgramInfo.CurrentVCPosition = 11;
+            mockDataManager.MockData.ActiveProgramInfo.IntelliZoom = 6;
+            mockDataManager.MockData.BatteryLeft = 41;
+            return _container.Resolve<IBlePairingManager>().Pair().Result;
+        }
+
+        public void Dispose()
+        {
+            _container?.Dispose();
+            HiInformation.FirmwareVersion = "5.0";
+        }
+
+        [Theory]
+        [InlineData("5.0")]
+        [InlineData("6.2")]
+        public void PairingBothMockHisReadsFirmwareConfigFileAndActiveProgramInfo(string firmwareVersion)
+        {
+            Assert.Equal(EnumBlePairingStatus.PairingSuccess, StartAndPair(firmwareVersion));
+
+            var pairedHis = _container.Resolve<PairedHis>();
+            Assert.Equal("ZENON_LEFT", pairedHis.LeftHi.Name);
+            Assert.Equal("ZENON_RIGHT", pairedHis.RightHi.Name);
+            Assert.Equal(firmwareVersion, _container.Resolve<IDeviceInformationManager>().FirmwareRevision);
+            var configuration = _container.Resolve<IFoundationConfigurationManager>();
+            Assert.Equal(EnumEarSide.Both, configuration.PairedHiSide);
+            Assert.NotEqual(configuration.AcousticAddressLeft, configuration.AcousticAddressRight);
+            Assert.Equal(4, _container.Resolve<IProgramManager>().GetPrograms().Count);
+            Assert.Equal(0x5A3C1E, _container.Resolve<IConfigFileManager>().GetConfigFile().CrcRight);
+
+            var activeProgramInfo = _container.Resolve<IActiveProgramInfoManager>().ReadActiveProgramInfo().Result;
+            Assert.Equal(3, activeProgramInfo[EnumEarSide.Right].UserControl.CurrentProgram);
+            Assert.Equal(11, activeProgramInfo[EnumEarSide.Right].UserControl.CurrentVcPosition);
+            Assert.Equal(6, activeProgramInfo[EnumEarSide.Left].UserControl.IntelliZoom);
+        }
+
+        [Fact]
+        public void BatteryLevelIsReadPerSideAndRoundedUpToTens()
+        {
+            StartAndPair("6.2");
+
+            Dictionary<EnumEarSide, int> battery = _container.Resolve<IBatteryStatusManager>().ReadBatteryStatus().Result;
+
+            Assert.Equal(50, battery[EnumEarSide.Left]);
+            Assert.Equal(100, battery[EnumEarSide.Right]);
+        }
+
+        [Fact]
+        public void StreamingVolumeIsSetAndReadBack()
+        {
+            StartAndPair("6.2");
+            var obleVolume = _container.Resolve<IObleVolumeManager>();
+
+            obleVolume.SendObleVolumeCommand(12);
+
+            int volume = -1;
+            for (int i = 0; i < 50 && volume != 12; i++)
+            {
+                Thread.Sleep(20);
+                volume = obleVolume.ReadObleVolume().Result;
+            }
+            Assert.Equal(12, volume);
+        }
+
+        [Fact]
+        public void Fb4HSummaryIsStoredInTheEncryptedDatabase()
+        {
+            StartAndPair("6.2");
+            var fb4HDataManager = _container.Resolve<IFb4HDataManager>();
+
+            fb4HDataManager.SaveFb4HSummary(new Fb4HSummary { Date = "03012024", AveragedB = 55, MaximumdB = 80 });
+            Fb4HSummary summary = fb4HDataManager.GetFb4HSummary("03012024");
+            summary.AveragedB = 60;
+            fb4HDataManager.SaveFb4HSummary(summary);
+
+            IList<Fb4HSummary> summaries = fb4HDataManager.GetAllFb4HSummary();
+            Assert.Single(summaries);
+            Assert.Equal(60, fb4HDataManager.GetFb4HSummary("03012024").AveragedB);
+        }
+
+        [Fact]
+        public void UnpairDisconnectsBothHis()
+        {
+            StartAndPair("6.2");
+
+            _container.Resolve<IBlePairingManager>().Unpair().Wait();
+
+            var pairedHis = _container.Resolve<PairedHis>();
+            Assert.Null(pairedHis.LeftHi);
+            Assert.Null(pairedHis.RightHi);
+        }
+    }
+}
