@@ -76,7 +76,7 @@ namespace Basic.Core.DataLayer
         /// </summary>
         private void GetDbConnection()
         {
-            var connection = new SQLiteConnection(AppData.DbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.SharedCache, false, AppData.DbPassword);
+            var connection = new SQLiteConnection(new SQLiteConnectionString(AppData.DbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.SharedCache, false, AppData.DbPassword));
 
             // Set the license key
             connection.ExecuteScalar<int>(string.Format("PRAGMA cipher_license = '{0}'", key));
@@ -111,8 +111,8 @@ namespace Basic.Core.DataLayer
 
         public int ReKeyDatabase(string currentPassword, string newPassword)
         {
-            DBManager.DbData.SqLiteConnection.Execute(string.Format("PRAGMA key = '{0}';", EscapeSqlLiteral(currentPassword)));
-            return DBManager.DbData.SqLiteConnection.Execute(string.Format("PRAGMA rekey = '{0}';", EscapeSqlLiteral(newPassword)));
+            DBManager.DbData.SqLiteConnection.ExecuteScalar<int>(string.Format("PRAGMA key = '{0}';", EscapeSqlLiteral(currentPassword)));
+            return DBManager.DbData.SqLiteConnection.ExecuteScalar<int>(string.Format("PRAGMA rekey = '{0}';", EscapeSqlLiteral(newPassword)));
         }
      
 
@@ -1061,6 +1061,12 @@ namespace Basic.Core.DataLayer
         public void DeleteShoeboxDataList(IList<string> shoeboxIds)
         {
             DeleteRecordsByNonPrimaryKey<Shoebox>(shoeboxIds);
+        }
+
+        public IList<Shoebox> GetChangedShoeboxDataList()
+        {
+            // Shoebox rows keep no Status: every row counts as changed.
+            return DBManager.DbData.SqLiteConnection.Table<Shoebox>().ToList();
         }
 
         #endregion
