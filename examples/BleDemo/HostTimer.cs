@@ -5,9 +5,9 @@ using ITimer = Foundation.Core.BusinessLayer.Utilities.ITimer;
 namespace BleDemo
 {
     /// <summary>
-    /// The host's one-shot timer (on Android Foundation.Droid's Timer).
+    /// The host's one-shot timer (on Android Foundation.Droid's Timer); stopped when the container is disposed.
     /// </summary>
-    public class HostTimer : ITimer
+    public class HostTimer : ITimer, IDisposable
     {
         private Timer _timer;
         private Action _callback;
@@ -35,6 +35,11 @@ namespace BleDemo
         public bool IsTimerRunning()
         {
             return _isRunning;
+        }
+
+        public void Dispose()
+        {
+            StopTimer();
         }
     }
 }

@@ -44,6 +44,9 @@ namespace Basic.Tests.BluetoothLE
 
         public void Dispose()
         {
+            // After pairing the bonding service asks for bonded devices (1 s later), which starts the 2 s active
+            // program info timer; let the request go out, then stop the timer with the container.
+            Thread.Sleep(1200);
             _container?.Dispose();
             HiInformation.FirmwareVersion = "5.0";
         }
