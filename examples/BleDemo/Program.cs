@@ -3,8 +3,13 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BluetoothLE.Core.BusinessLayer.Communication;
+using BluetoothLE.Core.BusinessLayer.DataStructures;
+using BluetoothLE.Core.BusinessLayer.DBManager;
+using BluetoothLE.Core.BusinessLayer.DeviceAccess;
+using BluetoothLE.Core.BusinessLayer.Fb4H;
 using BluetoothLE.Core.BusinessLayer.PairingManager;
 using BluetoothLE.Core.DeviceMock.Manager;
+using Foundation.Core.BusinessLayer.Commands;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 
@@ -58,6 +63,19 @@ namespace BleDemo
             obleVolume.SendObleVolumeCommand(12);
             System.Threading.Thread.Sleep(500);
             Console.WriteLine("Streaming volume after setting 12: " + obleVolume.ReadObleVolume().Result);
+
+            var activeProgramInfoManager = container.Resolve<IActiveProgramInfoManager>();
+            container.Resolve<IBleDeviceAccess>().SendProgramCommand(1, SoundIndicator.SoundIndicatorOff);
+            System.Threading.Thread.Sleep(500);
+            var programs = activeProgramInfoManager.ReadActiveProgramInfo().Result;
+            Console.WriteLine("Program after changing to 1: left " + programs[EnumEarSide.Left].UserControl.CurrentProgram
+                              + ", right " + programs[EnumEarSide.Right].UserControl.CurrentProgram);
+
+            container.Resolve<IFb4HManager>().StartFb4HOperations().Wait();
+            Fb4HSummary summary = container.Resolve<IFb4HDataManager>().GetFb4HSummary(DateTime.Now.ToString("MMddyyyy"));
+            Console.WriteLine("Fb4H summary of " + summary.Date + ": usage " + summary.UsageTimeCounter + " min, average "
+                              + summary.AveragedB + " dB, maximum " + summary.MaximumdB + " dB, low/moderate/high "
+                              + summary.Low + "/" + summary.Moderate + "/" + summary.High + " %");
 
             container.Resolve<IBlePairingManager>().Unpair().Wait();
             Console.WriteLine("Unpaired: left " + (pairedHis.LeftHi == null) + ", right " + (pairedHis.RightHi == null));

@@ -9,8 +9,11 @@ using BluetoothLE.Core.BusinessLayer.Communication;
 using BluetoothLE.Core.BusinessLayer.Configuration;
 using BluetoothLE.Core.BusinessLayer.DataStructures;
 using BluetoothLE.Core.BusinessLayer.DBManager;
+using BluetoothLE.Core.BusinessLayer.DeviceAccess;
+using BluetoothLE.Core.BusinessLayer.Fb4H;
 using BluetoothLE.Core.BusinessLayer.PairingManager;
 using BluetoothLE.Core.DeviceMock.Manager;
+using Foundation.Core.BusinessLayer.Commands;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 using Xunit;
@@ -100,6 +103,41 @@ namespace Basic.Tests.BluetoothLE
                 volume = obleVolume.ReadObleVolume().Result;
             }
             Assert.Equal(12, volume);
+        }
+
+        [Theory]
+        [InlineData("5.0")]
+        [InlineData("6.2")]
+        public void ProgramChangeReachesBothHisAndIsReadBackThroughActiveProgramInfo(string firmwareVersion)
+        {
+            StartAndPair(firmwareVersion);
+            var activeProgramInfoManager = _container.Resolve<IActiveProgramInfoManager>();
+            int Program(EnumEarSide side) => activeProgramInfoManager.ReadActiveProgramInfo().Result[side].UserControl.CurrentProgram;
+
+            _container.Resolve<IBleDeviceAccess>().SendProgramCommand(1, SoundIndicator.SoundIndicatorOff);
+
+            for (int i = 0; i < 50 && (Program(EnumEarSide.Left) != 1 || Program(EnumEarSide.Right) != 1); i++)
+            {
+                Thread.Sleep(20);
+            }
+            Assert.Equal(1, Program(EnumEarSide.Left));
+            Assert.Equal(1, Program(EnumEarSide.Right));
+        }
+
+        [Fact]
+        public void Fb4HDataIsFetchedFromTheMockStoredAndSummarised()
+        {
+            StartAndPair("6.2");
+            var fb4H = _container.Resolve<IMockDataManager>().MockData.Fb4H;
+
+            _container.Resolve<IFb4HManager>().StartFb4HOperations().Wait();
+
+            var fb4HDataManager = _container.Resolve<IFb4HDataManager>();
+            string today = DateTime.Now.ToString("MMddyyyy");
+            Fb4HSummary summary = fb4HDataManager.GetFb4HSummary(today);
+            Assert.Equal(fb4H.LevelMean, summary.AveragedB);
+            Assert.Equal(fb4H.LevelMax, summary.MaximumdB);
+            Assert.Equal((int)fb4H.OperationTime, fb4HDataManager.GetFb4HCalculationDetails(today).LastKnownOpTimer);
         }
 
         [Fact]

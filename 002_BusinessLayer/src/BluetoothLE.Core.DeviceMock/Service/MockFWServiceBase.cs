@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using BluetoothLE.Core.DeviceMock.Characteristic;
 using BluetoothLE.Core.DeviceMock.Data;
@@ -13,6 +14,8 @@ namespace BluetoothLE.Core.DeviceMock.Service
         protected StringBuilder ConfigFileData;
 
         protected MockCharacteristicBase AdvancedControlCommandCharacteristic;
+
+        private const byte Fb4HRequestCommandId = 0x09;
 
         protected MockFWServiceBase(Guid id, string name, IDevice device, ILogger logger, IMockData mockData) : base(id,
             name, device, logger, mockData)
@@ -33,9 +36,14 @@ namespace BluetoothLE.Core.DeviceMock.Service
                 "CRCCharacteristic", new byte[] {configFileData[2], configFileData[1], configFileData[0]}, this,
                 Logger));
 
-            Characteristics.Add(new MockCharacteristicBase(Guid.Parse("C8F73C59-21B2-45B8-87F8-BD49A13EFF49"),
-                "Fb4HCharacteristic", new byte[1], this,
-                Logger));
+            Characteristics.Add(new MockConfigFileCharacteristic(Guid.Parse("C8F73C59-21B2-45B8-87F8-BD49A13EFF49"),
+                "Fb4HCharacteristic", MockData.Fb4H.ToByteArray(), this,
+                AdvancedControlCommandCharacteristic, Logger, Fb4HRequestCommandId));
+
+            var basicControlCommandCharacteristic = new MockCharacteristicBase(
+                Guid.Parse("8B8276E8-0F0C-40BB-B422-3770FA72A864"), "BasicControlCommandCharacteristic", null, this, Logger);
+            Characteristics.Add(basicControlCommandCharacteristic);
+            Characteristics.OfType<MockActiveProgramInfoBase>().Single().ListenTo(basicControlCommandCharacteristic);
         }
     }
 

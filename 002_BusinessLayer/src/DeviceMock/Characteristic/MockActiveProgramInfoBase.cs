@@ -8,7 +8,7 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
 {
     /// <summary>
     /// Mock active program info characteristic: it listens to the control commands written to the command
-    /// characteristic (classifier in byte 0, command id in the low four bits of byte 1), lets the firmware's mock
+    /// characteristics (classifier in byte 0, command id in the low four bits of byte 1), lets the firmware's mock
     /// patch its value, and notifies the new value when it changed.
     /// </summary>
     internal abstract class MockActiveProgramInfoBase : MockCharacteristicBase
@@ -18,6 +18,15 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
 
         protected MockActiveProgramInfoBase(Guid id, string name, byte[] value, IService service, ICharacteristic characteristic, ILogger logger)
             : base(id, name, value, service, logger)
+        {
+            ListenTo(characteristic);
+        }
+
+        /// <summary>
+        /// Takes the control commands written to one more command characteristic (the basic control command
+        /// characteristic carries the program change).
+        /// </summary>
+        public void ListenTo(ICharacteristic characteristic)
         {
             characteristic.ValueUpdated += CommandReceived;
         }

@@ -6,8 +6,9 @@ using Plugin.BLE.Abstractions.Contracts;
 namespace BluetoothLE.Core.DeviceMock.Characteristic
 {
     /// <summary>
-    /// Mock active program info of firmware 5: command id 1 sets the master volume (low four bits of byte 0) and
-    /// the zoom level (high four bits of byte 2); other commands leave the value as it is.
+    /// Mock active program info of firmware 5: command id 1 sets the master volume (low four bits of byte 0), the
+    /// zoom level (high four bits of byte 2) and the program (bits 4-6 of byte 0); other commands leave the value
+    /// as it is.
     /// </summary>
     internal class MockActiveProgramInfoFW5 : MockActiveProgramInfoBase
     {
@@ -26,6 +27,9 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
                     break;
                 case EnumCommandClassifier.ZoomLevel:
                     InternalValue[2] = (byte)((InternalValue[2] & 0x0F) | (senderValue[4] << 4));
+                    break;
+                case EnumCommandClassifier.ProgramChange:
+                    InternalValue[0] = (byte)((InternalValue[0] & 0x8F) | ((senderValue[4] & 0x07) << 4));
                     break;
                 default:
                     changed = false;

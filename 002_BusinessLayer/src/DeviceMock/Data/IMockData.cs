@@ -9,6 +9,8 @@ namespace BluetoothLE.Core.DeviceMock.Data
 
         IMockConfigurationFileData ConfigurationFile { get; set; }
 
+        MockFb4HData Fb4H { get; set; }
+
         string HardwareVersion { get; set; }
 
         string FirmwareVersion { get; set; }

@@ -72,6 +72,12 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
                      InternalValue[4] = (byte)((InternalValue[4] & clearFlag) | (senderValue[4] << 5));
                  }
                  break;
+             case EnumCommandClassifier.ProgramChange:
+                 {//Current program
+                     const byte clearFlag = 0x8F;
+                     InternalValue[0] = (byte)((InternalValue[0] & clearFlag) | ((senderValue[4] & 0x07) << 4));
+                 }
+                 break;
 
              default:
                  changed = false;

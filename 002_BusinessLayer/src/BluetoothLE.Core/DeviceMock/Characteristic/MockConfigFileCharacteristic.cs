@@ -22,6 +22,11 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
         /// </summary>
         private readonly int _maxNumberOfFrames;
 
+        /// <summary>
+        /// The command id of the file request the mock answers (8: config-file, 9: Fb4H data)
+        /// </summary>
+        private readonly byte _requestCommandId;
+
         #endregion
 
         private const int MaxFrameLength = 19;
@@ -37,9 +42,11 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
         /// <param name="service">The mock characteristic's service reference</param>
         /// <param name="characteristic">The command characteristic to which the mock is attached</param>
         /// <param name="logger" >The package's log wrapper</param>
-        public MockConfigFileCharacteristic(Guid id, string name, byte[] value, IService service, ICharacteristic characteristic, ILogger logger)
+        /// <param name="requestCommandId">The command id of the file request the mock answers</param>
+        public MockConfigFileCharacteristic(Guid id, string name, byte[] value, IService service, ICharacteristic characteristic, ILogger logger, byte requestCommandId = 0x08)
             : base(id, name, value, service, logger)
         {
+            _requestCommandId = requestCommandId;
             _characteristic = characteristic;
             _characteristic.ValueUpdated += SendConfigFileFrame;
             //Divided by the MaxFrameLength one frame has to be added to number of frames by default
@@ -56,7 +63,7 @@ namespace BluetoothLE.Core.DeviceMock.Characteristic
         private void SendConfigFileFrame(object sender, CharacteristicUpdatedEventArgs e)
         {
             var val = e.Characteristic.Value;
-            if (val[1] != 0x08 && val[0] != 0x27)
+            if (val[1] != _requestCommandId || val[0] != 0x27)
                 return;
             var frameNumber = val[4];
 

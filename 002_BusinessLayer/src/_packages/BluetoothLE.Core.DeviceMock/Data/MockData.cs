@@ -9,6 +9,7 @@ namespace BluetoothLE.Core.DeviceMock.Data
         public bool IsMockEnabled { get; set; }
         public IMockActiveProgramInfoData ActiveProgramInfo { get; set; }
         public IMockConfigurationFileData ConfigurationFile { get; set; }
+        public MockFb4HData Fb4H { get; set; }
 
         #endregion
 
@@ -18,6 +19,7 @@ namespace BluetoothLE.Core.DeviceMock.Data
         {
             ActiveProgramInfo = new MockActiveProgramInfoData();
             ConfigurationFile = new MockConfigurationFileData();
+            Fb4H = new MockFb4HData();
         }
 
         #endregion
