@@ -162,6 +162,8 @@ namespace Android.App
                 _audioManager = null;
                 _manifestRead = false;
                 Application = (Application)Activator.CreateInstance(applicationType, true);
+                // Xamarin.Android gives SpecialFolder.Personal/MyDocuments as the app's files folder; .NET reads it here
+                System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", FilesFolder);
                 ResourceIdManager.Reset();
                 ResourceIdManager.UpdateIdValues();
                 Application.OnCreate();

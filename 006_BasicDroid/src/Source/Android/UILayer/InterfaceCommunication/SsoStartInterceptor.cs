@@ -223,7 +223,15 @@ namespace Basic.Droid.UILayer
         /// <summary>
         /// consultant login
         /// </summary>
-        ConsultantLogin
+        ConsultantLogin,
+
+        // The names SplashActivity routes by, for the steps of this wizard they stand for
+        GlobalTC = AppInfo,
+        LanguagePreference = Country,
+        PatientLogin = ConsultantLogin,
+        NewCustomerDevice = Customer,
+        MyData = CloudOptIn,
+        BTCheck = Customer
     }
 
     #endregion Enums
