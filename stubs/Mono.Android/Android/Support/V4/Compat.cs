@@ -1,4 +1,4 @@
-// Stands in for Android (Xamarin.Android.Support): FragmentActivity, ContextCompat, ActivityCompat.
+// Stands in for Android (Xamarin.Android.Support): FragmentActivity, ContextCompat, ActivityCompat, AppCompatActivity, Toolbar.
 // Android is a host that is not rebuilt.
 using System;
 using Android.Content;
@@ -72,5 +72,47 @@ namespace Android.Support.V7.App
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
+
+        /// <summary>The action bar: the toolbar given to SetSupportActionBar, else none.</summary>
+        public ActionBar SupportActionBar { get; private set; }
+
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar)
+        {
+            SupportActionBar = toolbar == null ? null : new ActionBar(toolbar);
+        }
+    }
+
+    /// <summary>The activity's action bar, shown by its toolbar: the title is the toolbar's.</summary>
+    public class ActionBar : Java.Lang.Object
+    {
+        private readonly Android.Support.V7.Widget.Toolbar _toolbar;
+
+        internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar)
+        {
+            _toolbar = toolbar;
+        }
+
+        public string Title
+        {
+            get => _toolbar.Title;
+            set => _toolbar.Title = value;
+        }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    /// <summary>A toolbar: a layout holding the views the app puts in it, with a title.</summary>
+    public class Toolbar : Android.Views.ViewGroup
+    {
+        public Toolbar(Context context) : base(context)
+        {
+        }
+
+        public Toolbar(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public string Title { get; set; }
     }
 }
