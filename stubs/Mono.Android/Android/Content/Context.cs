@@ -68,6 +68,10 @@ namespace Android.Content
                     return new Android.Net.ConnectivityManager();
                 case InputMethodService:
                     return new Android.Views.InputMethods.InputMethodManager();
+                case TelephonyService:
+                    return new Android.Telephony.TelephonyManager();
+                case KeyguardService:
+                    return new Android.App.KeyguardManager();
                 default:
                     return null;
             }
