@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.OS;
 using Android.Views;
-using Android.Webkit;
 using Android.Widget;
 using Basic.Droid.ApplicationLayer.Managers;
 using Android.Graphics;

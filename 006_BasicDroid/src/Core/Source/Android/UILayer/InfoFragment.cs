@@ -1,11 +1,8 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Basic.Core.ApplicationLayer;
 using System;
 using Android.Content;
-using Android.Views.Accessibility;
-using Basic.Droid.ApplicationLayer.Managers.Utilities;
 
 namespace Basic.Droid.UILayer
 {
