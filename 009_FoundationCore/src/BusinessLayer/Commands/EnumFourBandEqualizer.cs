@@ -1,7 +1,7 @@
 namespace Foundation.Core.BusinessLayer.Commands
 {
     /// <summary>
-    /// The bands of the four-band equalizer command (500 Hz, 1 kHz, 2 kHz, 4 kHz).
+    /// The four bands of the equalizer (the callers name them in three ways).
     /// </summary>
     public enum EnumFourBandEqualizer
     {
@@ -9,8 +9,6 @@ namespace Foundation.Core.BusinessLayer.Commands
         Band2,
         Band3,
         Band4,
-
-        // The same bands under the names other callers use
         BandOne = Band1,
         BandTwo = Band2,
         BandThree = Band3,

@@ -15,18 +15,13 @@ namespace Acoustic.Core.BusinessLayer.DeviceAccess
         #region Fields
 
         /// <summary>
-        /// Pairing addresses take four bits; 0 is the address a hearing aid in pairing mode listens to.
-        /// </summary>
-        private const int MaxPairingAddress = 15;
-
-        /// <summary>
         /// Cluster value of a reset that leaves the cluster as it is.
         /// </summary>
         private const int KeepCluster = 0xFF;
 
         private readonly IAcousticAdapter _acousticAdapter;
+        private readonly IAcousticPairingManager _acousticPairingManager;
         private readonly AcousticCommandEncoder _commandEncoder;
-        private readonly Random _random = new Random();
         private byte _rightPairingAddress;
         private byte _leftPairingAddress;
 
@@ -34,9 +29,10 @@ namespace Acoustic.Core.BusinessLayer.DeviceAccess
 
         #region Constructors
 
-        public AcousticDeviceAccess(IAcousticAdapter acousticAdapter, AcousticCommandEncoder commandEncoder)
+        public AcousticDeviceAccess(IAcousticAdapter acousticAdapter, IAcousticPairingManager acousticPairingManager, AcousticCommandEncoder commandEncoder)
         {
             _acousticAdapter = acousticAdapter;
+            _acousticPairingManager = acousticPairingManager;
             _commandEncoder = commandEncoder;
         }
 
@@ -53,11 +49,12 @@ namespace Acoustic.Core.BusinessLayer.DeviceAccess
         public Tuple<byte, CommandProcessingStatus> SendPairingRequest(EnumEarSide earSide)
         {
             // The two hearing aids must not share an address, or a command to one ear reaches both.
+            // A hearing aid in pairing mode listens to address 0, so the request goes there.
             var otherEarAddress = earSide == EnumEarSide.Left ? _rightPairingAddress : _leftPairingAddress;
             byte pairingAddress;
             do
             {
-                pairingAddress = (byte)_random.Next(1, MaxPairingAddress + 1);
+                pairingAddress = _acousticPairingManager.GetPairingAddress();
             }
             while (pairingAddress == otherEarAddress);
 
