@@ -79,5 +79,7 @@ namespace Basic.Core.BusinessLayer.DataStructures
         public double GoogleDriveAccessTokenLifeSpan { get; set; }
 
         public DateTime GoogleDriveDeviceAuthenticationTime { get; set; }
+
+        public string ScreenSize { get; set; }
     }
 }

@@ -8,7 +8,6 @@ using Android.Util;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Screens.InitialStartup;
 using Basic.Droid.UILayer.Screens.Home.Info;
-using Basic.Droid.UILayer.Screens.InitialStartup.BrandSelection;
 using Basic.Droid.UILayer.Views;
 using Basic.Core.BusinessLayer.Configuration;
 using Basic.Core.BusinessLayer.DBManager;

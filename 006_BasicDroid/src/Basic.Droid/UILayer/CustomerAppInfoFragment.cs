@@ -1,7 +1,6 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Basic.Core.BusinessLayer.Constants;
 using Basic.Droid.ApplicationLayer.Managers;
 
 

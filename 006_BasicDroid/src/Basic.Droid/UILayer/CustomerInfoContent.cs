@@ -21,7 +21,6 @@ using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.Logger;
 using Java.Util;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using MobileFitting.Droid.BusinessLayer;
 using System.Globalization;
 
 namespace Basic.Droid.UILayer

@@ -11,7 +11,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Autofac;
 using Basic.Core.BusinessLayer.Configuration;
-using Basic.Core.BusinessLayer.Constants;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;

@@ -5,7 +5,6 @@ using Android.Support.V4.Content;
 using Android.Support.V4.View;
 using Android.Views;
 using Android.Widget;
-using Basic.Core.BusinessLayer.Constants;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Fragment = Android.Support.V4.App.Fragment;

@@ -9,7 +9,6 @@ using Autofac;
 using Basic.Core.BusinessLayer;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.UILayer.Views.Customer;
-using Basic.Droid.UILayer.Views.Settings;
 using Foundation.Core.BusinessLayer.Configuration;
 
 namespace Basic.Droid.UILayer

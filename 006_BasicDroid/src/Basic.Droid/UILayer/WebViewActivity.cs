@@ -3,7 +3,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Webkit;
-using Java.Interop;
 using Android.App;
 using Android.Support.V4.App;
 using Android.Widget;

@@ -7,11 +7,9 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using Foundation.Core.BusinessLayer.DataStructures.Types;
 using Basic.Core.BusinessLayer.DataStructures;
 using Autofac;
 using Basic.Droid.ApplicationLayer;
-using Basic.Droid.ApplicationLayer.ManualInjections;
 using Foundation.Core.BusinessLayer;
 using Basic.Core.BusinessLayer.DBManager;
 

@@ -14,10 +14,8 @@ using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Core.BusinessLayer.DBManager;
 using Java.Lang;
 using Android.Text;
-using Basic.Droid.Resources;
 using Android.Support.V4.Content;
 using Basic.Droid.ApplicationLayer.Utilities;
-using Android.Views.Animations;
 using Basic.Core.BusinessLayer.Analytics;
 using Foundation.Core.BusinessLayer.Logger;
 

@@ -2,10 +2,8 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Basic.Droid.ApplicationLayer.Managers;
-using MobileFitting.Core.Configuration;
 using MobileFitting.Droid;
 using System;
-using Acoustic.Droid.UiLayer.Fragments;
 
 namespace Basic.Droid.UILayer
 {

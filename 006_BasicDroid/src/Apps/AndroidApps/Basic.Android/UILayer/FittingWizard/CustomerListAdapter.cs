@@ -18,7 +18,6 @@ using Basic.Core.BusinessLayer.DBManager;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer.DBManager;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Droid.ApplicationLayer.Interfaces;
 
 namespace Basic.Droid.UILayer
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using Android.App;
 using Android.OS;
 using Android.Runtime;
-using Android.Text.Method;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
