@@ -264,7 +264,7 @@ namespace Basic.Droid.UILayer
                 OnActionBarButtonClicked += actionBarButtonClicks =>
                 {
                     Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
-                    handled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents", actionBarButtonClicks);
+                    handled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents", new object[] { actionBarButtonClicks });
 
                     if (actionBarButtonClicks == ActionBarButtonClicks.Left && !handled)
                     {
@@ -284,7 +284,7 @@ namespace Basic.Droid.UILayer
                     }
 
                     handled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents",
-                        actionBarButtonClicks);
+                        new object[] { actionBarButtonClicks });
 
                     switch (actionBarButtonClicks)
                     {

@@ -383,6 +383,30 @@ namespace Basic.Droid.UILayer
             }
         }
 
+        /// <summary>
+        /// Action bar with a left icon and a title in the given colour (-1: white).
+        /// </summary>
+        internal void InitializeActionBar(string title, int leftId, int? titleColor)
+        {
+            InitializeActionBar(title, leftId, -1, "", "", null, false);
+            if (titleColor.HasValue)
+            {
+                _toolbar.FindViewById<TextView>(Resource.Id.txtActionBarTitle).SetTextColor(new Android.Graphics.Color(titleColor.Value));
+            }
+        }
+
+        /// <summary>
+        /// Detail action bar (two pane) with the title only; clears the back stack first when asked.
+        /// </summary>
+        internal void InitializeActionBar(string title, bool? clearBackstack, bool? showDownArrow)
+        {
+            if (clearBackstack == true)
+            {
+                new FragmentTransactionManager(this).ClearBackStack();
+            }
+            InitializeDetailActionBar(title, -1, -1, "", "", null, false);
+        }
+
         public void EnableOrDisableRightAction(bool enabled)
         {
             TextView btnActionBarRight = null;

@@ -350,5 +350,10 @@ namespace Android.App
             Directory.CreateDirectory(folder);
             return folder;
         }
+
+        /// <summary>android:label of AndroidManifest.xml's application, else the package name.</summary>
+        public static string ApplicationLabel =>
+            (string)Manifest?.Element("application")?.Attribute(XName.Get("label", Android.Util.AttributeSet.AndroidNamespace))
+            ?? PackageName;
     }
 }

@@ -113,6 +113,8 @@ namespace Android.Content
             folder.Mkdirs();
             return folder;
         }
+
+        public Android.Content.PM.ApplicationInfo ApplicationInfo => new Android.Content.PM.ApplicationInfo();
     }
 
     public class ContextWrapper : Context

@@ -16,7 +16,8 @@ namespace Android.OS
         O = 26,
         OMr1 = 27,
         P = 28,
-        Q = 29
+        Q = 29,
+        IceCreamSandwichMr1 = 15
     }
 
     public static class Build

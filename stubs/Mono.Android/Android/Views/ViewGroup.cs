@@ -32,8 +32,6 @@ namespace Android.Views
 
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
 
-        public int IndexOfChild(View child) => _children.IndexOf(child);
-
         public virtual void AddView(View child) => AddView(child, -1);
 
         public virtual void AddView(View child, int index)
@@ -191,5 +189,12 @@ namespace Android.Views
                 BottomMargin = bottom;
             }
         }
+
+        /// <summary>A child asks its parents not to take the touches it handles (nothing intercepts here).</summary>
+        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
+        {
+        }
+
+        public int IndexOfChild(View child) => _children.IndexOf(child);
     }
 }

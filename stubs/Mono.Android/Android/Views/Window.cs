@@ -59,12 +59,14 @@ namespace Android.Views
         public bool RequestFeature(WindowFeatures feature) => true;
 
         /// <summary>The top of a window's view tree.</summary>
-        internal sealed class DecorFrame : ViewGroup
+        internal sealed class DecorFrame : ViewGroup, Android.OS.IBinder
         {
             public DecorFrame(Context context) : base(context)
             {
             }
         }
+
+        public void SetDimAmount(float amount) => Attributes.DimAmount = amount;
     }
 
     internal static class ViewParentExtensions
@@ -264,8 +266,9 @@ namespace Android.Views
         public ViewPropertyAnimator ScaleY(float value) { _view.ScaleY = value; return this; }
         public ViewPropertyAnimator SetDuration(long duration) => this;
         public ViewPropertyAnimator SetStartDelay(long delay) => this;
-        public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable action) { _endAction = action.Run; return this; }
-        public ViewPropertyAnimator WithEndAction(Action action) { _endAction = action; return this; }
+        public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable action) => WithEndAction(action.Run);
+        /// <summary>Android starts the animation by itself; its end values are set at once, so it ends at once.</summary>
+        public ViewPropertyAnimator WithEndAction(Action action) { action(); return this; }
 
         public void Start()
         {

@@ -341,6 +341,19 @@ namespace Android.Widget
 
             public AdapterView Parent { get; }
         }
+
+        /// <summary>The position of the row that holds the view (the row itself or a view in it).</summary>
+        public int GetPositionForView(View view)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+            {
+                if (v.Parent == this)
+                {
+                    return IndexOfChild(v);
+                }
+            }
+            return InvalidPosition;
+        }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
@@ -396,6 +409,21 @@ namespace Android.Widget
         public void SmoothScrollToPosition(int position)
         {
         }
+
+        /// <summary>Raised when the list starts or stops scrolling (nothing scrolls here).</summary>
+        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
+
+        public class ScrollStateChangedEventArgs : EventArgs
+        {
+            public ScrollStateChangedEventArgs(AbsListView view, ScrollState scrollState)
+            {
+                View = view;
+                ScrollState = scrollState;
+            }
+
+            public AbsListView View { get; }
+            public ScrollState ScrollState { get; }
+        }
     }
 
     public class ListView : AbsListView
@@ -417,6 +445,8 @@ namespace Android.Widget
         public void AddFooterView(View view)
         {
         }
+
+        public Android.Graphics.Drawables.Drawable Divider { get; set; }
     }
 
     public class GridView : AbsListView

@@ -118,6 +118,7 @@ namespace Android.Widget
 
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom)
         {
+            _compoundDrawables = new[] { left, top, right, bottom };
         }
 
         public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
@@ -158,6 +159,16 @@ namespace Android.Widget
             public Android.Views.InputMethods.ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
+
+        /// <summary>What turns key presses into text; null makes the field read only.</summary>
+        public Android.Text.Method.IKeyListener KeyListener { get; set; }
+
+        /// <summary>The drawables beside the text: left, top, right, bottom.</summary>
+        public Drawable[] GetCompoundDrawables() => _compoundDrawables;
+
+        private Drawable[] _compoundDrawables = new Drawable[4];
+
+        public void SetTextColor(Android.Content.Res.ColorStateList colors) => CurrentTextColor = colors.DefaultColor;
     }
 
     public class EditText : TextView

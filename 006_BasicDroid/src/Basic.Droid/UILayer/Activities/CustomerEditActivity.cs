@@ -29,7 +29,7 @@ namespace Basic.Droid.UILayer
 
         void ResolveContainerObjects()
         {
-            using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _customerDataManager = scope.Resolve<ICustomerDataManager>();
             }

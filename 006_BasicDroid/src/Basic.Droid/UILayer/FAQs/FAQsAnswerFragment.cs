@@ -30,11 +30,11 @@ namespace Basic.Droid.UILayer
             {
                 ((BaseFragmentActivity)Activity).ShowActionBar();
                 ((BaseFragmentActivity)Activity).InitializeActionBar(string.Empty,
-                global::Basic.Resource.Drawable.abv_icon_generic_back, -1, false, null);
+                Resource.Drawable.abv_icon_generic_back, -1, false, null);
             }
             else
             {
-                ((BaseFragmentActivity)Activity).InitializeActionBar(string.Empty, global::Basic.Resource.Drawable.abv_icon_generic_back, -1, true, null);
+                ((BaseFragmentActivity)Activity).InitializeActionBar(string.Empty, Resource.Drawable.abv_icon_generic_back, -1, true, null);
             }
         }
 

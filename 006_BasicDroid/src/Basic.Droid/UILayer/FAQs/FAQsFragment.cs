@@ -70,7 +70,7 @@ namespace Basic.Droid.UILayer
 			{
 				((BaseFragmentActivity)Activity).ShowActionBar();
 				((BaseFragmentActivity)Activity).InitializeActionBar(GetString(Resource.String.mf_IDS_FAQ),
-				global::Basic.Resource.Drawable.abv_icon_generic_back, -1, false, null);
+				Resource.Drawable.abv_icon_generic_back, -1, false, null);
 			}
 			else
 			{

@@ -1272,6 +1272,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0600b3
             public const int img_hi_touch_control = 2131099827;
 
+            // aapt resource value: 0x7f060121
+            public const int Info = 2131099937;
+
             // aapt resource value: 0x7f0600b4
             public const int info = 2131099828;
 
@@ -1913,6 +1916,33 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f0800d8
             public const int forgotPinTextView = 2131230936;
+
+            // aapt resource value: 0x7f0802bf
+            public const int frag_Info_txt_AppInfo = 2131231423;
+
+            // aapt resource value: 0x7f0802bd
+            public const int frag_Info_txt_FAQs = 2131231421;
+
+            // aapt resource value: 0x7f0802c0
+            public const int frag_Info_txt_Imprint = 2131231424;
+
+            // aapt resource value: 0x7f0802ba
+            public const int frag_Info_txt_MedicalInfo = 2131231418;
+
+            // aapt resource value: 0x7f0802c2
+            public const int frag_Info_txt_Privacy = 2131231426;
+
+            // aapt resource value: 0x7f0802be
+            public const int frag_Info_txt_Statistics = 2131231422;
+
+            // aapt resource value: 0x7f0802bb
+            public const int frag_Info_txt_SupportedHIs = 2131231419;
+
+            // aapt resource value: 0x7f0802c1
+            public const int frag_Info_txt_Terms = 2131231425;
+
+            // aapt resource value: 0x7f0802bc
+            public const int frag_Info_txt_UserGuide = 2131231420;
 
             // aapt resource value: 0x7f080235
             public const int frag_Settings_brand_Border = 2131231285;
@@ -2714,6 +2744,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f08022e
             public const int ScreenSizeWarningTitle = 2131231278;
+
+            // aapt resource value: 0x7f0802b9
+            public const int scroll_info = 2131231417;
 
             // aapt resource value: 0x7f080243
             public const int scroll_settings = 2131231299;
@@ -4215,6 +4248,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0c0062
             public const int ImprintScreen = 2131492962;
 
+            // aapt resource value: 0x7f0c010c
+            public const int Info = 2131493132;
+
             // aapt resource value: 0x7f0c00ec
             public const int info_statistics_screen_tab = 2131493100;
 
@@ -5588,6 +5624,21 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f0900b5
             public const int Info_ImageImport_no_premmision_requested_title = 2131296437;
+
+            // aapt resource value: 0x7f09024f
+            public const int info_imprint = 2131296847;
+
+            // aapt resource value: 0x7f090251
+            public const int info_privacy = 2131296849;
+
+            // aapt resource value: 0x7f090250
+            public const int info_terms = 2131296848;
+
+            // aapt resource value: 0x7f09024d
+            public const int info_title = 2131296845;
+
+            // aapt resource value: 0x7f09024e
+            public const int info_user_guide = 2131296846;
 
             // aapt resource value: 0x7f0900b6
             public const int InformationalMessage = 2131296438;

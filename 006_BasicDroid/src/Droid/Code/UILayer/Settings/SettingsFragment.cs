@@ -233,8 +233,8 @@ namespace Basic.Droid.UILayer
                 _selectedTextView = _txtBackupAndRestore;
                 SetTextViewBackground(_previouslySelectedTextView, _selectedTextView);
                 var args = new Bundle();
-                args.PutInt("StorageName", (int)StorageNameEnum.Both);
-                args.PutInt("StorageType", (int)EnumRestoreType.Both);
+                args.PutInt("StorageName", (int)ApplicationLayer.BackupRestore.Storage.Others);
+                args.PutInt("StorageType", (int)ApplicationLayer.BackupRestore.StorageAction.Others);
                 _dataPass.OnSettingsClick(InfoDetailEnum.BackupRestoreInfo, args, true);
             };
             _switchUseMolds.CheckedChange += OnSwitchMoldChanged;

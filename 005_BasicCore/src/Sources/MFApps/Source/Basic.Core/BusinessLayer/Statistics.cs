@@ -60,6 +60,14 @@ namespace Basic.Core.BusinessLayer
                 case EnumDuration.Year:
                     dateTime = dateTime.AddYears(-1);
                     break;
+
+                case EnumDuration.Today:
+                    dateTime = dateTime.Date;
+                    break;
+
+                case EnumDuration.All:
+                    dateTime = DateTime.MinValue;
+                    break;
             }
 
             return dateTime;
