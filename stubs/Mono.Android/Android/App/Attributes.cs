@@ -1,5 +1,5 @@
 // Stands in for Android (Mono.Android): the attributes Xamarin turns into AndroidManifest.xml entries.
-// Android is a host that is not rebuilt; the stand-in reads MainLauncher and NoHistory.
+// Android is a host that is not rebuilt; the stand-in reads MainLauncher, NoHistory and the intent filters.
 using System;
 using Android.Content.PM;
 using Android.Views;
@@ -61,6 +61,7 @@ namespace Android.App
         public string DataMimeType { get; set; }
         public string[] DataSchemes { get; set; }
         public string[] DataHosts { get; set; }
+        public string[] DataPaths { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }
         public int Priority { get; set; }

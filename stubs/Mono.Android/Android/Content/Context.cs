@@ -97,8 +97,13 @@ namespace Android.Content
         {
             if (intent.ComponentType == null)
             {
-                AndroidHost.HandToOtherApp(intent);
-                return;
+                var activityType = IntentFilters.ActivityFor(intent);
+                if (activityType == null)
+                {
+                    AndroidHost.HandToOtherApp(intent);
+                    return;
+                }
+                intent = new Intent(intent).SetClass(caller, activityType);
             }
             AndroidHost.StartActivity(caller, intent, requestCode, resultTarget);
         }
