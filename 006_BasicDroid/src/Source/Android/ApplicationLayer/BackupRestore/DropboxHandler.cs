@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Webkit;
 using Basic.Core.BusinessLayer.DBManager;
-using Basic.Droid.ApplicationLayer.Managers.Utilities;
 using Dropbox.Api;
 using Dropbox.Api.Common;
 using Dropbox.Api.Files;

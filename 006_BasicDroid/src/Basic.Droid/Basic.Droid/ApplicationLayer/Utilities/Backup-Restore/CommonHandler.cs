@@ -125,7 +125,7 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
             }
             else
             {
-                brand = EnumBrand.JBL;
+                brand = AppData.ApplicationBrand;
             }
             if (!_dbAdmin.ValidateBrand(brand))
             {
