@@ -37,5 +37,10 @@ namespace Foundation.Core.BusinessLayer.Configuration
         /// Address of the server of the back-end check (app version check); none is configured by default.
         /// </summary>
         public static string VersionCheckUri { get; set; }
+
+        /// <summary>
+        /// Address of the access-code check (MobileFitting's AuthenticationManager); null keeps the address fixed in its code.
+        /// </summary>
+        public static string AuthenticationServerUrl { get; set; }
     }
 }

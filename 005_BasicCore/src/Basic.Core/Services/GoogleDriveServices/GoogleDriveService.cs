@@ -1,7 +1,5 @@
 using Basic.Core.ServiceAccessLayer;
-using MobileFitting.Services.GoogleDriveServices;
 using System.Threading.Tasks;
-using MobileFitting.Services.ServiceClient;
 using System.IO;
 
 namespace Basic.Core.BusinessLayer.GoogleDrive

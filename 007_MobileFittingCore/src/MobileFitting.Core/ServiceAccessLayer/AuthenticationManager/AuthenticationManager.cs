@@ -26,7 +26,7 @@ namespace MobileFitting.Core.ServiceAccessLayer.AuthenticationManager
         {          
             try
             {
-                Uri uri = new Uri(ServerUrl + "/" + info.AccessCode + "/" + info.DeviceId);
+                Uri uri = new Uri((AppData.AuthenticationServerUrl ?? ServerUrl) + "/" + info.AccessCode + "/" + info.DeviceId);
                 return AutofacContainer.IoCContainer.Resolve<IAuthenticationDataFetcher>().Fetch(uri);
             }
             catch (Exception)
