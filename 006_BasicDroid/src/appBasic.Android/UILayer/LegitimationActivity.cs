@@ -14,7 +14,7 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Autofac;
-using Basic.Core.BusinessLayer.AuthenticationManager;
+using MobileFitting.Core.BusinessLayer.AuthenticationManager;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Droid.ApplicationLayer.Cloud;
 using Basic.Droid.ApplicationLayer.Managers;
@@ -22,7 +22,7 @@ using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
 using MobileFitting.Core.BusinessLayer.Permission;
 using Foundation.Core.BusinessLayer.Configuration;
-using AuthenticationManager = Basic.Core.BusinessLayer.AuthenticationManager.AuthenticationManager;
+using AuthenticationManager = MobileFitting.Core.ServiceAccessLayer.AuthenticationManager.AuthenticationManager;
 using Basic.Core.BusinessLayer.Analytics;
 
 namespace Basic.Droid.UILayer
@@ -167,7 +167,7 @@ namespace Basic.Droid.UILayer
         private void ValidateAsync(string key)
         {
             // validates the access code in the background and giving out the response on the activity thread
-            AuthenticationManager.AuthenticationStatus serverResponse = _authenticationManager.ValidateAccessCode(key, _applicationUtils.GetDeviceId());
+            MobileFitting.Core.ServiceAccessLayer.AuthenticationManager.AuthenticationStatus serverResponse = _authenticationManager.ValidateAccessCode(key, _applicationUtils.GetDeviceId());
 
             Activity.RunOnUiThread(() => { RemoveProgressOverlay(); });
 

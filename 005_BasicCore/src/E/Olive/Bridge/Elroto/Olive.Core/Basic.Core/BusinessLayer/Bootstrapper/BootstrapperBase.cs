@@ -30,6 +30,8 @@ namespace Basic.Core.BusinessLayer.Bootstrapper
         public void Run()
         {
             InitializeFoundationLayer(null);
+            AppData.VersionCheckUri = MFAppConfiguration.ConfigDictionary["VersionCheckUri"];
+            AppData.AuthenticationServerUrl = MFAppConfiguration.ConfigDictionary["AuthenticationServerUrl"];
             RegisterFoundationClasses(AutofacContainer.ContainerBuilder);
             InitializeMobileFitting(EnumApplication.Basic);
             RegisterMobileFittingClasses(AutofacContainer.ContainerBuilder);
@@ -106,8 +108,8 @@ namespace Basic.Core.BusinessLayer.Bootstrapper
             containerBuilder.RegisterType<GuidCreator>().SingleInstance();
 
             // IntegrationLayer
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.AuthenticationManager.Authentication>().SingleInstance();
-            containerBuilder.RegisterType<AuthenticationManager.AuthenticationManager>().SingleInstance();
+            containerBuilder.RegisterType<MobileFitting.Core.BusinessLayer.AuthenticationManager.Authentication>().SingleInstance();
+            containerBuilder.RegisterType<MobileFitting.Core.ServiceAccessLayer.AuthenticationManager.AuthenticationManager>().SingleInstance();
             containerBuilder.RegisterType<ShoeboxIntergrator>().SingleInstance();
             containerBuilder.RegisterType<Basic.Core.BusinessLayer.ShoeboxIntegration.ShoeboxValidator>().SingleInstance();
             containerBuilder.RegisterType<MergeShoeboxData>().SingleInstance();
@@ -157,6 +159,7 @@ namespace Basic.Core.BusinessLayer.Bootstrapper
             containerBuilder.RegisterType<DocumentVersion>().SingleInstance();
             containerBuilder.RegisterType<EnumerationMapping>().SingleInstance();
             containerBuilder.RegisterType<DbUpdaterCloudData>().SingleInstance();
+            containerBuilder.RegisterType<WebClient>().As<IWebClient>().SingleInstance();
 
             // Utilities
             containerBuilder.RegisterType<Coupling.AcousticalParameters>().SingleInstance();
