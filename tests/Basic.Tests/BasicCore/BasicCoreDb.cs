@@ -29,8 +29,12 @@ namespace Basic.Tests.BasicCore
     {
         public const string Password = "app-db-password";
 
-        public BasicCoreDb()
+        private readonly Action<ContainerBuilder> _register;
+
+        /// <param name="register">Registers classes besides these (e.g. the cloud sync's).</param>
+        public BasicCoreDb(Action<ContainerBuilder> register = null)
         {
+            _register = register;
             Folder = Path.Combine(Path.GetTempPath(), "BasicCoreTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             DbData.DbMainPath = Path.Combine(Folder, "BASIC_DB.db");
@@ -65,6 +69,7 @@ namespace Basic.Tests.BasicCore
             mobileFitting.InitializeMobileFitting(EnumApplication.Basic);
             mobileFitting.RegisterMobileFittingClasses(AutofacContainer.ContainerBuilder);
             RegisterAppClasses(AutofacContainer.ContainerBuilder);
+            _register?.Invoke(AutofacContainer.ContainerBuilder);
             mobileFitting.GetAutofacIContainer(AutofacContainer.ContainerBuilder.Build());
             Container = AutofacContainer.IoCContainer;
 

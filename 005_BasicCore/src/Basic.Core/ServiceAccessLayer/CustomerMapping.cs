@@ -109,6 +109,9 @@ namespace Basic.Core.ServiceAccessLayer
                     firstName = customer.FirstName,
                     lastName = customer.LastName,
                     phone = customer.MobileNumber,
+                    email = customer.EmailId,
+                    dateOfBirth = customer.DateOfBirth.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                    clientInfo = customer.Notes,
                     age = customer.Age
                 };
                 cloudCustomers.Add(cloudCustomer);
