@@ -1,9 +1,8 @@
-using System.Reflection;
 using Autofac;
 using Basic.Core.BusinessLayer.Configuration;
-using Basic.Tests.MobileFittingCore;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.ServiceAccessLayer.AuthenticationManager;
+using MobileFitting.Droid.ApplicationLayer.Bootstrapper;
 using Xunit;
 
 namespace Basic.Tests.BasicCore
@@ -15,15 +14,17 @@ namespace Basic.Tests.BasicCore
         [Fact]
         public void AccessCode_RefusedByTheServer()
         {
+            // As BootstrapperBase.Run sets it from MFAppConfig.json.
             AppData.AuthenticationServerUrl = MFAppConfiguration.ConfigDictionary["AuthenticationServerUrl"];
             try
             {
-                // 008's fetcher (internal), registered as its MobileFittingBootstrapper does.
-                var fetcher = Assembly.Load("MobileFitting.Droid").GetType("MobileFitting.Droid.ApplicationLayer.AuthenticationManager.AuthenticationDataFetcher");
-                var manager = TestMobileFittingBootstrapper.Start(EnumApplication.Basic, b => b.RegisterType(fetcher).As<IAuthenticationDataFetcher>())
-                    .Resolve<AuthenticationManager>();
+                var bootstrapper = new MobileFittingBootstrapper();
+                bootstrapper.InitializeMobileFitting(EnumApplication.Basic);
+                var builder = new ContainerBuilder();
+                bootstrapper.RegisterMobileFittingClasses(builder);
+                bootstrapper.GetAutofacIContainer(builder.Build());
 
-                var status = manager.ValidateAccessCode("123416101800", "device-1");
+                var status = AutofacContainer.IoCContainer.Resolve<AuthenticationManager>().ValidateAccessCode("123416101800", "device-1");
 
                 Assert.Equal(("failure", "403"), (status.Status.ToLower(), status.StatusCode));
             }
