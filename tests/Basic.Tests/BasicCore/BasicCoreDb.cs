@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Autofac;
 using Basic.Core.BusinessLayer;
+using Basic.Core.BusinessLayer.Bootstrapper;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DBUpdater;
 using Basic.Core.BusinessLayer.PuretoneGainCalculator;
@@ -91,82 +92,11 @@ namespace Basic.Tests.BasicCore
         }
 
         /// <summary>
-        /// The lines of Basic.Core's BootstrapperBase.RegisterAppClasses for the classes in the build
-        /// (BootstrapperBase is not in the build yet),
-        /// and a language manager in place of the platform's.
+        /// Basic.Core's BootstrapperBase.RegisterAppClasses, and a language manager in place of the platform's.
         /// </summary>
         private static void RegisterAppClasses(ContainerBuilder containerBuilder)
         {
-            // App Database
-            containerBuilder.RegisterType<AudiogramRepository>().As<IAudiogramRepository>().SingleInstance();
-            containerBuilder.RegisterType<ConfigurationRepository>().As<IConfigurationRepository>().SingleInstance();
-            containerBuilder.RegisterType<CustomerRepository>().As<ICustomerRepository>().SingleInstance();
-            containerBuilder.RegisterType<HiDataRepository>().As<IHiDataRepository>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationRepository>().As<IRecommendationRepository>().SingleInstance();
-            containerBuilder.RegisterType<SoundComfortRepository>().As<ISoundComfortRepository>().SingleInstance();
-            // ClusterDataRepository is internal to Basic.Core
-            containerBuilder.RegisterType(typeof(IClusterDataRepository).Assembly.GetType("Basic.Core.DataAccessLayer.ClusterDataRepository")).As<IClusterDataRepository>();
-            containerBuilder.RegisterType<DeletedDatasetRepository>().As<IDeletedDatasetRepository>().SingleInstance();
-
-            // Shoebox
-            containerBuilder.RegisterType<ShoeboxRepository>().As<IShoeboxRepository>().SingleInstance();
-
-            // DataLayer
-            containerBuilder.RegisterType<GuidCreator>().SingleInstance();
-
-            // IntegrationLayer
-            containerBuilder.RegisterType<ShoeboxIntergrator>().SingleInstance();
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.ShoeboxIntegration.ShoeboxValidator>().SingleInstance();
-            containerBuilder.RegisterType<MergeShoeboxData>().SingleInstance();
-
-            // DataBaseManager
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.DBManager.ConfigurationManager>().As<IConfigurationManager>().SingleInstance();
-            containerBuilder.RegisterType<CustomerDataManager>().As<ICustomerDataManager>().SingleInstance();
-            containerBuilder.RegisterType<HiDataManager>().As<IHiDataManager>().SingleInstance();
-            containerBuilder.RegisterType<HiBrandNameConverter>().As<IHiBrandNameConverter>().SingleInstance();
-
-            // DataBaseModule
-            containerBuilder.RegisterType<DbAdmin>().As<IDbAdmin>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater110>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater200>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater300>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater303>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater310>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdater320>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdaterFacade>().SingleInstance();
-            containerBuilder.RegisterType<HiDataDeserializer>().SingleInstance();
-
-            // BusinessLayer
-            containerBuilder.RegisterType<GainCalculator>().SingleInstance();
-            containerBuilder.RegisterType<SupportedDevices>().SingleInstance();
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.PuretoneGainCalculator.TransmissionCurveRepository>().SingleInstance();
-
-            containerBuilder.RegisterType<RecommendationEngine>().As<IRecommendationEngine>()
-                .SingleInstance();
-            containerBuilder.RegisterType<RecommendationGet>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationSet>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationToDb>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationUtility>().SingleInstance();
-            containerBuilder.RegisterType<UserSelectionValidator>().SingleInstance();
-            containerBuilder.RegisterType<MobileFitting.Core.BusinessLayer.RecommendationEngine.Validator>().SingleInstance();
-
-            // Add AcousticalParameters
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.Coupling.AcousticalParameters>().SingleInstance();
-
-            // ServiceAccessLayer
-            containerBuilder.RegisterType<AudiogramMapping>().SingleInstance();
-            containerBuilder.RegisterType<CustomerMapping>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationMapping>().SingleInstance();
-            containerBuilder.RegisterType<Utility>().SingleInstance();
-            containerBuilder.RegisterType<DocumentVersion>().SingleInstance();
-            containerBuilder.RegisterType<EnumerationMapping>().SingleInstance();
-
-            // Utilities
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.Utilities.CoreUtils>().SingleInstance();
-            containerBuilder.RegisterType<Basic.Core.BusinessLayer.Utilities.PairingController>().SingleInstance();
-            containerBuilder.RegisterType<ClusterFactory>().As<IClusterFactory>().SingleInstance();
-            containerBuilder.RegisterType<RecommendationFacade>().As<IRecommendationFacade>();
-            containerBuilder.RegisterType<Statistics>().SingleInstance();
+            new AppBootstrapper().RegisterAppClasses(containerBuilder);
 
             // The platform's language manager (Foundation.Droid's is not in the build): AppCenterTracker asks it for the language code.
             containerBuilder.RegisterType<LanguageCodes>().As<ILocalizationManager>().SingleInstance();
@@ -188,6 +118,29 @@ namespace Basic.Tests.BasicCore
 
         private sealed class FoundationBootstrapper : FoundationBootstrapperBase
         {
+        }
+
+        /// <summary>
+        /// Basic.Core's bootstrapper for its registrations only; the rest of the start is done above.
+        /// </summary>
+        private sealed class AppBootstrapper : BootstrapperBase
+        {
+            public override void ApplyTransmissionCurve() => throw new NotSupportedException();
+            public override void InitializeFoundationManagers() => throw new NotSupportedException();
+            public override void ConfigureLocalization(EnumLanguage initLanguage = EnumLanguage.English) => throw new NotSupportedException();
+            public override void StartServerBackendCheck() => throw new NotSupportedException();
+            public override void InitializeAppDatabase() => throw new NotSupportedException();
+            public override void InitializeBackupRestore() => throw new NotSupportedException();
+            public override void SetAudiogramMaxValue() => throw new NotSupportedException();
+            public override void SetFoundationAppBrand() => throw new NotSupportedException();
+            public override void InitializeFoundationLayer(FoundationBootstrapperConfiguration configuration) => throw new NotSupportedException();
+            public override void InitializeLogger() => throw new NotSupportedException();
+            public override void InitializeFoundationDatabase() => throw new NotSupportedException();
+            public override void RegisterAcousticClasses(ContainerBuilder containerBuilder) => throw new NotSupportedException();
+            public override void RegisterFoundationClasses(ContainerBuilder containerBuilder) => throw new NotSupportedException();
+            public override void InitializeMobileFitting(EnumApplication applicationName, object context = null) => throw new NotSupportedException();
+            public override void RegisterMobileFittingClasses(ContainerBuilder containerBuilder) => throw new NotSupportedException();
+            public override void GetAutofacIContainer(IContainer container) => throw new NotSupportedException();
         }
 
         private sealed class LanguageCodes : ILocalizationManager

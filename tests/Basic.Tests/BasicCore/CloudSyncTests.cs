@@ -36,15 +36,10 @@ namespace Basic.Tests.BasicCore
         }
 
         /// <summary>
-        /// The cloud sync lines of BootstrapperBase.RegisterAppClasses, 006's SyncTimer line and the platform timer.
+        /// 006's SyncTimer line and the platform timer (the rest as BootstrapperBase registers it).
         /// </summary>
-        private static void RegisterCloudClasses(ContainerBuilder containerBuilder)
+        private static void RegisterSyncTimer(ContainerBuilder containerBuilder)
         {
-            containerBuilder.RegisterType<CloudSyncManager>().SingleInstance();
-            containerBuilder.RegisterType<CloudDataEncoder>().SingleInstance();
-            containerBuilder.RegisterType<CloudDataDecoder>().SingleInstance();
-            containerBuilder.RegisterType<DbUpdaterCloudData>().SingleInstance();
-            containerBuilder.RegisterType<WebClient>().As<IWebClient>().SingleInstance();
             containerBuilder.RegisterType<SyncTimer>().InstancePerLifetimeScope();
             containerBuilder.RegisterType<ElapsedTimer>().As<ITimer>();
         }
@@ -54,7 +49,7 @@ namespace Basic.Tests.BasicCore
         {
             var customer = new Customer { CustomerId = "c1", FirstName = "Ada", LastName = "King", MobileNumber = "555", Age = 36,
                 DateOfBirth = new DateTime(1815, 12, 10), EmailId = "ada@example.org", Notes = "left ear first", IsAudiogramExists = true };
-            using (var db = new BasicCoreDb(RegisterCloudClasses))
+            using (var db = new BasicCoreDb(RegisterSyncTimer))
             {
                 var customers = db.Resolve<ICustomerDataManager>();
                 customers.SaveCustomer(customer, true);
@@ -65,7 +60,7 @@ namespace Basic.Tests.BasicCore
 
                 Assert.Empty(customers.GetChangedCustomers());
             }
-            using (var db = new BasicCoreDb(RegisterCloudClasses))
+            using (var db = new BasicCoreDb(RegisterSyncTimer))
             {
                 db.Resolve<CloudSyncManager>().Sync();
 

@@ -132,8 +132,8 @@ namespace Basic.Core.BusinessLayer.Bootstrapper
             containerBuilder.RegisterType<HiDataDeserializer>().SingleInstance();
 
             // BusinessLayer
-            containerBuilder.RegisterType<GainCalculator>().SingleInstance();
-            containerBuilder.RegisterType<SupportedDevices>().SingleInstance();
+            containerBuilder.RegisterType<PuretoneGainCalculator.GainCalculator>().SingleInstance();
+            containerBuilder.RegisterType<PuretoneGainCalculator.SupportedDevices>().SingleInstance();
             containerBuilder.RegisterType<PuretoneGainCalculator.TransmissionCurveRepository>().SingleInstance();
 
             containerBuilder.RegisterType<RecommendationEngine.RecommendationEngine>().As<IRecommendationEngine>()
