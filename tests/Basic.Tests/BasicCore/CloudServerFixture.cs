@@ -19,15 +19,13 @@ namespace Basic.Tests.BasicCore
     {
         private const string ShippedBase = "http://127.0.0.1:5080";
         private static readonly IDictionary<string, string> Shipped = new Dictionary<string, string>(MFAppConfiguration.ConfigDictionary);
+        // One port for the test run: GoogleDriveConfig reads the settings once (the tests that start a server run one at a time).
+        private static readonly int Port = FreePort();
         private readonly Process _server;
 
         public CloudServerFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            BaseUri = "http://127.0.0.1:" + port;
+            BaseUri = "http://127.0.0.1:" + Port;
             DataDir = Path.Combine(Path.GetTempPath(), "CloudServerTests", Guid.NewGuid().ToString("N"));
 
             // tests/Basic.Tests/bin/CONFIG/TFM/ -> stubs/CloudServer/bin/CONFIG/TFM/CloudServer.dll
@@ -60,6 +58,15 @@ namespace Basic.Tests.BasicCore
             _server.WaitForExit();
             _server.Dispose();
             Directory.Delete(DataDir, true);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         private void WaitUntilAnswering()
