@@ -413,6 +413,18 @@ namespace Basic.Droid.UILayer.Views
                 dialog.Dismiss();
             };
 
+            // OK takes the password the caller reads from the dialog's etPassword: none entered, it asks for one
+            btnSendEmail.Click += (object sender, EventArgs args) =>
+            {
+                if (string.IsNullOrEmpty(etPassword.Text?.Trim()))
+                {
+                    etPassword.Text = string.Empty;
+                    etPassword.SetHintTextColor(Android.Graphics.Color.Red);
+                    return;
+                }
+                dialog.Dismiss();
+            };
+
             dialog.SetCanceledOnTouchOutside(false);
             dialog.SetCancelable(false);
 
