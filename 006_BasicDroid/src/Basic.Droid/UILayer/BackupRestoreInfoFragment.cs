@@ -7,7 +7,6 @@ using Android.Widget;
 using Basic.Core.BusinessLayer;
 using Basic.Droid.ApplicationLayer.BackupRestore;
 using Basic.Droid.ApplicationLayer.Managers;
-using Basic.Droid.UILayer.Views.Settings;
 
 namespace Basic.Droid.UILayer
 {

@@ -9,13 +9,11 @@ using Android.Support.V4.Content;
 using Android.Views;
 using Android.Widget;
 using Autofac;
-using Basic.Core.ApplicationLayer;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DBUpdater;
 using Basic.Droid.ApplicationLayer.BackupRestore;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
-using Foundation.Core.ApplicationLayer.CrashReporter;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 using Java.Lang;
@@ -250,7 +248,7 @@ namespace Basic.Droid.UILayer
 
         private void BackupClicked(object sender, EventArgs e)
         {
-            var storage = (int) ((Button) sender).GetTag(Resource.Id.button_storage);
+            var storage = (int) ((Button) sender).GetTag(Resource.Id.btnBackup);
             _storageType = StorageAction.Backup;
             _storageName = (Storage) storage;
 
@@ -285,7 +283,7 @@ namespace Basic.Droid.UILayer
 
         private void RestoreClicked(object sender, EventArgs e)
         {
-            var storage = (int) ((Button) sender).GetTag(Resource.Id.restore_button);
+            var storage = (int) ((Button) sender).GetTag(Resource.Id.btnRestore);
             _storageType = StorageAction.Restore;
             _storageName = (Storage) storage;
 
@@ -320,7 +318,7 @@ namespace Basic.Droid.UILayer
 
         private void DeleteClicked(object sender, EventArgs e)
         {
-            var storage = (int) ((Button) sender).GetTag(Resource.Id.delete_button);
+            var storage = (int) ((Button) sender).GetTag(Resource.Id.btnDelete);
             _storageType = StorageAction.Delete;
             _storageName = (Storage) storage;
 

@@ -10,9 +10,6 @@ using Autofac;
 using Basic.Droid.ApplicationLayer.BackupRestore;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer;
-using MobileFitting.Core.ApplicationLayer;
-using MobileFitting.Droid.UILayer;
-using MobileFitting.Droid.UILayer.Views;
 using System;
 
 namespace Basic.Droid.UILayer

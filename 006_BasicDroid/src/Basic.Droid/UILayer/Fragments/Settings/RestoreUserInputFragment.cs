@@ -6,7 +6,6 @@ using Android.Widget;
 using Basic.Droid.ApplicationLayer.Managers;
 using MobileFitting.Droid;
 using System;
-using Acoustic.Droid.UiLayer.Fragments;
 
 namespace Basic.Droid.UILayer
 {

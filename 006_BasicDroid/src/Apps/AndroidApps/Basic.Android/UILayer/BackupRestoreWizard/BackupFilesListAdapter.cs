@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.BackupRestore;
-using Foundation.Droid.ApplicationLayer.Interfaces;
 using Foundation.Core.BusinessLayer.Configuration;
 using Android.Content.PM;
 
