@@ -6,17 +6,13 @@ namespace Basic.Droid.UILayer
     using Android.Views;
     using Android.Widget;
     using Autofac;
-    using BusinessLayer.Contracts;
     using MobileFitting.Core.BusinessLayer.Permission;
-    using Foundation.Core.ApplicationLayer.Managers;
     using Foundation.Core.BusinessLayer.Configuration;
     using Basic.Droid.ApplicationLayer.Managers;
     using Android.Net;
     using Views;
     using Basic.Droid.ApplicationLayer.Utilities;
     using Android.Content;
-    using Foundation.Droid.ApplicationLayer.Adapters;
-    using static Foundation.Droid.ApplicationLayer.Adapters.BaseAdapter;
 
     [Activity(Theme = "@android:style/Theme.Holo.Light", ScreenOrientation = ScreenOrientation.Portrait)]
     public class LegitimationFeedbackNegativeActivity : BaseFragment

@@ -10,10 +10,8 @@ namespace Basic.Droid.UILayer
     using Basic.Core.BusinessLayer.DBManager;
     using Foundation.Core.BusinessLayer.Configuration;
     using Android.Content;
-    using Foundation.Droid.ApplicationLayer.Adapters;
     using ApplicationLayer.Managers;
     using ApplicationLayer.Utilities;
-    using static Foundation.Droid.ApplicationLayer.Adapters.BaseAdapter;
 
     [Activity(Theme = "@android:style/Theme.Holo.Light", ScreenOrientation = ScreenOrientation.Portrait)]
     public class LegitimationFeedbackPositiveActivity : BaseFragment

@@ -9,7 +9,6 @@ using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using Android.Widget;
-using ApplicationLayer.Managers;
 using Autofac;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
