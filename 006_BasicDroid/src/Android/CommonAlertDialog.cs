@@ -26,7 +26,7 @@ namespace Basic.Droid.UILayer.Views
 
         static void ResolveContainerObjects()
         {
-            using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 CommonAlertDialog._userSelectionValidator = scope.Resolve<Basic.Core.BusinessLayer.RecommendationEngine.UserSelectionValidator>();
             }

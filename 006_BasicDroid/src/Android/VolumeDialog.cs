@@ -19,7 +19,7 @@ namespace Basic.Droid.UILayer.Views
 
 		void ResolveContainerObjects()
 		{
-			using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+			using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 volumeManager = scope.Resolve<VolumeManager>();
 			}

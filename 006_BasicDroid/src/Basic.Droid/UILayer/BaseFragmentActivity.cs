@@ -47,7 +47,10 @@ namespace Basic.Droid.UILayer
             Left = 0,
             Right,
             LeftDetail,
-            RightDetail
+            RightDetail,
+
+            // the back key (OnBackPressed hands it on as Left)
+            OnBackButtonClicked = Left
         }
 
         public delegate void ActionBarButtonClicked(ActionBarButtonClicks actionBarButtonClicks);

@@ -181,7 +181,7 @@ namespace Basic.Droid.UILayer
                 {
                     case "success":
                         AppCenterTracker.TrackAccessCode(key);
-                        Activity.RunOnUiThread(() => { _dataPass.GoToNextInitialScreen(EnumInitialStartup.LegitimationFeedbackPositive, executeBackwardsNavigation: true, bundle: null); });
+                        Activity.RunOnUiThread(() => { _dataPass.GoToNextInitialScreen(EnumInitialStartup.LegitimationFeedbackPositive, add: true, bundle: null); });
                         break;
                     case "failure":
                         Activity.RunOnUiThread(() => { LegitimationFailure("Legitimation_Online_Verification_Feedback_Negative"); });
@@ -337,7 +337,7 @@ namespace Basic.Droid.UILayer
         private void NeedAccessCode()
         {
             DismissKeyboard();
-            _dataPass.GoToNextInitialScreen(EnumInitialStartup.NeedAccessCode, executeBackwardsNavigation: true);
+            _dataPass.GoToNextInitialScreen(EnumInitialStartup.NeedAccessCode, add: true);
         }
 
         private void SingleSignOnClick(object sender, EventArgs e)

@@ -302,5 +302,7 @@ namespace Android.App
         }
 
         #endregion
+
+        public IWindowManager WindowManager => new WindowManager(Resources.DisplayMetrics);
     }
 }

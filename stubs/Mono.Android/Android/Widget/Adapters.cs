@@ -396,6 +396,31 @@ namespace Android.Widget
         public void SmoothScrollToPosition(int position)
         {
         }
+
+        /// <summary>Raised when the list starts or stops scrolling (nothing scrolls here unless the host raises it).</summary>
+        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
+
+        public void RaiseScrollStateChanged(ScrollState scrollState) =>
+            ScrollStateChanged?.Invoke(this, new ScrollStateChangedEventArgs(this, scrollState));
+
+        public enum ScrollState
+        {
+            Idle = 0,
+            TouchScroll = 1,
+            Fling = 2
+        }
+
+        public class ScrollStateChangedEventArgs : EventArgs
+        {
+            public ScrollStateChangedEventArgs(AbsListView view, ScrollState scrollState)
+            {
+                View = view;
+                ScrollState = scrollState;
+            }
+
+            public AbsListView View { get; }
+            public ScrollState ScrollState { get; }
+        }
     }
 
     public class ListView : AbsListView
@@ -417,6 +442,8 @@ namespace Android.Widget
         public void AddFooterView(View view)
         {
         }
+
+        public Android.Graphics.Drawables.Drawable Divider { get; set; }
     }
 
     public class GridView : AbsListView

@@ -158,6 +158,21 @@ namespace Android.Widget
             public Android.Views.InputMethods.ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
+
+        private Drawable[] _compoundDrawables = new Drawable[4];
+
+        /// <summary>The left, top, right and bottom drawables set by SetCompoundDrawablesWithIntrinsicBounds.</summary>
+        public Drawable[] GetCompoundDrawables() => (Drawable[])_compoundDrawables.Clone();
+
+        public int TextAppearance { get; private set; }
+
+        public void SetTextAppearance(Context context, int resId) => TextAppearance = resId;
+
+        public void SetTextAppearance(int resId) => TextAppearance = resId;
+
+        public Android.Content.Res.ColorStateList TextColors { get; private set; }
+
+        public void SetTextColor(Android.Content.Res.ColorStateList colors) => TextColors = colors;
     }
 
     public class EditText : TextView

@@ -36,7 +36,7 @@ namespace Basic.Droid.UILayer
             MFApplication.AppInstance.SsoChromeCustomTabStared = false;
             Finish();
             _configurationManager.SetSetupState(EnumSetup.SingleSignOnFinished);
-            StartActivity(MFApplication.AppInstance.SsoStartPoint == EnumStart.InitialStart ? typeof(BaseInitialStartupActivity) : typeof(BaseCustomerActivity));
+            StartActivity(MFApplication.AppInstance.SsoStartPoint == ApplicationLayer.Cloud.SsoStartActivityEnum.BaseInitialStartupActivity ? typeof(BaseInitialStartupActivity) : typeof(BaseCustomerActivity));
         }
         #endregion
     }

@@ -41,6 +41,18 @@ namespace Android.Content.PM
         public class NameNotFoundException : Exception
         {
         }
+
+        /// <summary>The activities that take the intent: the app's own ones whose intent filter takes it (there are no other apps here).</summary>
+        public System.Collections.Generic.IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags)
+        {
+            var activityType = IntentFilters.ActivityFor(intent);
+            var list = new System.Collections.Generic.List<ResolveInfo>();
+            if (activityType != null)
+            {
+                list.Add(new ResolveInfo { ActivityInfo = new ActivityInfo { Name = activityType.FullName, PackageName = AndroidHost.PackageName } });
+            }
+            return list;
+        }
     }
 
     public enum ScreenOrientation

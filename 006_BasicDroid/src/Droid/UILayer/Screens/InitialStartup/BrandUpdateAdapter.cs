@@ -40,7 +40,7 @@ namespace Basic.Droid.UILayer.Views.Customer
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _hiBrandNameConverter = scope.Resolve<IHiBrandNameConverter>();
             }
