@@ -86,7 +86,9 @@ namespace Basic.Tests.MobileFittingCore
             Assert.Equal(brivivia.Append("Brazil").OrderBy(c => c), torronix);
             Assert.Equal(torronix, countries.SortedList(EnumApplication.Basic, EnumBrand.SiemensVibe));
             Assert.Equal(new[] { "China", "Zzzzz" }, countries.SortedList(EnumApplication.KioskApp, EnumBrand.BriviviaMf));
-            Assert.Empty(countries.SortedList(EnumApplication.Basic, EnumBrand.Brivivia));
+            Assert.Equal(brivivia, countries.SortedList(EnumApplication.Basic, EnumBrand.Belmerex));
+            Assert.Equal(torronix, countries.SortedList(EnumApplication.Basic, EnumBrand.VIBE));
+            Assert.Empty(countries.SortedList(EnumApplication.Basic, EnumBrand.Test));
             Assert.Equal(("Zzzzz", "China"), (countries.DefaultCountry(EnumApplication.Basic), countries.DefaultCountry(EnumApplication.KioskApp)));
             Assert.Equal(18, countries.GetVibeSupportedContries().Count);
             Assert.Equal("Bangladesh", countries.GetVibeSupportedContries().First());

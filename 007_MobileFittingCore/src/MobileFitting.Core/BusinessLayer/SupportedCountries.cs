@@ -104,12 +104,19 @@ namespace MobileFitting.Core.BusinessLayer.Utilities
             switch (brand)
             {
                 case EnumBrand.BriviviaMf:
+                // the brands the Basic app sets (Bootstrapper, brand selection, country popup) under Foundation's names
+                case EnumBrand.Brivivia:
+                case EnumBrand.Belmerex:
+                case EnumBrand.BelmerexMedical:
+                case EnumBrand.ValsavanByTordelix:
+                case EnumBrand.OpenHearing:
                     sortedCountryList = new List<string>(_countryListMfaBrivivia).OrderBy(v => v.ToString()).ToList();
                     break;
                 case EnumBrand.TorronixMf:
                     sortedCountryList = new List<string>(_countryListMfaTorronix).OrderBy(v => v.ToString()).ToList();
                     break;
                 case EnumBrand.SiemensVibe:
+                case EnumBrand.VIBE:
                     sortedCountryList = new List<string>(_countryListMfaTorronix).OrderBy(v => v.ToString()).ToList();
                     break;
             }

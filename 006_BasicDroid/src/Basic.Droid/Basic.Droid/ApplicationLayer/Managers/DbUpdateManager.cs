@@ -74,7 +74,7 @@ namespace Basic.Droid.ApplicationLayer.Managers
                     var json = streamReader.ReadToEnd();
                     var hidata = _hiDataDeserializer.Deserialize(ref json);
                     _hiDataManager.SaveHiData(hidata);
-                    _clusterfactory.GetClusterFactoryInstance(hidata.Category).SaveClusterData(hidata);
+                    _clusterfactory.GetClusterFactoryInstance((MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory)hidata.Category).SaveClusterData(hidata);
                 }
             }
 
