@@ -60,8 +60,6 @@ namespace Basic.Core.BusinessLayer.Configuration
 		// States 006 uses, appended so that stored numbers stay
 		None,
 		TermsAndCondition,
-		Termsofuse,
-		Complete_County,
 		Complete_Language,
 		Complete_PatientLogin,
 		Complete_ConsultantLogin,
@@ -74,6 +72,10 @@ namespace Basic.Core.BusinessLayer.Configuration
 		LocaleDone,
 		SingleSignOnFinished,
 		FinalisedNoCloud,
-		FinalisedCloud
+		FinalisedCloud,
+		// One state under two names: terms accepted, the country step next (set by AppInfo, read by Country and Splash);
+		// country chosen, the access code next (set by Country and read by Splash, read by AppInfo)
+		Complete_County = TermsAndCondition,
+		Termsofuse = Legitimation
 	}
 }
