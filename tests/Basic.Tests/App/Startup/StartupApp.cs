@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Autofac;
+using Basic.Core.BusinessLayer.DBManager;
+using Basic.Core.DataAccessLayer;
+using Basic.Droid;
+using Basic.Droid.UILayer;
+using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.DataAccessLayer;
+
+namespace Basic.Tests.App.Startup
+{
+    /// <summary>
+    /// The app on a fresh device: its storage in a temp folder (BASIC_ANDROID_HOME), started as Android starts it
+    /// (MFApplication, then the launcher activity), driven through the views as the host's touch screen does.
+    /// </summary>
+    public sealed class StartupApp : IDisposable
+    {
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "StartupApp", Guid.NewGuid().ToString("N"));
+        private readonly string _previousHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
+
+        public StartupApp()
+        {
+            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _home);
+            DbData.AppDbPassword = "startup-tests";
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _previousHome);
+            Directory.Delete(_home, true);
+        }
+
+        public void Start()
+        {
+            AndroidHost.Start(typeof(MFApplication));
+            AndroidHost.Launch();
+        }
+
+        /// <summary>The process ends: the database files are closed.</summary>
+        public void Stop()
+        {
+            BasicDatabase.Instance.Disconnect();
+            AutofacContainer.IoCContainer?.Resolve<FoundationDatabase>().Disconnect();
+        }
+
+        public T Resolve<T>() => AutofacContainer.IoCContainer.Resolve<T>();
+
+        /// <summary>The wizard's step on screen (the fragment in the wizard's container).</summary>
+        public object Step => ((BaseInitialStartupActivity)AndroidHost.TopActivity).SupportFragmentManager
+            .FindFragmentById(Droid.Resource.Id.initialstartup_fragment_container);
+
+        /// <summary>The view with the id on the top dialog, else on the top activity.</summary>
+        public T View<T>(int id) where T : View
+        {
+            var dialog = AndroidHost.Dialogs.LastOrDefault();
+            return (dialog != null ? dialog.FindViewById<T>(id) : null) ?? AndroidHost.TopActivity.FindViewById<T>(id)
+                ?? throw new InvalidOperationException("view " + id + " is not on screen");
+        }
+
+        public void Tap(int id) => View<View>(id).PerformClick();
+
+        public void Type(int id, string text) => View<Android.Widget.TextView>(id).Text = text;
+
+        /// <summary>Goes to a step as the wizard does (IInitialStartupCommunication).</summary>
+        public void GoTo(EnumInitialStartup step) => ((IInitialStartupCommunication)AndroidHost.TopActivity).GoToNextInitialScreen(step);
+    }
+}
