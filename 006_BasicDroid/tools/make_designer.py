@@ -2,7 +2,8 @@
 """Regenerates a Resource.designer.cs (the R class) from the resource files with aapt.
 
 Not part of the build. Needs Debian's `aapt` and `android-framework-res`.
-Usage: make_designer.py RESOURCES_DIR[:LIBRARY_RESOURCES_DIR...] MANIFEST DESIGNER NAMESPACE
+Usage: make_designer.py RESOURCES_DIR[:LIBRARY_RESOURCES_DIR...] MANIFEST DESIGNER NAMESPACE [--library]
+(--library: a library's R, whose fields are static, not const, so the app gives them its numbers at run time)
 (an app's R holds its libraries' names too; the app's files win, as in Android's merge)
 
 Values already in DESIGNER keep theirs (a public.xml fixes them for aapt); new names get the
@@ -17,6 +18,7 @@ CLASS = {'anim': 'Animation', 'array': 'Array', 'attr': 'Attribute', 'bool': 'Bo
          'layout': 'Layout', 'mipmap': 'Mipmap', 'string': 'String', 'style': 'Style', 'xml': 'Xml', 'raw': 'Raw'}
 ALIAS = {'Dimen': 'Dimension'}  # the code also reads Resource.Dimen.*
 res_dir, manifest, designer, namespace = sys.argv[1:5]
+field = 'static' if '--library' in sys.argv[5:] else 'const'
 
 
 def aapt(dirs, out):
@@ -35,7 +37,7 @@ if os.path.exists(designer):
     text = open(designer, encoding='utf-8-sig').read()
     head = text[:text.index('    public partial class Resource')]
     for cls, body in re.findall(r'\n        public (?:partial )?class (\w+)\s*\{(.*?)\n        \}', text, re.S):
-        old[cls] = dict((n, int(v)) for n, v in re.findall(r'public const int (\w+) = (\d+);', body))
+        old[cls] = dict((n, int(v)) for n, v in re.findall(r'public (?:const|static) int (\w+) = (\d+);', body))
 if not head:
     head = 'using System.CodeDom.Compiler;\n\nnamespace %s\n{\n' % namespace
 
@@ -104,7 +106,7 @@ for i, cls in enumerate(sorted(classes)):
     out.append('        public %sclass %s\n        {\n' % ('partial ' if cls == 'Id' else '', cls))
     for name in sorted(classes[cls], key=lambda n: (n.lower(), n)):
         v = classes[cls][name]
-        out.append('            // aapt resource value: 0x%x\n            public const int %s = %d;\n\n' % (v, name, v))
+        out.append('            // aapt resource value: 0x%x\n            public %s int %s = %d;\n\n' % (v, field, name, v))
     out.append('            static %s()\n            {\n                Android.Runtime.ResourceIdManager.UpdateIdValues();\n            }\n\n'
                '            private %s()\n            {\n            }\n        }\n' % (cls, cls))
 out.append('    }\n}\n')

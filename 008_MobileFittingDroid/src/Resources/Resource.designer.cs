@@ -19,7 +19,7 @@ namespace MobileFitting.Droid
         public class Boolean
         {
             // aapt resource value: 0x7f030000
-            public const int screenSizeLesserThan600dp = 2130903040;
+            public static int screenSizeLesserThan600dp = 2130903040;
 
             static Boolean()
             {
@@ -34,31 +34,31 @@ namespace MobileFitting.Droid
         public class Color
         {
             // aapt resource value: 0x7f040000
-            public const int Gray_GradienBottom = 2130968576;
+            public static int Gray_GradienBottom = 2130968576;
 
             // aapt resource value: 0x7f040001
-            public const int Gray_GradientTop = 2130968577;
+            public static int Gray_GradientTop = 2130968577;
 
             // aapt resource value: 0x7f040002
-            public const int LeftEar_Color = 2130968578;
+            public static int LeftEar_Color = 2130968578;
 
             // aapt resource value: 0x7f040003
-            public const int LeftEar_GradientBottom = 2130968579;
+            public static int LeftEar_GradientBottom = 2130968579;
 
             // aapt resource value: 0x7f040004
-            public const int LeftEar_GradientTop = 2130968580;
+            public static int LeftEar_GradientTop = 2130968580;
 
             // aapt resource value: 0x7f040005
-            public const int Main_TextColor = 2130968581;
+            public static int Main_TextColor = 2130968581;
 
             // aapt resource value: 0x7f040006
-            public const int RightEar_Color = 2130968582;
+            public static int RightEar_Color = 2130968582;
 
             // aapt resource value: 0x7f040007
-            public const int RightEar_GradientBottom = 2130968583;
+            public static int RightEar_GradientBottom = 2130968583;
 
             // aapt resource value: 0x7f040008
-            public const int RightEar_GradientTop = 2130968584;
+            public static int RightEar_GradientTop = 2130968584;
 
             static Color()
             {
@@ -73,10 +73,10 @@ namespace MobileFitting.Droid
         public class Dimen
         {
             // aapt resource value: 0x7f050001
-            public const int Audiogram_YAxisUnit = 2131034113;
+            public static int Audiogram_YAxisUnit = 2131034113;
 
             // aapt resource value: 0x7f050000
-            public const int AudiogramInput_TextSize = 2131034112;
+            public static int AudiogramInput_TextSize = 2131034112;
 
             static Dimen()
             {
@@ -91,10 +91,10 @@ namespace MobileFitting.Droid
         public class Dimension
         {
             // aapt resource value: 0x7f050001
-            public const int Audiogram_YAxisUnit = 2131034113;
+            public static int Audiogram_YAxisUnit = 2131034113;
 
             // aapt resource value: 0x7f050000
-            public const int AudiogramInput_TextSize = 2131034112;
+            public static int AudiogramInput_TextSize = 2131034112;
 
             static Dimension()
             {
@@ -109,58 +109,58 @@ namespace MobileFitting.Droid
         public class Drawable
         {
             // aapt resource value: 0x7f060000
-            public const int AppTheme_Scrubber_Progress = 2131099648;
+            public static int AppTheme_Scrubber_Progress = 2131099648;
 
             // aapt resource value: 0x7f060001
-            public const int Btn_AudiInput_Border = 2131099649;
+            public static int Btn_AudiInput_Border = 2131099649;
 
             // aapt resource value: 0x7f060002
-            public const int Icon_Audiogram_Handle_L = 2131099650;
+            public static int Icon_Audiogram_Handle_L = 2131099650;
 
             // aapt resource value: 0x7f060003
-            public const int Icon_Audiogram_Handle_R = 2131099651;
+            public static int Icon_Audiogram_Handle_R = 2131099651;
 
             // aapt resource value: 0x7f060004
-            public const int Icon_Audiogram_ScrollLeft_L = 2131099652;
+            public static int Icon_Audiogram_ScrollLeft_L = 2131099652;
 
             // aapt resource value: 0x7f060005
-            public const int Icon_Audiogram_ScrollLeft_L_Disabled = 2131099653;
+            public static int Icon_Audiogram_ScrollLeft_L_Disabled = 2131099653;
 
             // aapt resource value: 0x7f060006
-            public const int Icon_Audiogram_ScrollLeft_L_Pressed = 2131099654;
+            public static int Icon_Audiogram_ScrollLeft_L_Pressed = 2131099654;
 
             // aapt resource value: 0x7f060007
-            public const int Icon_Audiogram_ScrollLeft_R = 2131099655;
+            public static int Icon_Audiogram_ScrollLeft_R = 2131099655;
 
             // aapt resource value: 0x7f060008
-            public const int Icon_Audiogram_ScrollLeft_R_Disabled = 2131099656;
+            public static int Icon_Audiogram_ScrollLeft_R_Disabled = 2131099656;
 
             // aapt resource value: 0x7f060009
-            public const int Icon_Audiogram_ScrollLeft_R_Pressed = 2131099657;
+            public static int Icon_Audiogram_ScrollLeft_R_Pressed = 2131099657;
 
             // aapt resource value: 0x7f06000a
-            public const int Icon_Audiogram_ScrollRight_L = 2131099658;
+            public static int Icon_Audiogram_ScrollRight_L = 2131099658;
 
             // aapt resource value: 0x7f06000b
-            public const int Icon_Audiogram_ScrollRight_L_Disabled = 2131099659;
+            public static int Icon_Audiogram_ScrollRight_L_Disabled = 2131099659;
 
             // aapt resource value: 0x7f06000c
-            public const int Icon_Audiogram_ScrollRight_L_Pressed = 2131099660;
+            public static int Icon_Audiogram_ScrollRight_L_Pressed = 2131099660;
 
             // aapt resource value: 0x7f06000d
-            public const int Icon_Audiogram_ScrollRight_R = 2131099661;
+            public static int Icon_Audiogram_ScrollRight_R = 2131099661;
 
             // aapt resource value: 0x7f06000e
-            public const int Icon_Audiogram_ScrollRight_R_Disabled = 2131099662;
+            public static int Icon_Audiogram_ScrollRight_R_Disabled = 2131099662;
 
             // aapt resource value: 0x7f06000f
-            public const int Icon_Audiogram_ScrollRight_R_Pressed = 2131099663;
+            public static int Icon_Audiogram_ScrollRight_R_Pressed = 2131099663;
 
             // aapt resource value: 0x7f060010
-            public const int Icon_Tooltip_Delete_L = 2131099664;
+            public static int Icon_Tooltip_Delete_L = 2131099664;
 
             // aapt resource value: 0x7f060011
-            public const int Icon_Tooltip_Delete_R = 2131099665;
+            public static int Icon_Tooltip_Delete_R = 2131099665;
 
             static Drawable()
             {
@@ -175,145 +175,145 @@ namespace MobileFitting.Droid
         public partial class Id
         {
             // aapt resource value: 0x7f07000a
-            public const int Audi_CanvasView = 2131165194;
+            public static int Audi_CanvasView = 2131165194;
 
             // aapt resource value: 0x7f070009
-            public const int Audi_InputScroller = 2131165193;
+            public static int Audi_InputScroller = 2131165193;
 
             // aapt resource value: 0x7f07002d
-            public const int Btn_NumberPicker_Cancel = 2131165229;
+            public static int Btn_NumberPicker_Cancel = 2131165229;
 
             // aapt resource value: 0x7f07002e
-            public const int Btn_NumberPicker_Done = 2131165230;
+            public static int Btn_NumberPicker_Done = 2131165230;
 
             // aapt resource value: 0x7f07002b
-            public const int ImgBtn_Audi_Delete = 2131165227;
+            public static int ImgBtn_Audi_Delete = 2131165227;
 
             // aapt resource value: 0x7f070005
-            public const int ImgBtn_Audi_Next = 2131165189;
+            public static int ImgBtn_Audi_Next = 2131165189;
 
             // aapt resource value: 0x7f070004
-            public const int ImgBtn_Audi_Prev = 2131165188;
+            public static int ImgBtn_Audi_Prev = 2131165188;
 
             // aapt resource value: 0x7f07001f
-            public const int Layout_Audi_1KHzSlider = 2131165215;
+            public static int Layout_Audi_1KHzSlider = 2131165215;
 
             // aapt resource value: 0x7f07001d
-            public const int Layout_Audi_250HzSlider = 2131165213;
+            public static int Layout_Audi_250HzSlider = 2131165213;
 
             // aapt resource value: 0x7f070020
-            public const int Layout_Audi_2KHzSlider = 2131165216;
+            public static int Layout_Audi_2KHzSlider = 2131165216;
 
             // aapt resource value: 0x7f070021
-            public const int Layout_Audi_4KHzSlider = 2131165217;
+            public static int Layout_Audi_4KHzSlider = 2131165217;
 
             // aapt resource value: 0x7f07001e
-            public const int Layout_Audi_500HzSlider = 2131165214;
+            public static int Layout_Audi_500HzSlider = 2131165214;
 
             // aapt resource value: 0x7f070022
-            public const int Layout_Audi_8KHzSlider = 2131165218;
+            public static int Layout_Audi_8KHzSlider = 2131165218;
 
             // aapt resource value: 0x7f070003
-            public const int Layout_Audi_Container = 2131165187;
+            public static int Layout_Audi_Container = 2131165187;
 
             // aapt resource value: 0x7f07002a
-            public const int Layout_Audi_Delete = 2131165226;
+            public static int Layout_Audi_Delete = 2131165226;
 
             // aapt resource value: 0x7f070008
-            public const int Layout_Audi_ScrollContainer = 2131165192;
+            public static int Layout_Audi_ScrollContainer = 2131165192;
 
             // aapt resource value: 0x7f070029
-            public const int Layout_Audi_ValFreq = 2131165225;
+            public static int Layout_Audi_ValFreq = 2131165225;
 
             // aapt resource value: 0x7f070006
-            public const int Layout_Audi_YAxis = 2131165190;
+            public static int Layout_Audi_YAxis = 2131165190;
 
             // aapt resource value: 0x7f07002c
-            public const int NumberPicker = 2131165228;
+            public static int NumberPicker = 2131165228;
 
             // aapt resource value: 0x7f070025
-            public const int Seek_Audi_1KHz = 2131165221;
+            public static int Seek_Audi_1KHz = 2131165221;
 
             // aapt resource value: 0x7f070023
-            public const int Seek_Audi_250Hz = 2131165219;
+            public static int Seek_Audi_250Hz = 2131165219;
 
             // aapt resource value: 0x7f070026
-            public const int Seek_Audi_2KHz = 2131165222;
+            public static int Seek_Audi_2KHz = 2131165222;
 
             // aapt resource value: 0x7f070027
-            public const int Seek_Audi_4KHz = 2131165223;
+            public static int Seek_Audi_4KHz = 2131165223;
 
             // aapt resource value: 0x7f070024
-            public const int Seek_Audi_500Hz = 2131165220;
+            public static int Seek_Audi_500Hz = 2131165220;
 
             // aapt resource value: 0x7f070028
-            public const int Seek_Audi_8KHz = 2131165224;
+            public static int Seek_Audi_8KHz = 2131165224;
 
             // aapt resource value: 0x7f070001
-            public const int textview_Msg = 2131165185;
+            public static int textview_Msg = 2131165185;
 
             // aapt resource value: 0x7f070000
-            public const int textView_Timer = 2131165184;
+            public static int textView_Timer = 2131165184;
 
             // aapt resource value: 0x7f070002
-            public const int textview_Title = 2131165186;
+            public static int textview_Title = 2131165186;
 
             // aapt resource value: 0x7f07000d
-            public const int Txt_Audi_1KHzHead = 2131165197;
+            public static int Txt_Audi_1KHzHead = 2131165197;
 
             // aapt resource value: 0x7f070019
-            public const int Txt_Audi_1KHzTail = 2131165209;
+            public static int Txt_Audi_1KHzTail = 2131165209;
 
             // aapt resource value: 0x7f070013
-            public const int Txt_Audi_1KHzVal = 2131165203;
+            public static int Txt_Audi_1KHzVal = 2131165203;
 
             // aapt resource value: 0x7f07000b
-            public const int Txt_Audi_250HzHead = 2131165195;
+            public static int Txt_Audi_250HzHead = 2131165195;
 
             // aapt resource value: 0x7f070017
-            public const int Txt_Audi_250HzTail = 2131165207;
+            public static int Txt_Audi_250HzTail = 2131165207;
 
             // aapt resource value: 0x7f070011
-            public const int Txt_Audi_250HzVal = 2131165201;
+            public static int Txt_Audi_250HzVal = 2131165201;
 
             // aapt resource value: 0x7f07000e
-            public const int Txt_Audi_2KHzHead = 2131165198;
+            public static int Txt_Audi_2KHzHead = 2131165198;
 
             // aapt resource value: 0x7f07001a
-            public const int Txt_Audi_2KHzTail = 2131165210;
+            public static int Txt_Audi_2KHzTail = 2131165210;
 
             // aapt resource value: 0x7f070014
-            public const int Txt_Audi_2KHzVal = 2131165204;
+            public static int Txt_Audi_2KHzVal = 2131165204;
 
             // aapt resource value: 0x7f07000f
-            public const int Txt_Audi_4KHzHead = 2131165199;
+            public static int Txt_Audi_4KHzHead = 2131165199;
 
             // aapt resource value: 0x7f07001b
-            public const int Txt_Audi_4KHzTail = 2131165211;
+            public static int Txt_Audi_4KHzTail = 2131165211;
 
             // aapt resource value: 0x7f070015
-            public const int Txt_Audi_4KHzVal = 2131165205;
+            public static int Txt_Audi_4KHzVal = 2131165205;
 
             // aapt resource value: 0x7f07000c
-            public const int Txt_Audi_500HzHead = 2131165196;
+            public static int Txt_Audi_500HzHead = 2131165196;
 
             // aapt resource value: 0x7f070018
-            public const int Txt_Audi_500HzTail = 2131165208;
+            public static int Txt_Audi_500HzTail = 2131165208;
 
             // aapt resource value: 0x7f070012
-            public const int Txt_Audi_500HzVal = 2131165202;
+            public static int Txt_Audi_500HzVal = 2131165202;
 
             // aapt resource value: 0x7f070010
-            public const int Txt_Audi_8KHzHead = 2131165200;
+            public static int Txt_Audi_8KHzHead = 2131165200;
 
             // aapt resource value: 0x7f07001c
-            public const int Txt_Audi_8KHzTail = 2131165212;
+            public static int Txt_Audi_8KHzTail = 2131165212;
 
             // aapt resource value: 0x7f070016
-            public const int Txt_Audi_8KHzVal = 2131165206;
+            public static int Txt_Audi_8KHzVal = 2131165206;
 
             // aapt resource value: 0x7f070007
-            public const int Txt_Audi_YAxisUnit = 2131165191;
+            public static int Txt_Audi_YAxisUnit = 2131165191;
 
             static Id()
             {
@@ -328,13 +328,13 @@ namespace MobileFitting.Droid
         public class Layout
         {
             // aapt resource value: 0x7f020000
-            public const int AlertDialog = 2130837504;
+            public static int AlertDialog = 2130837504;
 
             // aapt resource value: 0x7f020001
-            public const int AudiogramInputContent = 2130837505;
+            public static int AudiogramInputContent = 2130837505;
 
             // aapt resource value: 0x7f020002
-            public const int NumberPickerDialog = 2130837506;
+            public static int NumberPickerDialog = 2130837506;
 
             static Layout()
             {

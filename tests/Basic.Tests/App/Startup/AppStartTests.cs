@@ -9,6 +9,7 @@ using Basic.Core.BusinessLayer.DBManager;
 using Basic.Droid.UILayer;
 using Basic.Tests.BasicCore;
 using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.BusinessLayer.DBManager;
 using Foundation.Core.BusinessLayer.Manager;
 using Xunit;
 

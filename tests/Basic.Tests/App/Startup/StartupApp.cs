@@ -1,11 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.App;
 using Android.Views;
 using Autofac;
 using Basic.Core.BusinessLayer.DBManager;
-using Basic.Core.DataAccessLayer;
+using Basic.Core.DataLayer;
 using Basic.Droid;
 using Basic.Droid.UILayer;
 using Foundation.Core.BusinessLayer.Configuration;
@@ -41,10 +42,11 @@ namespace Basic.Tests.App.Startup
             AndroidHost.Launch();
         }
 
-        /// <summary>The process ends: the database files are closed.</summary>
+        /// <summary>The process ends: the database files are closed and the app's database object is gone.</summary>
         public void Stop()
         {
             BasicDatabase.Instance.Disconnect();
+            typeof(BasicDatabase).GetField("_basicDatabase", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             AutofacContainer.IoCContainer?.Resolve<FoundationDatabase>().Disconnect();
         }
 
@@ -52,7 +54,7 @@ namespace Basic.Tests.App.Startup
 
         /// <summary>The wizard's step on screen (the fragment in the wizard's container).</summary>
         public object Step => ((BaseInitialStartupActivity)AndroidHost.TopActivity).SupportFragmentManager
-            .FindFragmentById(Droid.Resource.Id.initialstartup_fragment_container);
+            .FindFragmentById(Basic.Droid.Resource.Id.initialstartup_fragment_container);
 
         /// <summary>The view with the id on the top dialog, else on the top activity.</summary>
         public T View<T>(int id) where T : View

@@ -4,10 +4,11 @@ using Android.App;
 using Android.Widget;
 using Basic.Core.BusinessLayer.Configuration;
 using Basic.Core.BusinessLayer.DBManager;
+using Basic.Core.BusinessLayer.Utilities;
 using Basic.Droid.UILayer;
 using Basic.Droid.UILayer.Screens.InitialStartup;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Core.BusinessLayer.Manager;
+using Foundation.Core.BusinessLayer.DBManager;
 using Xunit;
 using R = Basic.Droid.Resource.Id;
 
@@ -48,7 +49,7 @@ namespace Basic.Tests.App.Startup
         {
             AcceptTerms();
             var countries = _app.View<ListView>(R.frg_country_lst_Country_id);
-            int india = Enumerable.Range(0, countries.Count).First(i => (string)countries.GetItemAtPosition(i) == "India");
+            int india = Enumerable.Range(0, countries.Count).First(i => countries.GetItemAtPosition(i).ToString() == "India");
 
             countries.PerformItemClick(countries.GetChildAt(india), india, india);
             _app.Tap(R.btnActionBarRight);
@@ -65,18 +66,21 @@ namespace Basic.Tests.App.Startup
             Configuration.SetHiBrand(EnumHiBrand.VIBE_WW);
             AcceptTerms();
             var countries = _app.View<ListView>(R.frg_country_lst_Country_id);
-            int albania = Enumerable.Range(0, countries.Count).First(i => (string)countries.GetItemAtPosition(i) == "Albania");
+            int albania = Enumerable.Range(0, countries.Count).First(i => countries.GetItemAtPosition(i).ToString() == "Albania");
             countries.PerformItemClick(countries.GetChildAt(albania), albania, albania);
 
             _app.Tap(R.btnActionBarRight);
             var brands = _app.View<ListView>(R.frg_settings_lst_favorite_brand_id);
-            Assert.Equal(new object[] { "C", "HI", "ELROTO" }, Enumerable.Range(0, brands.Count).Select(brands.GetItemAtPosition));
+            Assert.Equal(new[] { "C", "HI", "ELROTO" }, Enumerable.Range(0, brands.Count).Select(i => brands.GetItemAtPosition(i).ToString()));
             brands.PerformItemClick(brands.GetChildAt(1), 1, 1);
             _app.Tap(R.dailog_brand_update_btn_save_id);
 
             Assert.Equal(("Albania", EnumHiBrand.HI), (Configuration.GetCountry(), Configuration.GetHiBrand()));
             Assert.Equal(EnumBrand.OpenHearing, _app.Resolve<IFoundationConfigurationManager>().AppBrand);
             Assert.Empty(AndroidHost.Dialogs);
+
+            _app.Tap(R.btnActionBarRight);
+            Assert.IsType<LegitimationActivity>(_app.Step);
         }
 
         [Fact]
@@ -122,7 +126,7 @@ namespace Basic.Tests.App.Startup
             hiList.GetChildAt(0).FindViewById<Switch>(R.switch1).Checked = false;
             _app.Tap(R.btnContinueHiList);
 
-            var tailored = _app.Resolve<IHiDataManager>().GetTailoredHiNames(EnumHiBrand.Siemens);
+            var tailored = _app.Resolve<IHiDataManager>().GetTailoredHiNames(_app.Resolve<IHiBrandNameConverter>().ConvertEnumToString(EnumHiBrand.Siemens));
             Assert.Contains(tailored, pair => !pair.Value);
             Assert.Contains(tailored, pair => pair.Value);
             Assert.Equal(EnumSetup.SelectHIDone, Configuration.GetSetupState());

@@ -65,8 +65,6 @@ namespace Basic.Core.BusinessLayer.Configuration
 		Complete_ConsultantLogin,
 		Legitimation,
 		ImportantInformation,
-		Brand,
-		CustomMold,
 		Email,
 		SelectHIDone,
 		LocaleDone,
@@ -76,6 +74,10 @@ namespace Basic.Core.BusinessLayer.Configuration
 		// One state under two names: terms accepted, the country step next (set by AppInfo, read by Country and Splash);
 		// country chosen, the access code next (set by Country and read by Splash, read by AppInfo)
 		Complete_County = TermsAndCondition,
-		Termsofuse = Legitimation
+		Termsofuse = Legitimation,
+		// the brand step (set by the positive legitimation, read as below CustomMolds by the brand step) and the molds step
+		// (set by the brand step, read by AppInfo)
+		Brand = BrandSelection,
+		CustomMold = CustomMolds
 	}
 }

@@ -390,7 +390,7 @@ namespace Basic.Droid.UILayer
                 _configurationManager.SetHiBrand(selectedBrand);
                 SetFoundationAppBrand();
                 builder.Dismiss();
-                if (_singlePane)
+                if (_singlePane && !_fromInitial)
                 {
                     _settingsDataPass.OnBackClick();
                 }
