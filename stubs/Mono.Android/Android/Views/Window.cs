@@ -59,7 +59,7 @@ namespace Android.Views
         public bool RequestFeature(WindowFeatures feature) => true;
 
         /// <summary>The top of a window's view tree.</summary>
-        internal sealed class DecorFrame : ViewGroup, Android.OS.IBinder
+        internal sealed class DecorFrame : ViewGroup
         {
             public DecorFrame(Context context) : base(context)
             {

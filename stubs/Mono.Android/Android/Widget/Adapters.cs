@@ -410,8 +410,18 @@ namespace Android.Widget
         {
         }
 
-        /// <summary>Raised when the list starts or stops scrolling (nothing scrolls here).</summary>
+        /// <summary>Raised when the list starts or stops scrolling (nothing scrolls here unless the host raises it).</summary>
         public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
+
+        public void RaiseScrollStateChanged(ScrollState scrollState) =>
+            ScrollStateChanged?.Invoke(this, new ScrollStateChangedEventArgs(this, scrollState));
+
+        public enum ScrollState
+        {
+            Idle = 0,
+            TouchScroll = 1,
+            Fling = 2
+        }
 
         public class ScrollStateChangedEventArgs : EventArgs
         {

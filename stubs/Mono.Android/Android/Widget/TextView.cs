@@ -163,12 +163,20 @@ namespace Android.Widget
         /// <summary>What turns key presses into text; null makes the field read only.</summary>
         public Android.Text.Method.IKeyListener KeyListener { get; set; }
 
-        /// <summary>The drawables beside the text: left, top, right, bottom.</summary>
-        public Drawable[] GetCompoundDrawables() => _compoundDrawables;
-
         private Drawable[] _compoundDrawables = new Drawable[4];
 
-        public void SetTextColor(Android.Content.Res.ColorStateList colors) => CurrentTextColor = colors.DefaultColor;
+        /// <summary>The left, top, right and bottom drawables set by SetCompoundDrawablesWithIntrinsicBounds.</summary>
+        public Drawable[] GetCompoundDrawables() => (Drawable[])_compoundDrawables.Clone();
+
+        public int TextAppearance { get; private set; }
+
+        public void SetTextAppearance(Context context, int resId) => TextAppearance = resId;
+
+        public void SetTextAppearance(int resId) => TextAppearance = resId;
+
+        public Android.Content.Res.ColorStateList TextColors { get; private set; }
+
+        public void SetTextColor(Android.Content.Res.ColorStateList colors) => TextColors = colors;
     }
 
     public class EditText : TextView

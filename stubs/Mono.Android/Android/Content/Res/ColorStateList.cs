@@ -1,16 +1,14 @@
-// Stands in for Android (Mono.Android): Android.Content.Res.ColorStateList, a colour resource (one colour here:
-// the states a view is in are not drawn).
-using Android.Graphics;
-
+// Stands in for Android (Mono.Android): Android.Content.Res.ColorStateList, colours by view state (a selector
+// resource). Nothing is drawn here: it keeps the resource it was read from.
 namespace Android.Content.Res
 {
     public class ColorStateList : Java.Lang.Object
     {
-        public ColorStateList(Color defaultColor)
+        public ColorStateList(int resourceId)
         {
-            DefaultColor = defaultColor;
+            ResourceId = resourceId;
         }
 
-        public Color DefaultColor { get; }
+        public int ResourceId { get; }
     }
 }

@@ -59,8 +59,7 @@ namespace Android.Support.V4.Content
 
         public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
 
-        public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int id) =>
-            new Android.Content.Res.ColorStateList(new Android.Graphics.Color(context.Resources.GetColor(id)));
+        public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int id) => new Android.Content.Res.ColorStateList(id);
     }
 }
 

@@ -60,20 +60,24 @@ namespace Basic.Core.BusinessLayer.Configuration
 		// States 006 uses, appended so that stored numbers stay
 		None,
 		TermsAndCondition,
-		Termsofuse,
-		Complete_County,
 		Complete_Language,
 		Complete_PatientLogin,
 		Complete_ConsultantLogin,
 		Legitimation,
 		ImportantInformation,
-		Brand,
-		CustomMold,
 		Email,
 		SelectHIDone,
 		LocaleDone,
 		SingleSignOnFinished,
 		FinalisedNoCloud,
-		FinalisedCloud
+		FinalisedCloud,
+		// One state under two names: terms accepted, the country step next (set by AppInfo, read by Country and Splash);
+		// country chosen, the access code next (set by Country and read by Splash, read by AppInfo)
+		Complete_County = TermsAndCondition,
+		Termsofuse = Legitimation,
+		// the brand step (set by the positive legitimation, read as below CustomMolds by the brand step) and the molds step
+		// (set by the brand step, read by AppInfo)
+		Brand = BrandSelection,
+		CustomMold = CustomMolds
 	}
 }
