@@ -263,7 +263,7 @@ namespace Basic.Droid.UILayer
             {
                 OnActionBarButtonClicked += actionBarButtonClicks =>
                 {
-                    Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+                    Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer);
                     handled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents", new object[] { actionBarButtonClicks });
 
                     if (actionBarButtonClicks == ActionBarButtonClicks.Left && !handled)
@@ -277,10 +277,10 @@ namespace Basic.Droid.UILayer
                 OnActionBarButtonClicked += actionBarButtonClicks =>
                 {
                     Android.Support.V4.App.Fragment fragment =
-                        SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+                        SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer);
                     if (!_singlePane)
                     {
-                        fragment = SupportFragmentManager.FindFragmentById(Resource.Id.frame_detail);
+                        fragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultationContainerDetail);
                     }
 
                     handled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents",
@@ -675,7 +675,7 @@ namespace Basic.Droid.UILayer
                 else
                 {
                     base.OnBackPressed();
-                    fragment = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+                    fragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer);
                 }
 
                 _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBar", new object[] { });
@@ -703,8 +703,8 @@ namespace Basic.Droid.UILayer
                 if (!_singlePane)
                 {
                     Android.Support.V4.App.Fragment fragment = new CustomerTab();
-                    ftm.Replace(Resource.Id.frame_container, fragment, "CustomerTab");
-                    ftm.Replace(Resource.Id.frame_detail, new LanguageFragment(), "Language");
+                    ftm.Replace(Resource.Id.trConsultMasterContainer, fragment, "CustomerTab");
+                    ftm.Replace(Resource.Id.trConsultationContainerDetail, new LanguageFragment(), "Language");
                     MFApplication.LanguageChange = true;
                 }
                 else

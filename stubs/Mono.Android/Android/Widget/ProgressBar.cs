@@ -29,7 +29,8 @@ namespace Android.Widget
         public bool Indeterminate { get; set; }
         public int SecondaryProgress { get; set; }
         public Drawable ProgressDrawable { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
+        /// <summary>The spinner a progress bar's style gives it (blank: nothing is drawn).</summary>
+        public Drawable IndeterminateDrawable { get; set; } = new ShapeDrawable();
 
         /// <summary>The progress, held between Min and Max.</summary>
         public virtual int Progress

@@ -117,6 +117,7 @@ namespace Basic.Core.BusinessLayer.Bootstrapper
             // DataBaseManager
             containerBuilder.RegisterType<Basic.Core.BusinessLayer.DBManager.ConfigurationManager>().As<IConfigurationManager>().SingleInstance();
             containerBuilder.RegisterType<CustomerDataManager>().As<ICustomerDataManager>().SingleInstance();
+            containerBuilder.RegisterType<CustomerSettingManager>().As<ICustomerSettingManager>().SingleInstance();
             containerBuilder.RegisterType<HiDataManager>().As<IHiDataManager>().SingleInstance();
             containerBuilder.RegisterType<HiBrandNameConverter>().As<IHiBrandNameConverter>().SingleInstance();
 

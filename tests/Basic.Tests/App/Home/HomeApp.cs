@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Android.App;
+using Android.Support.V4.App;
+using Android.Views;
+using Android.Widget;
+using Basic.Core.BusinessLayer.Configuration;
+using Basic.Core.BusinessLayer.DBManager;
+using Basic.Droid.UILayer;
+using Basic.Tests.App.Startup;
+using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.BusinessLayer.DBManager;
+using R = Basic.Droid.Resource.Id;
+
+namespace Basic.Tests.App.Home
+{
+    /// <summary>
+    /// The app started on a device whose setup wizard has been finished (the state the wizard leaves is set by the
+    /// test), then the customer home as the PIN login opens it.
+    /// </summary>
+    public sealed class HomeApp : IDisposable
+    {
+        private readonly StartupApp _app = new StartupApp();
+
+        public HomeApp()
+        {
+            _app.Start();
+            var configuration = _app.Resolve<IConfigurationManager>();
+            configuration.SetCountry("India");
+            configuration.SetCloudOptIn(true);
+            configuration.SetHiBrand(EnumHiBrand.Siemens);
+            _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Brivivia;
+            configuration.SetIsMoldsUsed(false);
+            configuration.EmployeePin = 270419;
+            configuration.SetSetupState(EnumSetup.SelectHIDone);
+            var login = AndroidHost.TopActivity;
+            login.StartActivity(typeof(BaseCustomerActivity));
+            login.Finish();
+            // the device has no screen lock: the home's one-time notice about it is closed
+            TapDialogButton();
+        }
+
+        /// <summary>Taps the last button (OK, Done) of the dialog on top.</summary>
+        public void TapDialogButton()
+        {
+            var buttons = AndroidHost.Dialogs.Last().FindViewById<LinearLayout>(R.llButtonContainer);
+            buttons.GetChildAt(buttons.ChildCount - 1).PerformClick();
+        }
+
+        public void Dispose() => _app.Dispose();
+
+        public T Resolve<T>() => _app.Resolve<T>();
+
+        public BaseCustomerActivity Home => (BaseCustomerActivity)AndroidHost.TopActivity;
+
+        /// <summary>The fragment on top of the home's container.</summary>
+        public Fragment Screen => Home.SupportFragmentManager.FindFragmentById(R.trConsultMasterContainer);
+
+        public T View<T>(int id) where T : View => _app.View<T>(id);
+
+        public void Tap(int id) => _app.Tap(id);
+
+        public void Type(int id, string text) => _app.Type(id, text);
+
+        /// <summary>The customer list's rows, as shown ("Last, First").</summary>
+        public string[] Rows
+        {
+            get
+            {
+                var list = View<ListView>(R.listView_customers);
+                return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<TextView>(R.txtName).Text).ToArray();
+            }
+        }
+
+        /// <summary>Adds a customer through the "New" form; the fitting it opens is left with Back.</summary>
+        public void AddCustomer(string lastName, string firstName)
+        {
+            Tap(R.radioNew);
+            Type(R.edTxtLastName, lastName);
+            Type(R.edTxtFirstName, firstName);
+            Tap(R.btnSave);
+            AndroidHost.Back();
+        }
+
+        /// <summary>Taps a button of the customer screen's own header (Info left, Settings right).</summary>
+        public void TapHeader(int id) => Home.SupportFragmentManager.FindFragmentByTag("CustomerTab").View.FindViewById(id).PerformClick();
+
+        /// <summary>Opens a row of the Info screen.</summary>
+        public void OpenInfo(int rowId)
+        {
+            TapHeader(R.btnActionBarLeft);
+            Tap(rowId);
+        }
+
+        /// <summary>Opens a row of the Settings screen.</summary>
+        public void OpenSettings(int rowId)
+        {
+            TapHeader(R.btnActionBarRight);
+            Tap(rowId);
+        }
+    }
+}
