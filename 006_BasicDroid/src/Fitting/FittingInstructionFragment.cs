@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Basic.Droid.ApplicationLayer.Managers.Utilities;
 
 namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
 {

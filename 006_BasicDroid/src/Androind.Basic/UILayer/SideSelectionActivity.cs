@@ -9,7 +9,6 @@ using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
-using Basic.Droid.ApplicationLayer.Helpers;
 using Basic.Droid.ApplicationLayer.Managers;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;

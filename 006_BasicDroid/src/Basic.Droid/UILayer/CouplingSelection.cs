@@ -9,10 +9,8 @@ using Android.Support.V4.App;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Basic.Droid.ApplicationLayer.Events;
 using Foundation.Core.BusinessLayer.Configuration;
 using Java.Lang;
-using Mobilefitting.Consumerapp.Shared.Managers;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
 using Basic.Droid.ApplicationLayer.Managers;
@@ -21,7 +19,6 @@ using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using Math = Java.Lang.Math;
 using Exception = System.Exception;
 using Enum = System.Enum;
-using Lang = Basic.Droid.Lang.Lang;
 
 namespace Basic.Droid.UILayer
 {

@@ -8,21 +8,16 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Util;
 using Android.Views;
-using Android.Support.V4.Widget;
 using Android.Widget;
-using Basic.Droid.ApplicationLayer.Events;
 using Foundation.Core.BusinessLayer.Configuration;
-using Mobilefitting.Consumerapp.Shared.Managers;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
 using Basic.Droid.ApplicationLayer.Managers;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using Lang = Basic.Droid.Lang.Lang;
 using String = Java.Lang.String;
 using MobileFitting.Core.BusinessLayer.DataStructures.Recommendation;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
-using MobileFitting.Core.Helper;
 
 namespace Basic.Droid.UILayer
 {

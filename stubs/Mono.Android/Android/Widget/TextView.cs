@@ -158,6 +158,8 @@ namespace Android.Widget
             public Android.Views.InputMethods.ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
+
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) => TextFormatted = text;
     }
 
     public class EditText : TextView

@@ -20,16 +20,11 @@ using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer.Commands;
 using Foundation.Core.BusinessLayer;
-using MobileFitting.Core.BusinessLayer.Commands;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using MobileFitting.Core.BusinessLayer.Speech;
 using MobileFitting.Core.BusinessLayer.Utilities;
-using MobileFitting.Core.UILayer.Tutorial;
 using Enum = System.Enum;
 using Basic.Core.BusinessLayer;
 using Basic.Core.BusinessLayer.Configuration;
-using Basic.Droid.UILayer.CustomView;
-using MobileFitting.Droid.UILayer.FittingOverview;
 
 namespace Basic.Droid.UILayer
 {

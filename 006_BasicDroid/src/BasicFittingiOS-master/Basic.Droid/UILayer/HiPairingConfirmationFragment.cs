@@ -17,7 +17,6 @@ using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.Utilities;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
-using Basic.Droid.Controls;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;

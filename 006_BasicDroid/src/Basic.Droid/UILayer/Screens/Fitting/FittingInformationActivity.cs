@@ -10,10 +10,7 @@ using Autofac;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Screens.Fitting.Instructions;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Droid.UILayer.ApplicationLayer.Configuration;
-using Foundation.Droid.UILayer.Screens.Fragment;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using MobileFitting.Core.BusinessLayer.HAT;
 using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 
 namespace Basic.Droid.UILayer

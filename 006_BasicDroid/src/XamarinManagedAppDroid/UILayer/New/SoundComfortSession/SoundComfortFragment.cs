@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using MobileFitting.App.UILayer.New.Exceptions;
 using Basic.Core.BusinessLayer.Analytics;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
