@@ -39,7 +39,7 @@ namespace Basic.Tests.BasicCore
                     }));
                     Assert.Equal(1, customers.SaveRecommendation(new Recommendation
                     {
-                        CustomerId = customer.CustomerId, EarSide = side, HiName = "Pure 312", Cluster = EnumCluster.Cluster3,
+                        CustomerId = customer.CustomerId, EarSide = side, HiName = "Pure 312", Cluster = EnumCluster.P3,
                         Mold = EnumMold.Closed, BestVc = 2
                     }));
                     Assert.Equal(1, customers.SaveSoundComfort(new SoundComfort
@@ -63,7 +63,7 @@ namespace Basic.Tests.BasicCore
                 Assert.Equal("Janet", customers.GetCustomer(customer.CustomerId).FirstName);
                 Assert.Equal(EnumStatus.Modified, customers.GetCustomer(customer.CustomerId).Status);
                 Assert.Equal(70, customers.GetAudiogram(customer.CustomerId, EnumEarSide.Right).Frequency4KHz);
-                Assert.Equal(EnumCluster.Cluster3, customers.GetRecommendation(customer.CustomerId, EnumEarSide.Right).Cluster);
+                Assert.Equal(EnumCluster.P3, customers.GetRecommendation(customer.CustomerId, EnumEarSide.Right).Cluster);
                 Assert.Equal(8, customers.GetSoundComfort(customer.CustomerId, EnumEarSide.Right).Sound);
 
                 // Deleting one ear's audiogram takes its recommendation and sound comfort and undoes the ear's pairing.

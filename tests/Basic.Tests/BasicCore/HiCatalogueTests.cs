@@ -51,7 +51,7 @@ namespace Basic.Tests.BasicCore
                 Assert.Equal(0.2f, hi.V1Khz.FittingCalcMulti65);
                 Assert.Equal(7, hi.Clusters.Count);
                 Assert.Equal(4, db.Resolve<IHiDataRepository>().GetFrequencyData().Count);
-                Assert.Equal(106, hiDataManager.GetLomaxForClusters("Vibe", "Pure 312")[EnumCluster.Cluster6]);
+                Assert.Equal(106, hiDataManager.GetLomaxForClusters("Vibe", "Pure 312")[EnumCluster.P6]);
                 Assert.Equal(new[] { 11f, 71f }, hiDataManager.GetFittingRange("Vibe", "Pure 312")[1000]);
                 Assert.Equal(new[] { "Vibe" }, hiDataManager.GetHiBrands("Siemens"));
                 Assert.Equal("P", hiDataManager.GetHiDataByName("pure 312").ProductGroupText);

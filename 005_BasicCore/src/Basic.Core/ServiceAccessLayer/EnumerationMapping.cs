@@ -72,26 +72,26 @@ namespace Basic.Core.ServiceAccessLayer
 
         public EnumCluster ClusterConverter(CFitCluster clusterType)
         {
-            var cluster = EnumCluster.NotSpecified;
+            var cluster = EnumCluster.None;
             switch (clusterType)
             {
                 case CFitCluster.Cluster1:
-                    cluster = EnumCluster.Cluster1;
+                    cluster = EnumCluster.P1;
                     break;
                 case CFitCluster.Cluster2:
-                    cluster = EnumCluster.Cluster2;
+                    cluster = EnumCluster.P2;
                     break;
                 case CFitCluster.Cluster3:
-                    cluster = EnumCluster.Cluster3;
+                    cluster = EnumCluster.P3;
                     break;
                 case CFitCluster.Cluster4:
-                    cluster = EnumCluster.Cluster4;
+                    cluster = EnumCluster.P4;
                     break;
                 case CFitCluster.Cluster5:
-                    cluster = EnumCluster.Cluster5;
+                    cluster = EnumCluster.P5;
                     break;
                 case CFitCluster.Cluster6:
-                    cluster = EnumCluster.Cluster6;
+                    cluster = EnumCluster.P6;
                     break;
             }
             return cluster;
@@ -101,17 +101,17 @@ namespace Basic.Core.ServiceAccessLayer
         {
             switch (clusterType)
             {
-                case EnumCluster.Cluster1:
+                case EnumCluster.P1:
                     return CFitCluster.Cluster1;
-                case EnumCluster.Cluster2:
+                case EnumCluster.P2:
                     return CFitCluster.Cluster2;
-                case EnumCluster.Cluster3:
+                case EnumCluster.P3:
                     return CFitCluster.Cluster3;
-                case EnumCluster.Cluster4:
+                case EnumCluster.P4:
                     return CFitCluster.Cluster4;
-                case EnumCluster.Cluster5:
+                case EnumCluster.P5:
                     return CFitCluster.Cluster5;
-                case EnumCluster.Cluster6:
+                case EnumCluster.P6:
                     return CFitCluster.Cluster6;
                 default:
                     return CFitCluster.Cluster1;

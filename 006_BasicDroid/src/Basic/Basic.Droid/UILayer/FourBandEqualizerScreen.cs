@@ -890,7 +890,7 @@ namespace Basic.Droid.UILayer
         }
 
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Unknown)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.None)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
             {

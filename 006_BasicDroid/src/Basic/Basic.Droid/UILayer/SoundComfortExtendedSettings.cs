@@ -261,7 +261,7 @@ namespace Basic.Droid.UILayer
             _accousticDeviceAccess.SendFourBandEqualizerCommand(fbeValues, _earSide);
         }
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Cluster1)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.P1)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
                 return;

@@ -403,12 +403,12 @@ namespace Basic.Core.BusinessLayer.DBManager
 			clusterDtos = clusterDtos.Where(x => x.ClusterNumber != 0).OrderBy(x => x.ClusterNumber).ToList();
             Dictionary<EnumCluster, float> result = new Dictionary<EnumCluster, float>()
             {
-                {EnumCluster.Cluster1, clusterDtos[0].LoMax},
-                {EnumCluster.Cluster2, clusterDtos[1].LoMax},
-                {EnumCluster.Cluster3, clusterDtos[2].LoMax},
-                {EnumCluster.Cluster4, clusterDtos[3].LoMax},
-                {EnumCluster.Cluster5, clusterDtos[4].LoMax},
-                {EnumCluster.Cluster6, clusterDtos[5].LoMax}
+                {EnumCluster.P1, clusterDtos[0].LoMax},
+                {EnumCluster.P2, clusterDtos[1].LoMax},
+                {EnumCluster.P3, clusterDtos[2].LoMax},
+                {EnumCluster.P4, clusterDtos[3].LoMax},
+                {EnumCluster.P5, clusterDtos[4].LoMax},
+                {EnumCluster.P6, clusterDtos[5].LoMax}
             };
             return result;
         }
@@ -442,12 +442,12 @@ namespace Basic.Core.BusinessLayer.DBManager
 
             Dictionary<EnumCluster, float> result = new Dictionary<EnumCluster, float>()
             {
-                {EnumCluster.Cluster1, clusterDtos[0].LoMax},
-                {EnumCluster.Cluster2, clusterDtos[1].LoMax},
-                {EnumCluster.Cluster3, clusterDtos[2].LoMax},
-                {EnumCluster.Cluster4, clusterDtos[3].LoMax},
-                {EnumCluster.Cluster5, clusterDtos[4].LoMax},
-                {EnumCluster.Cluster6, clusterDtos[5].LoMax}
+                {EnumCluster.P1, clusterDtos[0].LoMax},
+                {EnumCluster.P2, clusterDtos[1].LoMax},
+                {EnumCluster.P3, clusterDtos[2].LoMax},
+                {EnumCluster.P4, clusterDtos[3].LoMax},
+                {EnumCluster.P5, clusterDtos[4].LoMax},
+                {EnumCluster.P6, clusterDtos[5].LoMax}
             };
             return result;
         }

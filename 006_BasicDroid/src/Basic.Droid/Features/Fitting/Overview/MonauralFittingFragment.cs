@@ -557,7 +557,7 @@ namespace Basic.Droid.UILayer
         /// </summary>
         private void SetHearingSystem()
         {
-            if (_recommendation != null && !String.IsNullOrEmpty(_recommendation.HiName) && _recommendation.Cluster != EnumCluster.NONE)
+            if (_recommendation != null && !String.IsNullOrEmpty(_recommendation.HiName) && _recommendation.Cluster != EnumCluster.None)
             {
                 _layoutHearingSystem.Visibility = ViewStates.Visible;
                 _txtSelectHearingSystem.Visibility = ViewStates.Gone;
@@ -639,7 +639,7 @@ namespace Basic.Droid.UILayer
         /// </summary>
         private void SetSoundProfile()
         {
-            if (_recommendation != null && _recommendation.Cluster != EnumCluster.NONE)
+            if (_recommendation != null && _recommendation.Cluster != EnumCluster.None)
             {
                 var clusterStr = _recommendation.EarSide == EnumEarSide.Right ? "R" : "L";
                 string image = "Icon_Recommendation_Cluster_" + _recommendation.Cluster.ToString().Replace("P", clusterStr);
@@ -682,7 +682,7 @@ namespace Basic.Droid.UILayer
                 var color = _recommendation.EarSide == EnumEarSide.Right ? new Android.Graphics.Color(ContextCompat.GetColor(Activity, Resource.Color._1260a8)) : new Android.Graphics.Color(ContextCompat.GetColor(Activity, Resource.Color._008c99));
                 _txtConnectHearingSystem.SetTextColor(color);
             }
-            else if (_recommendation != null && _recommendation.Cluster != EnumCluster.NONE)
+            else if (_recommendation != null && _recommendation.Cluster != EnumCluster.None)
             {
                 EnableDisableActiveStep(_txtConnectHearingSystem, true, _activeStepConnectHearingSystem);
 

@@ -493,7 +493,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
             }));
         }
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Unknown)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.None)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
             {

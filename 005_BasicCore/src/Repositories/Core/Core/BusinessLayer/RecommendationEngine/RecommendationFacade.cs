@@ -73,18 +73,18 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
             rec.Mold = _recommendationCore.RecommendedMold(recommendedHiData, _configurationManager.GetIsMoldsUsed());
             rec.Cluster = (EnumCluster)_clusterDataRepository.GetFunAndFastClusterData(audiogram, recommendedHiData).Cluster;
 
-            //if the mold is slimTip and hi is P then cluster = EnumCluster.CL4
-            //if the mold is slimTip and hi is SP then cluster >= EnumCluster.CL2
+            //if the mold is slimTip and hi is P then cluster = EnumCluster.P4
+            //if the mold is slimTip and hi is SP then cluster >= EnumCluster.P2
             if (_configurationManager.GetIsMoldsUsed() && couplingType == EnumMold.SLIMTIP &&
                 recommendedHiData.Category == (int)EnumCategory.FullFitting)
             {
                 if (recommendedHiData.ProductGroupText.Trim().ToUpper() == "P")
                 {
-                    rec.Cluster = EnumCluster.CL4;
+                    rec.Cluster = EnumCluster.P4;
                 }
-                else if (recommendedHiData.ProductGroupText.Trim().ToUpper() == "SP" && rec.Cluster == EnumCluster.CL1)
+                else if (recommendedHiData.ProductGroupText.Trim().ToUpper() == "SP" && rec.Cluster == EnumCluster.P1)
                 {
-                    rec.Cluster = EnumCluster.CL2;
+                    rec.Cluster = EnumCluster.P2;
                 }
 
             }

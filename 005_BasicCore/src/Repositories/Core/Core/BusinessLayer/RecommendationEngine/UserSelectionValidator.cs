@@ -75,7 +75,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
             EnumCluster recommendedCluster =
                 _recommendationEngine.RecommendationCluster(_recommendation.CustomerId, _recommendation.EarSide,
                     _recommendation.HiName, EnumMold.Undefined);
-            if (recommendedCluster == EnumCluster.Undefined)
+            if (recommendedCluster == EnumCluster.None)
                 return false;
 
             return _recommendation.Cluster > recommendedCluster;
@@ -103,9 +103,9 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
                 return false;
 
             float lomaxRecommendedHi;
-            clusterLomaxDictionaryRecommendedHi.TryGetValue(EnumCluster.CL6, out lomaxRecommendedHi);
+            clusterLomaxDictionaryRecommendedHi.TryGetValue(EnumCluster.P6, out lomaxRecommendedHi);
             float lomaxHi;
-            clusterLomaxDictionaryHi.TryGetValue(EnumCluster.CL6, out lomaxHi);
+            clusterLomaxDictionaryHi.TryGetValue(EnumCluster.P6, out lomaxHi);
 
             return lomaxHi > lomaxRecommendedHi;
         }
@@ -121,7 +121,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
                 return true;
 
             return lomax == DevicePowerTypeSp && _recommendation.Mold == EnumMold.OPENTIP &&
-                   _recommendation.Cluster >= EnumCluster.CL3;
+                   _recommendation.Cluster >= EnumCluster.P3;
         }
     }
 }
