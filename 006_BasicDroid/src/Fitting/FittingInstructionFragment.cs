@@ -11,7 +11,9 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
     public enum InstructionType
     {
         FitCoupling,
-        AssembleHI
+        AssembleHI,
+        PureToneInst,
+        OkayScreenInst
     }
 
     /// <summary>
@@ -21,6 +23,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
     {
         BTE,
         ITC,
-        CIC
+        CIC,
+        Connect
     }
 }

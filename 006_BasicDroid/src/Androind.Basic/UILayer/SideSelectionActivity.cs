@@ -13,6 +13,7 @@ using Basic.Droid.ApplicationLayer.Managers;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using Acoustic.Core;
+using EnumEarSideRecommended = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 
 namespace Basic.Droid.UILayer
 {
@@ -92,7 +93,7 @@ namespace Basic.Droid.UILayer
         {
             switch (actionBarButtonClicks)
             {
-                case BaseFragmentActivity.ActionBarButtonClicks.LeftHome:
+                case BaseFragmentActivity.ActionBarButtonClicks.Left:
                 case BaseFragmentActivity.ActionBarButtonClicks.LeftDetail:
                     _dataPass.OnBackClick();
                     break;

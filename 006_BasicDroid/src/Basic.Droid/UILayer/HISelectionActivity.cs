@@ -106,7 +106,7 @@ namespace Basic.Droid.UILayer
 
         public void HandleActionBarEvents(BaseFragmentActivity.ActionBarButtonClicks actionBarButtonClicks)
         {
-            if (actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.RightPrimary ||
+            if (actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.Right ||
                 actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.LeftDetail)
             {
                 _dataPass.OnBackClick();

@@ -229,7 +229,7 @@ namespace Basic.Droid.UILayer
                     return false;
                 }
             }
-            if (HiCategory.StandardHeardDevice == _hiCategory && _moldType == EnumMold.BTE)
+            if (HiCategory.Fun == _hiCategory && _moldType == EnumMold.BTE)
             {
                 if ((EnumProductGroup.Pure.ToString() == _productGroup && clusterPosition != 3)
                     || (EnumProductGroup.Motion.ToString() == _productGroup && clusterPosition == 0))
@@ -284,7 +284,7 @@ namespace Basic.Droid.UILayer
             {
                 statusMessage = Resources.GetString(identifier);
             }
-            if (result.Status != EnumAcknowledge.NoError)
+            if (result.Status != EnumAcknowledge.Success)
             {
                 Toast.MakeText(Activity, statusMessage, ToastLength.Long).Show();
             }
@@ -376,7 +376,7 @@ namespace Basic.Droid.UILayer
             {
                 statusMessage = Resources.GetString(identifier);
             }
-            if (result.Status != EnumAcknowledge.NoError)
+            if (result.Status != EnumAcknowledge.Success)
             {
                 Toast.MakeText(Activity, statusMessage, ToastLength.Long).Show();
             }
@@ -388,7 +388,7 @@ namespace Basic.Droid.UILayer
             var LomaxForClusters = _hiDataManager.GetLomaxForClusters(_hiName);
             _recommededCluster = _recommendationEngine.RecommendationCluster(_customerId, _earSide, _hiName, _moldType);
             _ClusterList = Enum.GetNames(typeof(EnumCluster)).ToList();
-            _ClusterList = _ClusterList.Where(x => x != EnumCluster.R.ToString()).ToList();
+            _ClusterList = _ClusterList.Where(x => x != EnumCluster.None.ToString() && x != EnumCluster.Universal.ToString()).ToList();
             if (_ClusterList != null && _ClusterList.Count > 0)
             {
                 _soundProfileListAdapter = new SoundProfileListAdapter(Activity

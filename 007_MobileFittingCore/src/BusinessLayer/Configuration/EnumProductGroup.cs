@@ -12,6 +12,12 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         Custom,
         Iem,
         Nos,
-        CrosTalk
+        CrosTalk,
+
+        // Values 006 uses, appended
+        Brio,
+        Pure,
+        Motion,
+        VarioSwift
     }
 }

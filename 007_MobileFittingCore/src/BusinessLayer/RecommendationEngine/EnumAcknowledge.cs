@@ -25,6 +25,11 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents a result the user is to be warned about (e.g. no suitable HI).
         /// </summary>
-        Warning
+        Warning,
+
+        /// <summary>
+        ///     Represents a recommendation still waiting for its result (006's screens stay where they are).
+        /// </summary>
+        Awaiting
     }
 }

@@ -113,6 +113,11 @@ namespace Android.Content
             folder.Mkdirs();
             return folder;
         }
+
+        /// <summary>Opens a file of the app's files folder for writing.</summary>
+        public virtual System.IO.Stream OpenFileOutput(string name, FileCreationMode mode) =>
+            new System.IO.FileStream(System.IO.Path.Combine(FilesDir.AbsolutePath, name),
+                mode == FileCreationMode.Append ? System.IO.FileMode.Append : System.IO.FileMode.Create);
     }
 
     public class ContextWrapper : Context

@@ -19,7 +19,8 @@ namespace Android.Content
         ReorderToFront = 0x00020000,
         NoAnimation = 0x00010000,
         ClearTask = 0x00008000,
-        GrantReadUriPermission = 0x00000001
+        GrantReadUriPermission = 0x00000001,
+        GrantPrefixUriPermission = 0x00000080
     }
 
     /// <summary>What an activity is started with: the activity class (or an action for other apps) and its extras.</summary>
@@ -160,6 +161,13 @@ namespace Android.Content
         public override string ToString()
         {
             return "Intent { " + (ComponentType != null ? ComponentType.Name : Action + " " + Data) + " }";
+        }
+
+        public Intent SetDataAndType(Android.Net.Uri data, string type)
+        {
+            Data = data;
+            Type = type;
+            return this;
         }
     }
 

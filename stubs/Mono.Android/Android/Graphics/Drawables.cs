@@ -38,6 +38,15 @@ namespace Android.Graphics.Drawables
         public virtual void Draw(Canvas canvas)
         {
         }
+
+        /// <summary>The view the drawable tells to redraw; nothing is drawn here, the callback is only kept.</summary>
+        public ICallback Callback { get; private set; }
+
+        public void SetCallback(ICallback callback) => Callback = callback;
+
+        public interface ICallback
+        {
+        }
     }
 
     public class ColorDrawable : Drawable

@@ -68,6 +68,8 @@ namespace Android.Graphics
         public static implicit operator int(Color color) => color._argb;
 
         public override string ToString() => "#" + ((uint)_argb).ToString("X8");
+
+        public static Color DimGray => new Color(unchecked((int)0xff696969));
     }
 
     [Flags]
@@ -285,6 +287,8 @@ namespace Android.Graphics
             public static readonly Config Argb8888 = new Config();
             public static readonly Config Rgb565 = new Config();
         }
+
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight);
     }
 
     public static class BitmapFactory

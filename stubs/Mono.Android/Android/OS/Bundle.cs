@@ -81,5 +81,8 @@ namespace Android.OS
         public object GetSerializable(string key) => Get(key);
         public IList<string> GetStringArrayList(string key) => Get(key) as IList<string>;
         public IList<Java.Lang.Object> GetIntegerArrayList(string key) => Get(key) as IList<Java.Lang.Object>;
+
+        public void PutByte(string key, sbyte value) => Values[key] = value;
+        public sbyte GetByte(string key, sbyte defaultValue = 0) => Get(key) is sbyte value ? value : defaultValue;
     }
 }

@@ -35,6 +35,11 @@ namespace Android.OS
             public static string Release => "9";
             public static string Sdk => "28";
         }
+
+        public static class VERSION_CODES
+        {
+            public const int Lollipop = 21;
+        }
     }
 
     /// <summary>External storage: a folder under AndroidHost.HomeFolder.</summary>

@@ -341,6 +341,10 @@ namespace Android.Widget
 
             public AdapterView Parent { get; }
         }
+
+        protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
@@ -367,6 +371,10 @@ namespace Android.Widget
         }
 
         internal override IAdapter RawAdapter => _adapter;
+
+        protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public enum ChoiceMode
@@ -394,6 +402,10 @@ namespace Android.Widget
         }
 
         public void SmoothScrollToPosition(int position)
+        {
+        }
+
+        protected AbsListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
@@ -430,6 +442,14 @@ namespace Android.Widget
         }
 
         public int NumColumns { get; set; }
+
+        public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs)
+        {
+        }
+
+        protected GridView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public class Spinner : AdapterView<ISpinnerAdapter>

@@ -245,6 +245,16 @@ namespace Android.Widget
         public void SetColorFilter(Color color)
         {
         }
+
+        public bool AdjustViewBounds { get; private set; }
+
+        public void SetAdjustViewBounds(bool adjustViewBounds) => AdjustViewBounds = adjustViewBounds;
+
+        /// <summary>The scale types as Xamarin names them (ImageView.ScaleType.FitCenter).</summary>
+        public static class ScaleType
+        {
+            public static ImageViewScaleType FitCenter => ImageViewScaleType.FitCenter;
+        }
     }
 
     public class ImageButton : ImageView

@@ -90,6 +90,10 @@ namespace Android.Widget
                 Weight = attrs.GetAttributeFloatValue(AttributeSet.AndroidNamespace, "layout_weight", 0f);
             }
         }
+
+        protected LinearLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public class RelativeLayout : ViewGroup

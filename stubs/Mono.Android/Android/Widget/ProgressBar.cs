@@ -51,6 +51,8 @@ namespace Android.Widget
             Max = attrs.GetAttributeIntValue(AttributeSet.AndroidNamespace, "max", Max);
             _progress = attrs.GetAttributeIntValue(AttributeSet.AndroidNamespace, "progress", 0);
         }
+
+        public void IncrementProgressBy(int diff) => Progress = Progress + diff;
     }
 
     public abstract class AbsSeekBar : ProgressBar

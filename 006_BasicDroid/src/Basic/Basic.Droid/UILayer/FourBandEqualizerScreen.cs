@@ -286,7 +286,7 @@ namespace Basic.Droid.UILayer
         private void RefreshSpeechComfort()
         {
             FragmentTransactionManager fragmentTransactionManager = new FragmentTransactionManager(Activity);
-            BaseFragment baseFragment = fragmentTransactionManager.GetCurrentFragment(
+            BaseFragment baseFragment = (BaseFragment)fragmentTransactionManager.GetCurrentFragment(
                 EnumFittingOverviewClick.SpeechComfort.ToString());
 
             fragmentTransactionManager.RefreshFragment(baseFragment);

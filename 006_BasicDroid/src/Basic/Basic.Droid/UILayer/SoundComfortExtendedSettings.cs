@@ -52,7 +52,7 @@ namespace Basic.Droid.UILayer
 
         private void ResolveContainerObjects()
         {
-            using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (var scope = Foundation.Core.BusinessLayer.Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _customerDataManager = scope.Resolve<ICustomerDataManager>();
                 _applicationUtils = scope.Resolve<ApplicationUtils>();

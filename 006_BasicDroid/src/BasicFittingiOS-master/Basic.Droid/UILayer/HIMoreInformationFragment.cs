@@ -76,7 +76,7 @@ namespace Basic.Droid.UILayer
                     HiCategory), hiData?.Category);
                 int? value = hiData?.Category;
                 if (value.Value != (int)MobileFitting.Core.BusinessLayer.DataStructures.HiData.
-                    HiCategory.HearingAid)
+                    HiCategory.Other)
                 {
                     _productGroup = (hiCategory + hiData.ProductGroupText.ToUpper());
                 }
@@ -117,7 +117,7 @@ namespace Basic.Droid.UILayer
 
         public void HandleActionBarEvents(BaseFragmentActivity.ActionBarButtonClicks actionBarButtonClicks)
         {
-            if (actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.LeftHome &&
+            if (actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.Left &&
                 actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.LeftDetail) return;
             if (Activity is BaseFittingActivity)
             {
@@ -259,7 +259,7 @@ namespace Basic.Droid.UILayer
             var hiData = _hiDataManager.GetHiDataByName(_hiName);
             _imgTouchControl.Visibility = ViewStates.Invisible;
             if (hiData.Category == (int)MobileFitting.Core.BusinessLayer.DataStructures.HiData.
-                HiCategory.HearingAid)
+                HiCategory.Other)
             {
                 _imgTouchControl.Visibility = ViewStates.Visible;
             }

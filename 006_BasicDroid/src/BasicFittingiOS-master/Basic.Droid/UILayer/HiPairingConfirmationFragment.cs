@@ -94,7 +94,7 @@ namespace Basic.Droid.UILayer
 
         public void HandleActionBarEvents(BaseFragmentActivity.ActionBarButtonClicks actionBarButtonClicks)
         {
-            if (actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.LeftHome &&
+            if (actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.Left &&
                 actionBarButtonClicks != BaseFragmentActivity.ActionBarButtonClicks.LeftDetail)
                 return;
             _dataPass.OnBackClick();

@@ -86,7 +86,7 @@ namespace Basic.Droid.UILayer
 
             var hiData = _hiDataManager.GetHiDataByName(textviewHiName.Text);
             if (_configurationManager.GetHiBrand() == EnumHiBrand.WidexCiHx ||
-                hiData.Category != MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.RemoteFine)
+                hiData.Category != (int)MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Other)
             {
                 imageViewInfo.Visibility = ViewStates.Gone;
             }
@@ -123,7 +123,7 @@ namespace Basic.Droid.UILayer
                 fittingRangeList = _hiDataManager.GetUiFittingRange(_hiBrandNameConverter.ConvertEnumToString(_configurationManager.GetHiBrand()), hiName, null, false);
                 var isFunFast = false;
                 if (hiDataItem != null) {
-                    if (hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.TruLink) || hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.StreamLink))
+                    if (hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fun) || hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fast))
                     {
                         if (hiDataItem.ProductGroupText != EnumProductGroup.SP.ToString())
                         {

@@ -112,7 +112,7 @@ namespace Basic.Droid.UILayer
         private void HideClusterOnMoldType(SoundProfileItemView soundProfileItemView, TextView cluster, int position)
         {
 
-            if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.RemoteFine)
+            if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Other)
             {
                 if (_mold != null && _clusterInstant != -1)
                 {
@@ -125,7 +125,7 @@ namespace Basic.Droid.UILayer
                     }
                 }
             }
-            else if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.TruLink)
+            else if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fun)
             {
 
                 if (position > FunMaxClutser)
@@ -133,7 +133,7 @@ namespace Basic.Droid.UILayer
                     soundProfileItemView.Visibility = ViewStates.Gone;
                 }
 
-                if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.TruLink)
+                if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fun)
                 {
 
                     if (EnumMold.ITE.ToString() == _mold)
@@ -150,7 +150,7 @@ namespace Basic.Droid.UILayer
 
 
             }
-            else if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.StreamLink)
+            else if (_hiCategory == MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fast)
             {
                 if (position > FastMaxCluster)
                 {

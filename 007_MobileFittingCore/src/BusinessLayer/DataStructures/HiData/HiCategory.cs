@@ -28,6 +28,9 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         // Names 005 uses for the same categories
         HiEvernessCategory = Other,
         HearingAidCategory = Fun,
-        FunAndFastCategory = Fast
+        FunAndFastCategory = Fast,
+
+        // Value 006 uses, appended
+        Humanitarian = Fast + 1
     }
 }

@@ -12,6 +12,7 @@ using Basic.Core.BusinessLayer.RecommendationEngine;
 using Android.Graphics;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
+using EnumHiCategory = MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory;
 
 namespace Basic.Droid.UILayer.Screens.Fitting
 {
@@ -217,11 +218,11 @@ namespace Basic.Droid.UILayer.Screens.Fitting
             {
                 var status = _recommendationEngine.Recommend(_customer.CustomerId, _customer.CurrentEarSide);
 
-                if (status.Status == MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.COMPLETE)
+                if (status.Status == MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.Awaiting)
                 {
                     return;
                 }
-                if (status.Status != MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.OK)
+                if (status.Status != MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.Success)
                 {
                     var stringId = Resources.GetIdentifier(status.StatusCode, "string", Activity.PackageName);
                     if (stringId != 0)
@@ -282,7 +283,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
         /// <param name="actionBarButtonClicks">The action bar button clicks.</param>
         public void HandleActionBarEvents(BaseFragmentActivity.ActionBarButtonClicks actionBarButtonClicks)
         {
-            if (actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.BackArrow || actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.LeftDetail)
+            if (actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.Left || actionBarButtonClicks == BaseFragmentActivity.ActionBarButtonClicks.LeftDetail)
                 _dataPass.OnBackClick();
         }
 	}

@@ -275,7 +275,7 @@ namespace Basic.Droid.UILayer
                     return;
                 }
 
-                if (status.Status != EnumAcknowledge.Recommended)
+                if (status.Status != EnumAcknowledge.Success)
                 {
                     var resourceId = Resources.GetIdentifier(status.StatusCode, "string", Activity.PackageName);
 

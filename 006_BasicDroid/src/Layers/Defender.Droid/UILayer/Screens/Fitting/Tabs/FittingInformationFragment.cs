@@ -17,6 +17,7 @@ using Basic.Droid.UILayer.Screens.Fitting.Instructions;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.Logger;
 using MobileFitting.Core.BusinessLayer.Configuration;
+using EarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 
 namespace Basic.Droid.UILayer
 {
