@@ -846,13 +846,13 @@ namespace Basic.Droid.UILayer
         private void SendFourBandCommands()
         {
 
-            _acousticCommandTask = new Task(PlayAcousticCommands);
-            _acousticCommandTask.Start();
-
             _sComfort.EqualizerBand1 = GetActuaProgressForDB(_seek500Hz.Progress);
             _sComfort.EqualizerBand2 = GetActuaProgressForDB(_seek1KHz.Progress);
             _sComfort.EqualizerBand3 = GetActuaProgressForDB(_seek2KHz.Progress);
             _sComfort.EqualizerBand4 = GetActuaProgressForDB(_seek4KHz.Progress);
+
+            _acousticCommandTask = new Task(PlayAcousticCommands);
+            _acousticCommandTask.Start();
 
             _customerDataManager.SaveSoundComfort(_sComfort);
             ((BaseFittingActivity)Activity).FourbandChangeApplied = true;

@@ -554,7 +554,7 @@ namespace Basic.Droid.UILayer
             {
                 _volumeProgress = _seekbarVolume.Progress;
                 SaveSoundComfort();
-                _accousticDeviceAccess.SendVolumeCommand(_seekbarVolume.Progress, _earSide);
+                _accousticDeviceAccess.SendVolumeCommand(_acousticMapper.VolumeMapper(_seekbarVolume.Progress), _earSide);
             }
             else
             {

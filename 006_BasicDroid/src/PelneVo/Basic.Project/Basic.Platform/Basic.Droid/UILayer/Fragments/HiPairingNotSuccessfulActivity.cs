@@ -54,7 +54,7 @@ namespace Basic.Droid.UILayer
         public void HandleActionBar()
         {
             var earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Left : EnumEarSide.Right;
+            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
             var sideImageId = _earSide == EnumEarSide.Left ? Resource.Drawable.Default_Header_Image_Left_Ear : Resource.Drawable.Default_Header_Image_Right_Ear;
             if (_singlePane)
             {
