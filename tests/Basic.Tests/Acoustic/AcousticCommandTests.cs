@@ -159,7 +159,7 @@ namespace Basic.Tests.Acoustic
         /// <summary>
         /// Reads each 0.5 s tone's frequency from its zero crossings (leaving out the ramps) and maps it back to its byte.
         /// </summary>
-        private static byte[] Decode(byte[] pcm)
+        internal static byte[] Decode(byte[] pcm)
         {
             const int edge = 2000;
             var frame = new byte[pcm.Length / 2 / SamplesPerTone];
