@@ -210,8 +210,8 @@ namespace Basic.Droid.UILayer
 
         private void RegisterEventsToView()
         {
-            var leftAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Right);
-            if (leftAudiogram == null)
+            var rightAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Right);
+            if (rightAudiogram == null)
             {
                 _layoutRight.Enabled = false;
                 _layoutRight.SetBackgroundResource(Resource.Color.transparent);
@@ -227,8 +227,8 @@ namespace Basic.Droid.UILayer
                     };
             }
 
-            Audiogram rightAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Left);
-            if (rightAudiogram == null)
+            Audiogram leftAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Left);
+            if (leftAudiogram == null)
             {
                 _layoutLeft.Enabled = false;
                 _layoutLeft.SetBackgroundResource(Resource.Color.transparent);
