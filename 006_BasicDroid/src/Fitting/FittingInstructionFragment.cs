@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Basic.Droid.ApplicationLayer.Managers.Utilities;
 
 namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
 {
@@ -12,7 +11,9 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
     public enum InstructionType
     {
         FitCoupling,
-        AssembleHI
+        AssembleHI,
+        PureToneInst,
+        OkayScreenInst
     }
 
     /// <summary>
@@ -22,6 +23,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
     {
         BTE,
         ITC,
-        CIC
+        CIC,
+        Connect
     }
 }

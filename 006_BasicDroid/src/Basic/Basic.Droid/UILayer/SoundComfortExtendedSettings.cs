@@ -52,7 +52,7 @@ namespace Basic.Droid.UILayer
 
         private void ResolveContainerObjects()
         {
-            using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (var scope = Foundation.Core.BusinessLayer.Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _customerDataManager = scope.Resolve<ICustomerDataManager>();
                 _applicationUtils = scope.Resolve<ApplicationUtils>();
@@ -261,7 +261,7 @@ namespace Basic.Droid.UILayer
             _accousticDeviceAccess.SendFourBandEqualizerCommand(fbeValues, _earSide);
         }
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Cluster1)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.P1)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
                 return;

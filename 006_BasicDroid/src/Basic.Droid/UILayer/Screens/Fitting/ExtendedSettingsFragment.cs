@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
-using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using Android.Views;
@@ -15,22 +14,14 @@ using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Droid.ApplicationLayer.EventArgs;
-using Foundation.Droid.UILayer.Adapters;
 using Java.Lang;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures.Recommendation;
 using MobileFitting.Core.BusinessLayer.Fitting;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using Acoustic.Core.BusinessLayer.DeviceAccess;
-using Java.Interop;
 using System.Linq;
 using System.Threading.Tasks;
-using Basic.Droid.ApplicationLayer.Adapters;
-using Basic.Droid.ApplicationLayer.Constants.ActionBarConstants;
-using Basic.Droid.ApplicationLayer.EventArgs;
-using Foundation.Core.ApplicationLayer;
-using MobileFitting.Droid.ApplicationLayer.Adapters;
 using Timer = System.Timers.Timer;
 
 namespace Basic.Droid.UILayer.Screens.Fitting
@@ -502,7 +493,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
             }));
         }
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Unknown)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.None)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
             {
