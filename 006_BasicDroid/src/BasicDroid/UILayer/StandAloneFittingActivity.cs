@@ -5,9 +5,6 @@ using Android.Widget;
 using Android.Content;
 using Android.Support.V4.App;
 using Android.App;
-using Basic.Core.BusinessLayer.Communication;
-using MobileFitting.Core.UILayer.Constants;
-using Basic.Core.BusinessLayer.Constants;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
@@ -15,19 +12,12 @@ using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
 using MobileFitting.Core.BusinessLayer.Configuration;
-using Basic.Droid.UILayer.ViewModels;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using System.Threading.Tasks;
-using FoundationUI.Core.BusinessLayer.RecommendationEngine;
 using Autofac;
-using FoundationUI.Droid.UILayer.Fragments;
-using FoundationUI.Droid.UILayer.Views;
-using Acoustic.Core.BusinessLayer.Utilities;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.Logger;
-using FoundationUI.Core.BusinessLayer.DataStructures;
-using FoundationUI.Core.BusinessLayer.DBManager;
 namespace Basic.Droid.UILayer
 {
     public class StandAloneFittingActivity : BaseFragment

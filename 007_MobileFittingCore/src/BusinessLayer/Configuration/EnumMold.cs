@@ -47,6 +47,9 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         Occluding,
         Universal,
         Small,
-        Custom
+        Custom,
+
+        // The mold the pure tone instructions (006) hand on when none was given (MoldType)
+        Acuzon
     }
 }

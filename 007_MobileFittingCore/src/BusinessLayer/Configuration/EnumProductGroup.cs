@@ -12,6 +12,9 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         Custom,
         Iem,
         Nos,
-        CrosTalk
+        CrosTalk,
+
+        // Value the app's (006) pure tone graph compares with, appended
+        Phonak_FSP
     }
 }

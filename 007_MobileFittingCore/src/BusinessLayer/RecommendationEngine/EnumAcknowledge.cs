@@ -25,6 +25,19 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents a result the user is to be warned about (e.g. no suitable HI).
         /// </summary>
-        Warning
+        Warning,
+
+        // Names the app (006) uses
+        OK = Success,
+
+        /// <summary>
+        ///     Represents a recommendation to be asked for again (the overview stays as it is).
+        /// </summary>
+        TryAgain,
+
+        /// <summary>
+        ///     Represents a recommendation that could not be saved.
+        /// </summary>
+        CouldNotSaveData
     }
 }

@@ -302,5 +302,8 @@ namespace Android.App
         }
 
         #endregion
+
+        /// <summary>Whether this activity is the bottom one of the app's task.</summary>
+        public bool IsTaskRoot => System.Linq.Enumerable.FirstOrDefault(AndroidHost.Activities) == this;
     }
 }

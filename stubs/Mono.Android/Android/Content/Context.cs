@@ -113,6 +113,55 @@ namespace Android.Content
             folder.Mkdirs();
             return folder;
         }
+
+        private static readonly System.Collections.Generic.List<System.Tuple<BroadcastReceiver, IntentFilter, Context>> Receivers =
+            new System.Collections.Generic.List<System.Tuple<BroadcastReceiver, IntentFilter, Context>>();
+
+        private static readonly System.Collections.Generic.Dictionary<string, Intent> StickyBroadcasts = new System.Collections.Generic.Dictionary<string, Intent>();
+
+        /// <summary>Registers the receiver app-wide; a sticky broadcast of its action already sent is delivered at once and returned.</summary>
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
+        {
+            Intent sticky;
+            lock (Receivers)
+            {
+                Receivers.Add(System.Tuple.Create(receiver, filter, this));
+                sticky = System.Linq.Enumerable.FirstOrDefault(StickyBroadcasts.Values, i => filter.HasAction(i.Action));
+            }
+            if (sticky != null && receiver != null)
+            {
+                receiver.OnReceive(this, sticky);
+            }
+            return sticky;
+        }
+
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            lock (Receivers)
+            {
+                Receivers.RemoveAll(r => r.Item1 == receiver);
+            }
+        }
+
+        public virtual void SendBroadcast(Intent intent) => Broadcast(intent, false);
+
+        /// <summary>Delivers a broadcast to each receiver registered for its action (a sticky one is also kept for later receivers).</summary>
+        internal static void Broadcast(Intent intent, bool sticky)
+        {
+            System.Collections.Generic.List<System.Tuple<BroadcastReceiver, IntentFilter, Context>> told;
+            lock (Receivers)
+            {
+                if (sticky)
+                {
+                    StickyBroadcasts[intent.Action] = intent;
+                }
+                told = Receivers.FindAll(r => r.Item1 != null && r.Item2.HasAction(intent.Action));
+            }
+            foreach (var each in told)
+            {
+                each.Item1.OnReceive(each.Item3, intent);
+            }
+        }
     }
 
     public class ContextWrapper : Context
@@ -131,5 +180,39 @@ namespace Android.Content
 
     public class ContentResolver : Java.Lang.Object
     {
+        private static readonly System.Collections.Generic.List<System.Tuple<Android.Net.Uri, bool, Android.Database.ContentObserver>> Observers =
+            new System.Collections.Generic.List<System.Tuple<Android.Net.Uri, bool, Android.Database.ContentObserver>>();
+
+        public void RegisterContentObserver(Android.Net.Uri uri, bool notifyForDescendants, Android.Database.ContentObserver observer)
+        {
+            lock (Observers)
+            {
+                Observers.Add(System.Tuple.Create(uri, notifyForDescendants, observer));
+            }
+        }
+
+        public void UnregisterContentObserver(Android.Database.ContentObserver observer)
+        {
+            lock (Observers)
+            {
+                Observers.RemoveAll(o => o.Item3 == observer);
+            }
+        }
+
+        /// <summary>Tells the observers of the uri (and, where they asked for it, of its parents) that it changed.</summary>
+        public void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer)
+        {
+            System.Collections.Generic.List<Android.Database.ContentObserver> told;
+            lock (Observers)
+            {
+                told = Observers.FindAll(o => o.Item1.ToString() == uri.ToString()
+                                              || (o.Item2 && uri.ToString().StartsWith(o.Item1.ToString() + "/")))
+                                .ConvertAll(o => o.Item3);
+            }
+            foreach (var each in told)
+            {
+                each.OnChange(each == observer);
+            }
+        }
     }
 }

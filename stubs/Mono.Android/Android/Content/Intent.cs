@@ -161,6 +161,10 @@ namespace Android.Content
         {
             return "Intent { " + (ComponentType != null ? ComponentType.Name : Action + " " + Data) + " }";
         }
+
+        public const string ActionHeadsetPlug = "android.intent.action.HEADSET_PLUG";
+
+        public bool HasCategory(string category) => Categories.Contains(category);
     }
 
     public class ActivityNotFoundException : Exception

@@ -38,6 +38,11 @@ namespace Android.Graphics.Drawables
         public virtual void Draw(Canvas canvas)
         {
         }
+
+        /// <summary>The view told when this drawable is to be drawn again (nothing is drawn here).</summary>
+        public void SetCallback(Java.Lang.Object callback)
+        {
+        }
     }
 
     public class ColorDrawable : Drawable

@@ -262,6 +262,10 @@ namespace Android.Graphics
         public void Translate(float dx, float dy)
         {
         }
+
+        public void DrawColor(Color color, PorterDuff.Mode mode)
+        {
+        }
     }
 
     public class Bitmap : Java.Lang.Object
@@ -285,6 +289,8 @@ namespace Android.Graphics
             public static readonly Config Argb8888 = new Config();
             public static readonly Config Rgb565 = new Config();
         }
+
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight);
     }
 
     public static class BitmapFactory
@@ -395,6 +401,7 @@ namespace Android.Graphics
             public static readonly Mode SrcAtop = new Mode();
             public static readonly Mode Multiply = new Mode();
             public static readonly Mode Clear = new Mode();
+            public static readonly Mode Darken = new Mode();
         }
     }
 }
@@ -403,5 +410,6 @@ namespace Android.Text
 {
     public class TextPaint : Android.Graphics.Paint
     {
+        public int[] DrawableState { get; set; }
     }
 }

@@ -56,8 +56,18 @@ namespace Android.Media
         public bool SpeakerphoneOn { get; set; }
         public bool MicrophoneMute { get; set; }
 
-        /// <summary>No headset is plugged in (the host may say otherwise).</summary>
-        public bool WiredHeadsetOn { get; set; }
+        private bool _wiredHeadsetOn;
+
+        /// <summary>No headset is plugged in (the host may say otherwise: plugging or unplugging sends the sticky HEADSET_PLUG broadcast).</summary>
+        public bool WiredHeadsetOn
+        {
+            get => _wiredHeadsetOn;
+            set
+            {
+                _wiredHeadsetOn = value;
+                Android.Content.Context.Broadcast(new Android.Content.Intent(Android.Content.Intent.ActionHeadsetPlug).PutExtra("state", value ? 1 : 0), true);
+            }
+        }
 
         public bool BluetoothA2dpOn { get; set; }
 
@@ -69,7 +79,13 @@ namespace Android.Media
 
         public void SetStreamVolume(Stream streamType, int index, VolumeNotificationFlags flags)
         {
-            _volumes[streamType] = Math.Max(0, Math.Min(MaxVolumes[streamType], index));
+            var volume = Math.Max(0, Math.Min(MaxVolumes[streamType], index));
+            var changed = volume != _volumes[streamType];
+            _volumes[streamType] = volume;
+            if (changed)
+            {
+                new Android.Content.ContentResolver().NotifyChange(Android.Provider.Settings.System.ContentUri, null);
+            }
         }
 
         public AudioFocusRequest RequestAudioFocus(IOnAudioFocusChangeListener listener, Stream streamType, AudioFocus durationHint)

@@ -24,5 +24,11 @@ namespace Android.Provider
             {
             }
         }
+
+        public static class System
+        {
+            /// <summary>The system settings (the volumes among them).</summary>
+            public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse("content://settings/system");
+        }
     }
 }

@@ -90,6 +90,10 @@ namespace Android.Text
     public abstract class Layout : Java.Lang.Object
     {
         public abstract int GetEllipsisStart(int line);
+
+        public virtual void Draw(Android.Graphics.Canvas canvas)
+        {
+        }
     }
 
     public static class TextUtils

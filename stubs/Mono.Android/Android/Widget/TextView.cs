@@ -158,6 +158,17 @@ namespace Android.Widget
             public Android.Views.InputMethods.ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
+
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) => TextFormatted = text;
+
+        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs)
+        {
+        }
+
+        /// <summary>The padding left of the text (no compound drawables are measured here: the view's padding).</summary>
+        public int CompoundPaddingLeft => PaddingLeft;
+
+        public int CompoundPaddingTop => PaddingTop;
     }
 
     public class EditText : TextView

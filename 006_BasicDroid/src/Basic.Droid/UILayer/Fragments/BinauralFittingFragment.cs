@@ -544,7 +544,7 @@ namespace Basic.Droid.UILayer
 
                     PureToneGraphContent content = (PureToneGraphContent)obj.Unwrap();
 
-                    var graph = content.GetContentView(Activity, audiogram, hiNames, Molds, _customer.RecommendationStatus);
+                    var graph = content.GetContentView(Activity, audiogram, hiNames, Molds, _customer.RecommendationStatus, 0);
                     _layoutPureTone.AddView(graph);
                 }
 

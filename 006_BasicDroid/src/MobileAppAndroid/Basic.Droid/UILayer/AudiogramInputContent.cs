@@ -96,7 +96,7 @@ namespace Basic.Droid.UILayer
 
         private void ResolveContainerObjects()
         {
-            using (ILifetimeScope lifetimeScope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+            using (ILifetimeScope lifetimeScope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _configurationManager = lifetimeScope.Resolve<IConfigurationManager>();
                 _applicationUtils = lifetimeScope.Resolve<ApplicationUtils>();

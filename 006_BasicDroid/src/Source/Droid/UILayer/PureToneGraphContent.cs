@@ -13,7 +13,6 @@ using Foundation.Core.BusinessLayer.Configuration;
 using Basic.Core.BusinessLayer.DBManager;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using Basic.Core.BusinessLayer.DataStructures;
-using Acoustic.Core.BusinessLayer.DataStructures;
 using System.Collections.Generic;
 using System.Linq;
 using MobileFitting.Core.BusinessLayer.DataStructures;

@@ -28,6 +28,10 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         // Names 005 uses for the same categories
         HiEvernessCategory = Other,
         HearingAidCategory = Fun,
-        FunAndFastCategory = Fast
+        FunAndFastCategory = Fast,
+
+        // Names the app (006) uses for the same categories (EnumHiDeviceCategory)
+        FunAndFast = Fun,
+        ComfortAndEasy = Fast
     }
 }

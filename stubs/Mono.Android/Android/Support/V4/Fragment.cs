@@ -12,6 +12,8 @@ using Android.Views;
 
 namespace Android.Support.V4.App
 {
+    using View = Android.Views.View;
+
     public class Fragment : Java.Lang.Object
     {
         internal const int StateInitial = 0;

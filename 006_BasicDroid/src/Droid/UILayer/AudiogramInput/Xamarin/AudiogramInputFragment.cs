@@ -505,7 +505,7 @@ namespace Basic.Droid.UILayer
 
             if (newRightAudiogram || newLeftAudiogram)
             {
-                AppCenterTracker.TrackAudiogram(_customerId, _customerId.MD5Hash());
+                AppCenterTracker.TrackAudiogram(_customerId, ApplicationUtils.MD5Hash(_customerId));
             }
 
             ResetCustomerAndRecommend();

@@ -110,7 +110,8 @@ namespace Basic.Droid.UILayer
             layout.LayoutParameters = new LinearLayout.LayoutParams(0, (int)_context.Resources.GetDimension(Resource.Dimension.mobilefitting_audiogram_summary_layout_height), weight);
             layout.SetPadding(20, 20, 20, 20);
 
-            var audiogramCanvasView = new AudiogramSummaryCanvasView(_context);
+            // the audiogram summary graph (AudiogramSummaryCanvasView) is PureToneSummaryCanvasView: the same calls, 500 Hz to 4 kHz
+            var audiogramCanvasView = new PureToneSummaryCanvasView(_context);
             var lp = new RelativeLayout.LayoutParams(RelativeLayout.LayoutParams.MatchParent, RelativeLayout.LayoutParams.MatchParent);
 
             audiogramCanvasView.LayoutParameters = lp;

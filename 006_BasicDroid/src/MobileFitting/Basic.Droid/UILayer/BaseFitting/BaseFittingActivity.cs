@@ -8,7 +8,6 @@ using Android.Views;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Droid.ApplicationLayer.Utilities;
-using Basic.Droid.UILayer.Settings;
 using Basic.Droid.UILayer.Views;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
@@ -207,7 +206,7 @@ namespace Basic.Droid.UILayer
                         {
                             var currentRecommendation = _customerDataManager.GetRecommendation(_customerId, customer.CurrentEarSide);
 
-                            if (currentRecommendation != null && currentRecommendation.Cluster == MobileFitting.Core.BusinessLayer.DataStructures.Recommendation.Cluster.None)
+                            if (currentRecommendation != null && currentRecommendation.Cluster == EnumCluster.None)
                             {
                                 customer.RecommendationStatus = EnumRecommendation.NoRecommendation;
                                 _customerDataManager.SaveCustomer(customer);

@@ -144,6 +144,16 @@ namespace Basic.Droid.UILayer
 
         /// <summary>Manual configuration.</summary>
         ManualConfiguration,
+
+        /// <summary>
+        /// The connection of a Fun and Fast hearing aid (the overviews)
+        /// </summary>
+        FALConnection,
+
+        /// <summary>
+        /// The connection instructions of a Fun and Fast hearing aid on one ear (the overviews)
+        /// </summary>
+        HIMonauralConnectionInstructionFunAndFast,
     }
 
     /// <summary>
