@@ -47,7 +47,16 @@ namespace Basic.Droid.UILayer
             Left = 0,
             Right,
             LeftDetail,
-            RightDetail
+            RightDetail,
+
+            // the back key (OnBackPressed hands it on as Left)
+            OnBackButtonClicked = Left,
+
+            // the names the fitting screens use: the back button (Left) and the tablet's detail buttons
+            BackNav = Left,
+            LeftCustomer = Left,
+            MiddleLeft = LeftDetail,
+            MiddleRight = RightDetail
         }
 
         public delegate void ActionBarButtonClicked(ActionBarButtonClicks actionBarButtonClicks);

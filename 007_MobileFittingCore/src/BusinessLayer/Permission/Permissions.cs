@@ -7,6 +7,17 @@ namespace MobileFitting.Core.BusinessLayer.Permission
         Location,
         Microphone,
         Storage,
-        PhoneState
+        PhoneState,
+
+        // Names the app (006) asks the same permissions under: phone state, and the accounts (GET_ACCOUNTS, the Contacts group)
+        ReadPhoneState = PhoneState,
+        ReadPhonestate = PhoneState,
+        Accounts = Contacts,
+        Account = Contacts,
+        AccountManager = Contacts,
+
+        // ... and the microphone (RECORD_AUDIO)
+        AudioRecord = Microphone,
+        RECORD_AUDIO = Microphone
     }
 }

@@ -161,6 +161,21 @@ namespace Android.Widget
 
         public void SetText(Java.Lang.ICharSequence text, BufferType type) => TextFormatted = text;
 
+        private Drawable[] _compoundDrawables = new Drawable[4];
+
+        /// <summary>The left, top, right and bottom drawables set by SetCompoundDrawablesWithIntrinsicBounds.</summary>
+        public Drawable[] GetCompoundDrawables() => (Drawable[])_compoundDrawables.Clone();
+
+        public int TextAppearance { get; private set; }
+
+        public void SetTextAppearance(Context context, int resId) => TextAppearance = resId;
+
+        public void SetTextAppearance(int resId) => TextAppearance = resId;
+
+        public Android.Content.Res.ColorStateList TextColors { get; private set; }
+
+        public void SetTextColor(Android.Content.Res.ColorStateList colors) => TextColors = colors;
+
         public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs)
         {
         }

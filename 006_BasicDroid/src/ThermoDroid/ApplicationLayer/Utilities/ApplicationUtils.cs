@@ -206,7 +206,7 @@ namespace Basic.Droid.ApplicationLayer.Utilities
 			return false;
 		}
 
-		public bool InvokeMethodByReflection (Android.Support.V4.App.Fragment instance, string methodName, object[] parameters)
+		public bool InvokeMethodByReflection (Android.Support.V4.App.Fragment instance, string methodName, params object[] parameters)
 		{
 			Type type = instance.GetType();
 			MethodInfo methodInfo = type.GetMethod(methodName);

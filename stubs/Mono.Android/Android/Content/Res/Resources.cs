@@ -198,6 +198,8 @@ namespace Android.Content.Res
             {
             }
         }
+
+        public ColorStateList GetColorStateList(int id) => new ColorStateList(id);
     }
 
     public enum Orientation

@@ -58,6 +58,8 @@ namespace Android.Support.V4.Content
         public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
 
         public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
+
+        public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int id) => new Android.Content.Res.ColorStateList(id);
     }
 }
 
