@@ -31,10 +31,11 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         Success = Binaural + 1,
         Full,
         NotComplete,
-        Audiogram,
-        BasicAndMF,
-        Continue,
-        DefaultProgramWithoutCluster,
+        // The overview statuses the fitting screens set, read by BaseFittingActivity as the overview they stand for
+        Audiogram = Monaural,
+        BasicAndMF = NotComplete + 2,
+        Continue = Binaural,
+        DefaultProgramWithoutCluster = BasicAndMF + 2,
         Edited,
         FitFunAndFast,
         HNM,
@@ -46,8 +47,8 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         Recommendation,
         Recommended,
         Red,
-        RespFitting,
-        WillNotBenefit,
+        RespFitting = Monaural,
+        WillNotBenefit = Red + 2,
         WithCluster
     }
 }
