@@ -18,6 +18,9 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         Brio,
         Pure,
         Motion,
-        VarioSwift
+        VarioSwift,
+
+        // Value the app's (006) pure tone graph compares with, appended
+        Phonak_FSP
     }
 }

@@ -30,6 +30,19 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents a recommendation still waiting for its result (006's screens stay where they are).
         /// </summary>
-        Awaiting
+        Awaiting,
+
+        // Names the app (006) uses
+        OK = Success,
+
+        /// <summary>
+        ///     Represents a recommendation to be asked for again (the overview stays as it is).
+        /// </summary>
+        TryAgain,
+
+        /// <summary>
+        ///     Represents a recommendation that could not be saved.
+        /// </summary>
+        CouldNotSaveData
     }
 }

@@ -169,6 +169,10 @@ namespace Android.Content
             Type = type;
             return this;
         }
+
+        public const string ActionHeadsetPlug = "android.intent.action.HEADSET_PLUG";
+
+        public bool HasCategory(string category) => Categories.Contains(category);
     }
 
     public class ActivityNotFoundException : Exception

@@ -264,6 +264,10 @@ namespace Android.Graphics
         public void Translate(float dx, float dy)
         {
         }
+
+        public void DrawColor(Color color, PorterDuff.Mode mode)
+        {
+        }
     }
 
     public class Bitmap : Java.Lang.Object
@@ -399,6 +403,7 @@ namespace Android.Graphics
             public static readonly Mode SrcAtop = new Mode();
             public static readonly Mode Multiply = new Mode();
             public static readonly Mode Clear = new Mode();
+            public static readonly Mode Darken = new Mode();
         }
     }
 }
@@ -407,5 +412,6 @@ namespace Android.Text
 {
     public class TextPaint : Android.Graphics.Paint
     {
+        public int[] DrawableState { get; set; }
     }
 }

@@ -31,6 +31,10 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         FunAndFastCategory = Fast,
 
         // Value 006 uses, appended
-        Humanitarian = Fast + 1
+        Humanitarian = Fast + 1,
+
+        // Names the app (006) uses for the same categories (EnumHiDeviceCategory)
+        FunAndFast = Fun,
+        ComfortAndEasy = Fast
     }
 }
