@@ -9,11 +9,11 @@ using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
-using Basic.Droid.ApplicationLayer.Helpers;
 using Basic.Droid.ApplicationLayer.Managers;
 using Foundation.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using Acoustic.Core;
+using EnumEarSideRecommended = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 
 namespace Basic.Droid.UILayer
 {
@@ -93,7 +93,7 @@ namespace Basic.Droid.UILayer
         {
             switch (actionBarButtonClicks)
             {
-                case BaseFragmentActivity.ActionBarButtonClicks.LeftHome:
+                case BaseFragmentActivity.ActionBarButtonClicks.Left:
                 case BaseFragmentActivity.ActionBarButtonClicks.LeftDetail:
                     _dataPass.OnBackClick();
                     break;
@@ -210,8 +210,8 @@ namespace Basic.Droid.UILayer
 
         private void RegisterEventsToView()
         {
-            var leftAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Right);
-            if (leftAudiogram == null)
+            var rightAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Right);
+            if (rightAudiogram == null)
             {
                 _layoutRight.Enabled = false;
                 _layoutRight.SetBackgroundResource(Resource.Color.transparent);
@@ -227,8 +227,8 @@ namespace Basic.Droid.UILayer
                     };
             }
 
-            Audiogram rightAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Left);
-            if (rightAudiogram == null)
+            Audiogram leftAudiogram = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Left);
+            if (leftAudiogram == null)
             {
                 _layoutLeft.Enabled = false;
                 _layoutLeft.SetBackgroundResource(Resource.Color.transparent);

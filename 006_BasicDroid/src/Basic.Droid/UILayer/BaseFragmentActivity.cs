@@ -50,7 +50,13 @@ namespace Basic.Droid.UILayer
             RightDetail,
 
             // the back key (OnBackPressed hands it on as Left)
-            OnBackButtonClicked = Left
+            OnBackButtonClicked = Left,
+
+            // the names the fitting screens use: the back button (Left) and the tablet's detail buttons
+            BackNav = Left,
+            LeftCustomer = Left,
+            MiddleLeft = LeftDetail,
+            MiddleRight = RightDetail
         }
 
         public delegate void ActionBarButtonClicked(ActionBarButtonClicks actionBarButtonClicks);

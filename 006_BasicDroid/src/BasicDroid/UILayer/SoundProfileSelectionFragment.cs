@@ -6,10 +6,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using FoundationUI.Core.BusinessLayer.Utilities;
 using Newtonsoft.Json;
-using Basic.Core.ApplicationLayer.Constants;
-using Basic.Core.BusinessLayer.Communication;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
@@ -17,20 +14,12 @@ using Basic.Core.BusinessLayer.Utilities;
 using Basic.Droid.ApplicationLayer.Managers;
 using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
-using MobileFitting.Core.BusinessLayer.Communication;
-using MobileFitting.Core.BusinessLayer.Communication.Instruments;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Core.BusinessLayer.DataStructures;
 using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using MobileFitting.Core.BusinessLayer.Utilities;
-using MobileFitting.Core.BusinessLayer.Utilities.Audio;
-using MobileFitting.Core.UILayer.Constants;
 using Android.Content.Res;
 using Autofac;
-using FoundationUI.Droid.UILayer.Views;
-using FoundationUI.Droid.UILayer.Fragments;
-using Foundation.Core.BusinessLayer.AppInformation;
-using FoundationUI.Core.BusinessLayer.Constants;
 using HiCategory = MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory;
 
 
@@ -240,7 +229,7 @@ namespace Basic.Droid.UILayer
                     return false;
                 }
             }
-            if (HiCategory.StandardHeardDevice == _hiCategory && _moldType == EnumMold.BTE)
+            if (HiCategory.Fun == _hiCategory && _moldType == EnumMold.BTE)
             {
                 if ((EnumProductGroup.Pure.ToString() == _productGroup && clusterPosition != 3)
                     || (EnumProductGroup.Motion.ToString() == _productGroup && clusterPosition == 0))
@@ -295,7 +284,7 @@ namespace Basic.Droid.UILayer
             {
                 statusMessage = Resources.GetString(identifier);
             }
-            if (result.Status != EnumAcknowledge.NoError)
+            if (result.Status != EnumAcknowledge.Success)
             {
                 Toast.MakeText(Activity, statusMessage, ToastLength.Long).Show();
             }
@@ -387,7 +376,7 @@ namespace Basic.Droid.UILayer
             {
                 statusMessage = Resources.GetString(identifier);
             }
-            if (result.Status != EnumAcknowledge.NoError)
+            if (result.Status != EnumAcknowledge.Success)
             {
                 Toast.MakeText(Activity, statusMessage, ToastLength.Long).Show();
             }
@@ -399,7 +388,7 @@ namespace Basic.Droid.UILayer
             var LomaxForClusters = _hiDataManager.GetLomaxForClusters(_hiName);
             _recommededCluster = _recommendationEngine.RecommendationCluster(_customerId, _earSide, _hiName, _moldType);
             _ClusterList = Enum.GetNames(typeof(EnumCluster)).ToList();
-            _ClusterList = _ClusterList.Where(x => x != EnumCluster.R.ToString()).ToList();
+            _ClusterList = _ClusterList.Where(x => x != EnumCluster.None.ToString() && x != EnumCluster.Universal.ToString()).ToList();
             if (_ClusterList != null && _ClusterList.Count > 0)
             {
                 _soundProfileListAdapter = new SoundProfileListAdapter(Activity

@@ -12,6 +12,15 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         Custom,
         Iem,
         Nos,
-        CrosTalk
+        CrosTalk,
+
+        // Values 006 uses, appended
+        Brio,
+        Pure,
+        Motion,
+        VarioSwift,
+
+        // Value the app's (006) pure tone graph compares with, appended
+        Phonak_FSP
     }
 }

@@ -14,6 +14,10 @@ namespace MobileFitting.Core.BusinessLayer.Permission
         ReadPhonestate = PhoneState,
         Accounts = Contacts,
         Account = Contacts,
-        AccountManager = Contacts
+        AccountManager = Contacts,
+
+        // ... and the microphone (RECORD_AUDIO)
+        AudioRecord = Microphone,
+        RECORD_AUDIO = Microphone
     }
 }

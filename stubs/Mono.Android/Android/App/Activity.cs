@@ -303,6 +303,9 @@ namespace Android.App
 
         #endregion
 
+        /// <summary>Whether this activity is the bottom one of the app's task.</summary>
+        public bool IsTaskRoot => System.Linq.Enumerable.FirstOrDefault(AndroidHost.Activities) == this;
+
         public IWindowManager WindowManager => new WindowManager(Resources.DisplayMetrics);
     }
 }

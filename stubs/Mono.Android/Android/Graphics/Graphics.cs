@@ -68,6 +68,8 @@ namespace Android.Graphics
         public static implicit operator int(Color color) => color._argb;
 
         public override string ToString() => "#" + ((uint)_argb).ToString("X8");
+
+        public static Color DimGray => new Color(unchecked((int)0xff696969));
     }
 
     [Flags]
@@ -262,6 +264,10 @@ namespace Android.Graphics
         public void Translate(float dx, float dy)
         {
         }
+
+        public void DrawColor(Color color, PorterDuff.Mode mode)
+        {
+        }
     }
 
     public class Bitmap : Java.Lang.Object
@@ -285,6 +291,8 @@ namespace Android.Graphics
             public static readonly Config Argb8888 = new Config();
             public static readonly Config Rgb565 = new Config();
         }
+
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight);
     }
 
     public static class BitmapFactory
@@ -395,6 +403,7 @@ namespace Android.Graphics
             public static readonly Mode SrcAtop = new Mode();
             public static readonly Mode Multiply = new Mode();
             public static readonly Mode Clear = new Mode();
+            public static readonly Mode Darken = new Mode();
         }
     }
 }
@@ -403,5 +412,6 @@ namespace Android.Text
 {
     public class TextPaint : Android.Graphics.Paint
     {
+        public int[] DrawableState { get; set; }
     }
 }

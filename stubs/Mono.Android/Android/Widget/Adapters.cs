@@ -354,6 +354,10 @@ namespace Android.Widget
             }
             return InvalidPosition;
         }
+
+        protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
@@ -380,6 +384,10 @@ namespace Android.Widget
         }
 
         internal override IAdapter RawAdapter => _adapter;
+
+        protected AdapterView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public enum ChoiceMode
@@ -407,6 +415,10 @@ namespace Android.Widget
         }
 
         public void SmoothScrollToPosition(int position)
+        {
+        }
+
+        protected AbsListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -470,6 +482,14 @@ namespace Android.Widget
         }
 
         public int NumColumns { get; set; }
+
+        public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs)
+        {
+        }
+
+        protected GridView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 
     public class Spinner : AdapterView<ISpinnerAdapter>

@@ -163,6 +163,9 @@ namespace Android.Widget
         /// <summary>What turns key presses into text; null makes the field read only.</summary>
         public Android.Text.Method.IKeyListener KeyListener { get; set; }
 
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) => TextFormatted = text;
+
+
         private Drawable[] _compoundDrawables = new Drawable[4];
 
         /// <summary>The left, top, right and bottom drawables set by SetCompoundDrawablesWithIntrinsicBounds.</summary>
@@ -177,6 +180,15 @@ namespace Android.Widget
         public Android.Content.Res.ColorStateList TextColors { get; private set; }
 
         public void SetTextColor(Android.Content.Res.ColorStateList colors) => TextColors = colors;
+
+        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs)
+        {
+        }
+
+        /// <summary>The padding left of the text (no compound drawables are measured here: the view's padding).</summary>
+        public int CompoundPaddingLeft => PaddingLeft;
+
+        public int CompoundPaddingTop => PaddingTop;
     }
 
     public class EditText : TextView

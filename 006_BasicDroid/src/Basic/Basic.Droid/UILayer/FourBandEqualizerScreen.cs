@@ -32,9 +32,7 @@ using Point = Android.Graphics.Point;
 using Color = Android.Graphics.Color;
 using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
 using EnumFourBandEqualizer = MobileFitting.Core.BusinessLayer.Fitting.EnumFourBandEqualizer;
-using Foundation.Droid.UILayer.Fragments;
 using Recommendation = Basic.Core.BusinessLayer.DataStructures.Recommendation;
-using Acoustic.Droid.UILayer;
 using Basic.Droid.ApplicationLayer.Utilities;
 using System.Threading.Tasks;
 using System.Timers;
@@ -288,7 +286,7 @@ namespace Basic.Droid.UILayer
         private void RefreshSpeechComfort()
         {
             FragmentTransactionManager fragmentTransactionManager = new FragmentTransactionManager(Activity);
-            BaseFragment baseFragment = fragmentTransactionManager.GetCurrentFragment(
+            BaseFragment baseFragment = (BaseFragment)fragmentTransactionManager.GetCurrentFragment(
                 EnumFittingOverviewClick.SpeechComfort.ToString());
 
             fragmentTransactionManager.RefreshFragment(baseFragment);
@@ -848,13 +846,13 @@ namespace Basic.Droid.UILayer
         private void SendFourBandCommands()
         {
 
-            _acousticCommandTask = new Task(PlayAcousticCommands);
-            _acousticCommandTask.Start();
-
             _sComfort.EqualizerBand1 = GetActuaProgressForDB(_seek500Hz.Progress);
             _sComfort.EqualizerBand2 = GetActuaProgressForDB(_seek1KHz.Progress);
             _sComfort.EqualizerBand3 = GetActuaProgressForDB(_seek2KHz.Progress);
             _sComfort.EqualizerBand4 = GetActuaProgressForDB(_seek4KHz.Progress);
+
+            _acousticCommandTask = new Task(PlayAcousticCommands);
+            _acousticCommandTask.Start();
 
             _customerDataManager.SaveSoundComfort(_sComfort);
             ((BaseFittingActivity)Activity).FourbandChangeApplied = true;
@@ -892,7 +890,7 @@ namespace Basic.Droid.UILayer
         }
 
 
-        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.Unknown)
+        private void ShowHeadsetAlert(EnumCluster cluster = EnumCluster.None)
         {
             if (_headsetDialog != null && _headsetDialog.IsShowing)
             {

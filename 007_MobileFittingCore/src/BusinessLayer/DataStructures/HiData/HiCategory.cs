@@ -28,6 +28,13 @@ namespace MobileFitting.Core.BusinessLayer.DataStructures.HiData
         // Names 005 uses for the same categories
         HiEvernessCategory = Other,
         HearingAidCategory = Fun,
-        FunAndFastCategory = Fast
+        FunAndFastCategory = Fast,
+
+        // Value 006 uses, appended
+        Humanitarian = Fast + 1,
+
+        // Names the app (006) uses for the same categories (EnumHiDeviceCategory)
+        FunAndFast = Fun,
+        ComfortAndEasy = Fast
     }
 }

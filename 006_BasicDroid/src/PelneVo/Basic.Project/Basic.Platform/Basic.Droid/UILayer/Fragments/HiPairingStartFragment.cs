@@ -2,15 +2,12 @@ using System;
 using Acoustic.Core;
 using Acoustic.Core.BusinessLayer.DeviceAccess;
 using Acoustic.Droid;
-using Acoustic.Droid.UI.Views;
-using Android.AppLinks;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Support.V4.Content;
 using Android.Util;
 using Android.Views;
-using Android.Views.Accessibility;
 using Android.Widget;
 using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
@@ -20,13 +17,8 @@ using Basic.Droid.ApplicationLayer.Utilities;
 using Basic.Droid.UILayer.Views;
 using Foundation.Core.BusinessLayer.CommandProcessor;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Droid.Utils;
 using MobileFitting.Core.BusinessLayer.Configuration;
 using MobileFitting.Droid;
-using MobileFitting.Droid.UI.Views;
-using FontAwesome;
-using Basic.Core.BusinessLayer.Models.Fitting.QSCalibration;
-using Basic.Core.BusinessLayer.DataStructures.Calibration;
 using Basic.Core.BusinessLayer.DBManager;
 using Tuple = System.Tuple;
 using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
@@ -98,7 +90,7 @@ namespace Basic.Droid.UILayer
         public void HandleActionBar()
         {
             var earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Left : EnumEarSide.Right;
+            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
             var sideImageId = _earSide == EnumEarSide.Left ? Resource.Drawable.Default_Header_Image_Left_Ear : Resource.Drawable.Default_Header_Image_Right_Ear;
             if (_singlePane)
             {
