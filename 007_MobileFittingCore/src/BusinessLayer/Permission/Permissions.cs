@@ -18,6 +18,9 @@ namespace MobileFitting.Core.BusinessLayer.Permission
 
         // ... and the microphone (RECORD_AUDIO)
         AudioRecord = Microphone,
-        RECORD_AUDIO = Microphone
+        RECORD_AUDIO = Microphone,
+
+        // ... and the external storage
+        ExternalStorage = Storage
     }
 }

@@ -13,6 +13,8 @@ namespace Android.Views
             _metrics = metrics;
         }
 
+        public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
+
         public void GetMetrics(DisplayMetrics outMetrics)
         {
             outMetrics.Density = _metrics.Density;

@@ -130,7 +130,7 @@ namespace Basic.Droid.UILayer
             {
                 ((BaseFragmentActivity) Activity).ShowActionBar();
                 ((BaseFragmentActivity) Activity).InitializeActionBar(GetString(Resource.String.BackUpHeadlineText),
-                        Resource.Drawable.appbar_back, -1, Empty)
+                        Resource.Drawable.appbar_back, -1, Empty, Empty)
                     ;
             }
             else

@@ -44,7 +44,7 @@ namespace Basic.Droid.UILayer
 
 		private void ResolveContainerObjects()
 		{
-			using (var scope = Configuration.AutofacContainer.IoCContainer.BeginLifetimeScope())
+			using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
 			{
 				_cloudHandler = scope.Resolve <CloudHandler>();
 				_localHandler = scope.Resolve <LocalHandler>();
@@ -267,7 +267,7 @@ namespace Basic.Droid.UILayer
 			args.PutInt("StorageType", (int)_storageType);
 			args.PutString("FileName", backupInfo.FileName);
 			args.PutString("FileId", backupInfo.FileId);
-			_dataPass.OnSettingsClick(InfoDetailEnum.BackupRestoreInfo, args, isMenuClicked: true);
+			_dataPass.OnSettingsClick(InfoDetailEnum.BackupRestoreInfo, args, add: true);
 		}
 
 		/// <summary>

@@ -48,7 +48,9 @@ namespace Android.Content.Res
             return string.Format(CultureInfo.InvariantCulture, format, formatArgs.Cast<object>().ToArray());
         }
 
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
+        public string GetText(int id) => GetString(id);
+
+        public Java.Lang.ICharSequence GetTextFormatted(int id) => new Java.Lang.String(GetString(id));
 
         public string[] GetStringArray(int id)
         {
