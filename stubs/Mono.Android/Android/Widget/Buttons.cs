@@ -255,6 +255,17 @@ namespace Android.Widget
         {
             public static ImageViewScaleType FitCenter => ImageViewScaleType.FitCenter;
         }
+
+        /// <summary>android:src="@drawable/NAME" sets the image as SetImageResource does.</summary>
+        internal override void ApplyAttributes(AttributeSet attrs)
+        {
+            base.ApplyAttributes(attrs);
+            var src = AttributeSet.ResourceId(attrs.GetAttributeValue(AttributeSet.AndroidNamespace, "src"));
+            if (src != 0)
+            {
+                SetImageResource(src);
+            }
+        }
     }
 
     public class ImageButton : ImageView

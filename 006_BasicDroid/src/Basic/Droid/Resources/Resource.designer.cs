@@ -693,6 +693,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f060004
             public const int alert_dialog_selector_single = 2131099652;
 
+            // aapt resource value: 0x7f060122
+            public const int ambient_noise_level = 2131099938;
+
             // aapt resource value: 0x7f060005
             public const int App_Icon = 2131099653;
 

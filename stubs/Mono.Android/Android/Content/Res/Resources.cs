@@ -74,8 +74,17 @@ namespace Android.Content.Res
 
         public int GetInteger(int id) => int.Parse(Value("integer", id), CultureInfo.InvariantCulture);
 
-        /// <summary>A blank drawable (drawables are names only here).</summary>
-        public Drawable GetDrawable(int id) => new ShapeDrawable { Name = ResourceIdManager.GetName(id) };
+        /// <summary>
+        /// A blank drawable (drawables are names only here); a drawable XML file (Resources/drawable/NAME.xml) whose
+        /// root is &lt;clip&gt; gives a ClipDrawable.
+        /// </summary>
+        public Drawable GetDrawable(int id)
+        {
+            var name = ResourceIdManager.GetName(id);
+            var file = global::System.IO.Path.Combine(AndroidHost.AppFolder, "Resources", "drawable", name + ".xml");
+            var root = name != null && global::System.IO.File.Exists(file) ? System.Xml.Linq.XElement.Load(file).Name.LocalName : null;
+            return root == "clip" ? new ClipDrawable { Name = name } : new ShapeDrawable { Name = name };
+        }
 
         public Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
 

@@ -411,7 +411,7 @@ namespace Basic.Droid.UILayer
 
             }
             var buttons = new Button[2];
-            var dialog = CommonAlertDialog.ShowAlert(MFApplication.ActivityContext, "", errorMessage, new[] { MFApplication.ActivityContext.Resources.GetString(Resource.String.save_anyway), MFApplication.ActivityContext.Resources.GetString(Resource.String.correct_input) }, buttons);
+            var dialog = CommonAlertDialog.ShowAlert(MFApplication.ActivityContext, "", errorMessage, new[] { MFApplication.ActivityContext.Resources.GetString(Resource.String.correct_input), MFApplication.ActivityContext.Resources.GetString(Resource.String.save_anyway) }, buttons);
             if (buttons[0] != null)
             {
                 buttons[0].Click += (sender, args) =>
