@@ -53,5 +53,37 @@ namespace Basic.Tests.App.Fitting
             foreach (var d in AndroidHost.Dialogs) _out.WriteLine("dialog " + d);
             foreach (var id in new[] { R.txt_hiSelected, R.txt_moldSelected, R.txt_comfortProfile }) { var t = AndroidHost.TopActivity.FindViewById<TextView>(id); _out.WriteLine(id + " " + t?.Text); }
         }
+
+        [Fact]
+        public void Pure()
+        {
+            _app.Tap(R.radioNew);
+            _app.Type(R.edTxtLastName, "Miller");
+            _app.Type(R.edTxtFirstName, "Anna");
+            _app.Tap(R.swt);
+            _app.Tap(R.btnSave);
+            var a = (Android.Support.V4.App.FragmentActivity)AndroidHost.TopActivity;
+            void Frags() { foreach (var f in a.SupportFragmentManager.Fragments) _out.WriteLine("frag " + f.GetType().Name); }
+            Frags();
+            _app.Resolve<Basic.Core.BusinessLayer.DBManager.IConfigurationManager>().SetHeadphoneName("Sennheiser HD201");
+            _app.Tap(R.txtPureTone);
+            Frags();
+            for (int i = 0; i < 5; i++) _app.Tap(R.imgBtnNext);
+            Frags();
+            var test = a.SupportFragmentManager.Fragments.OfType<Basic.Droid.UILayer.PureToneTestActivity>().Single();
+            var pages = test.ChildFragmentManager.Fragments.OfType<Basic.Droid.UILayer.PureToneTestFragment>().ToList();
+            _out.WriteLine("pages " + pages.Count);
+            for (int i = 0; i < 4; i++)
+            {
+                var page = test.ChildFragmentManager.Fragments.OfType<Basic.Droid.UILayer.PureToneTestFragment>().Single(f => f.View != null && f.IsVisible);
+                for (int k = 0; k <= i; k++) page.View.FindViewById(R.img_btn_increase).PerformClick();
+                _out.WriteLine("tracks " + Android.Media.AudioTrack.Tracks.Count);
+                test.View.FindViewById(R.imgBtnNext).PerformClick();
+            }
+            Frags();
+            var c = _app.Resolve<Basic.Core.BusinessLayer.DBManager.ICustomerDataManager>().GetCustomers().Single();
+            var au = _app.Resolve<Basic.Core.BusinessLayer.DBManager.ICustomerDataManager>().GetAudiogram(c.CustomerId, Foundation.Core.BusinessLayer.Configuration.EnumEarSide.Right);
+            _out.WriteLine(au == null ? "null" : au.Frequency500Hz + " " + au.Frequency1KHz + " " + au.Frequency2KHz + " " + au.Frequency4KHz);
+        }
     }
 }

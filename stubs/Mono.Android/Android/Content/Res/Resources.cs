@@ -82,7 +82,7 @@ namespace Android.Content.Res
         {
             var name = ResourceIdManager.GetName(id);
             var file = global::System.IO.Path.Combine(AndroidHost.AppFolder, "Resources", "drawable", name + ".xml");
-            var root = name != null && global::System.IO.File.Exists(file) ? System.Xml.Linq.XElement.Load(file).Name.LocalName : null;
+            var root = name != null && global::System.IO.File.Exists(file) ? XElement.Load(file).Name.LocalName : null;
             return root == "clip" ? new ClipDrawable { Name = name } : new ShapeDrawable { Name = name };
         }
 
