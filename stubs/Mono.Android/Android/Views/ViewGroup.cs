@@ -50,6 +50,10 @@ namespace Android.Views
             {
                 _children.Insert(index, child);
             }
+            if (IsAttachedToWindow)
+            {
+                child.DispatchAttachedToWindow();
+            }
         }
 
         public virtual void AddView(View child, LayoutParams layoutParams)
@@ -196,5 +200,13 @@ namespace Android.Views
         }
 
         public int IndexOfChild(View child) => _children.IndexOf(child);
+
+        internal override void DispatchAttachedToWindow()
+        {
+            foreach (var child in _children.ToArray())
+            {
+                child.DispatchAttachedToWindow();
+            }
+        }
     }
 }

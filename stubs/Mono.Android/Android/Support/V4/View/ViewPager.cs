@@ -1,6 +1,7 @@
 // Stands in for Android (Xamarin.Android.Support.Core.UI): Android.Support.V4.View.ViewPager.
 // Android is a host that is not rebuilt: the pager holds the current page only (the one it leaves is given
 // back to the adapter's DestroyItem); page views the adapter keeps are hidden while they are not current.
+// As on Android, a pager shows its first page once it hangs in a window (not while a fragment is still making its view).
 using System;
 using Android.Content;
 using Android.Util;
@@ -35,7 +36,10 @@ namespace Android.Support.V4.View
                 Leave();
                 _adapter = value;
                 CurrentItem = 0;
-                Show();
+                if (IsAttachedToWindow)
+                {
+                    Show();
+                }
             }
         }
 
@@ -72,6 +76,15 @@ namespace Android.Support.V4.View
                 var child = GetChildAt(i);
                 child.Visibility = _adapter.IsViewFromObject(child, _currentObject) ? ViewStates.Visible : ViewStates.Gone;
             }
+        }
+
+        internal override void DispatchAttachedToWindow()
+        {
+            if (_currentObject == null)
+            {
+                Show();
+            }
+            base.DispatchAttachedToWindow();
         }
 
         public class PageSelectedEventArgs : EventArgs
