@@ -203,6 +203,7 @@ namespace Android.Views
 
         internal override void DispatchAttachedToWindow()
         {
+            base.DispatchAttachedToWindow();
             foreach (var child in _children.ToArray())
             {
                 child.DispatchAttachedToWindow();

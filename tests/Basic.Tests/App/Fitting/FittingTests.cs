@@ -1,0 +1,177 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Android.App;
+using Android.Media;
+using Android.Views;
+using Android.Widget;
+using Basic.Core.BusinessLayer.DataStructures;
+using Basic.Core.BusinessLayer.RecommendationEngine;
+using Basic.Droid.UILayer;
+using Foundation.Core.BusinessLayer.Configuration;
+using MobileFitting.Core.BusinessLayer.Configuration;
+using MobileFitting.Core.BusinessLayer.RecommendationEngine;
+using Xunit;
+using IConfigurationManager = Basic.Core.BusinessLayer.DBManager.IConfigurationManager;
+using EnumEarSide = Foundation.Core.BusinessLayer.Configuration.EnumEarSide;
+using R = Basic.Droid.Resource.Id;
+
+namespace Basic.Tests.App.Fitting
+{
+    /// <summary>
+    /// Audiograms, the pure-tone test and the overviews (issue 13), driven through the fitting's views.
+    /// </summary>
+    [Collection("Global")]
+    public sealed class FittingTests
+    {
+        private static readonly (int, int)[] RightThresholds =
+            { (R.txt_500Hz_val, 40), (R.txt_1KHz_val, 45), (R.txt_2KHz_val, 50), (R.txt_4KHz_val, 55) };
+
+        [Fact]
+        public void AManualAudiogramIsSavedRecommendedAndShownInTheOverview()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds);
+                app.Tap(R.btnActionBarRight);
+                app.TapDialogButton(); // "Left: no audiogram" - Save anyway
+
+                var audiogram = app.Customers.GetAudiogram(app.Customer.CustomerId, EnumEarSide.Right);
+                Assert.Equal((40, 45, 50, 55), (audiogram.Frequency500Hz, audiogram.Frequency1KHz, audiogram.Frequency2KHz, audiogram.Frequency4KHz));
+                Assert.Null(app.Customers.GetAudiogram(app.Customer.CustomerId, EnumEarSide.Left));
+                var recommendation = app.Customers.GetRecommendation(app.Customer.CustomerId, EnumEarSide.Right);
+                Assert.False(string.IsNullOrEmpty(recommendation.HiName));
+                Assert.NotEqual(EnumCluster.None, recommendation.Cluster);
+                Assert.Equal(EnumRecommendation.Monaural, app.Customer.RecommendationStatus);
+
+                Assert.IsType<MonauralFittingFragment>(app.Screen);
+                var hi = app.View<TextView>(R.txt_hiSelected);
+                Assert.Equal(recommendation.HiName, hi.Text);
+                Assert.StartsWith(EnumEarSide.Right + "_", hi.ContentDescription);
+                Assert.Equal(ViewStates.Visible, app.View<TextView>(R.txt_moldSelected).Visibility);
+                Assert.Equal(recommendation.Cluster.ToString(), app.View<TextView>(R.txt_comfortProfile).Text);
+            }
+        }
+
+        [Fact]
+        public void AnAudiogramWithout2KHzIsRefused()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds.Where(v => v.Item1 != R.txt_2KHz_val).ToArray());
+                app.Tap(R.btnActionBarRight);
+
+                Assert.Equal(Application.Context.GetString(Basic.Droid.Resource.String.audiogram_error_description),
+                    app.View<TextView>(R.tvMessage).Text);
+                Assert.IsType<AudiogramInputFragment>(app.Screen);
+                Assert.Null(app.Customers.GetAudiogram(app.Customer.CustomerId, EnumEarSide.Right));
+            }
+        }
+
+        [Fact]
+        public void APureToneTestForOneEarPlaysItsTonesAndSavesTheChosenLevels()
+        {
+            using (var app = new FittingApp(audiogramExists: false))
+            {
+                app.Resolve<IConfigurationManager>().SetHeadphoneName("Sennheiser HD201");
+                var tracksBefore = AudioTrack.Tracks.Count;
+                app.Tap(R.txtPureTone);
+                for (var page = 0; page < 5; page++)
+                {
+                    app.Tap(R.imgBtnNext); // the instructions
+                }
+                var test = (PureToneTestActivity)app.Screen;
+                var written = new int[5];
+                for (var page = 0; page < 4; page++)
+                {
+                    var frequency = test.ChildFragmentManager.Fragments.OfType<PureToneTestFragment>().Single(f => f.IsVisible);
+                    for (var step = 0; step <= page; step++)
+                    {
+                        frequency.View.FindViewById(R.img_btn_increase).PerformClick(); // one step louder: 5 dB
+                    }
+                    written[page + 1] = WaitForMoreSamples(tracksBefore, written[page]);
+                    test.View.FindViewById(R.imgBtnNext).PerformClick();
+                }
+
+                var audiogram = app.Customers.GetAudiogram(app.Customer.CustomerId, EnumEarSide.Right);
+                Assert.Equal((25, 30, 35, 40), (audiogram.Frequency500Hz, audiogram.Frequency1KHz, audiogram.Frequency2KHz, audiogram.Frequency4KHz));
+                Assert.True(written.Zip(written.Skip(1), (before, after) => after > before).All(more => more), "each frequency played its tone");
+                // the other ear's test comes next
+                Assert.Equal((int)EnumEarSide.Left, app.Screen.Arguments.GetInt("EarSide", -1));
+            }
+        }
+
+        [Fact]
+        public void ReenteringTheAudiogramShowsTheStoredValues()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds);
+                app.Tap(R.btnActionBarRight);
+                app.TapDialogButton();
+
+                app.View<LinearLayout>(R.layoutAudiogram).GetChildAt(0).PerformClick(); // the overview's audiogram
+
+                Assert.IsType<AudiogramReentryFragment>(app.Screen);
+                Assert.Equal(new[] { "40 dB", "45 dB", "50 dB", "55 dB" }, new[] { R.txt_frequency500_hz_val, R.txt_frequency1_k_hz_val,
+                    R.txt_frequency2_k_hz_val, R.txt_frequency4_k_hz_val }.Select(id => app.View<TextView>(id).Text));
+            }
+        }
+
+        [Theory]
+        [InlineData(EnumRecommendation.Monaural, typeof(MonauralFittingFragment))]
+        [InlineData(EnumRecommendation.Binaural, typeof(BinauralFittingFragment))]
+        public void ACustomerOpenedFromTheListShowsTheOverviewOfItsRecommendationStatus(EnumRecommendation status, Type overview)
+        {
+            using (var app = new FittingApp())
+            {
+                var id = app.Customer.CustomerId;
+                foreach (var (side, dB) in new[] { (EnumEarSide.Right, 40), (EnumEarSide.Left, 60) })
+                {
+                    app.Customers.SaveAudiogram(new Audiogram
+                    {
+                        CustomerId = id, EarSide = side, Frequency250Hz = -1, Frequency500Hz = dB, Frequency1KHz = dB,
+                        Frequency2KHz = dB, Frequency4KHz = dB, Frequency8KHz = -1
+                    });
+                    app.Resolve<IRecommendationEngine>().Recommend(id, side);
+                }
+                var customer = app.Customer;
+                customer.RecommendationStatus = status;
+                customer.CurrentEarSide = EnumEarSide.Right;
+                app.Customers.SaveCustomer(customer, false);
+
+                app.ReopenFromList();
+
+                Assert.IsType(overview, app.Screen);
+                var right = app.Customers.GetRecommendation(id, EnumEarSide.Right).HiName;
+                if (status == EnumRecommendation.Monaural)
+                {
+                    Assert.Equal(right, app.View<TextView>(R.txt_hiSelected).Text);
+                }
+                else
+                {
+                    Assert.Equal(right, app.View<TextView>(R.txt_hi_recommended_name_right).Text);
+                    Assert.Equal(app.Customers.GetRecommendation(id, EnumEarSide.Left).HiName, app.View<TextView>(R.txt_hi_recommended_name_left).Text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The samples written to the speaker by the tracks made since the test began, once more than before were
+        /// written (the tone is written as it plays).
+        /// </summary>
+        private static int WaitForMoreSamples(int tracksBefore, int before)
+        {
+            var count = before;
+            for (var i = 0; i < 40 && count <= before; i++)
+            {
+                Thread.Sleep(i == 0 ? 0 : 50);
+                count = AudioTrack.Tracks.Skip(tracksBefore).Sum(t => t.WrittenSamples.Length);
+            }
+            return count;
+        }
+    }
+}
