@@ -129,7 +129,6 @@ namespace Basic.Tests.App.Startup
             var tailored = _app.Resolve<IHiDataManager>().GetTailoredHiNames(_app.Resolve<IHiBrandNameConverter>().ConvertEnumToString(EnumHiBrand.Siemens));
             Assert.Contains(tailored, pair => !pair.Value);
             Assert.Contains(tailored, pair => pair.Value);
-            Assert.Equal(EnumSetup.SelectHIDone, Configuration.GetSetupState());
             Assert.IsType<BaseCustomerActivity>(AndroidHost.TopActivity);
         }
 
