@@ -4908,6 +4908,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0901de
             public const int Country_Guatemala = 2131296734;
 
+            // aapt resource value: 0x7f090252
+            public const int Country_Header_Msg = 2131296850;
+
             // aapt resource value: 0x7f0901e0
             public const int Country_HongKong = 2131296736;
 
@@ -5643,6 +5646,21 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900b6
             public const int InformationalMessage = 2131296438;
 
+            // aapt resource value: 0x7f090253
+            public const int InitialStartup_Heading = 2131296851;
+
+            // aapt resource value: 0x7f090254
+            public const int InitialStartup_Msg1 = 2131296852;
+
+            // aapt resource value: 0x7f090255
+            public const int InitialStartup_Msg2 = 2131296853;
+
+            // aapt resource value: 0x7f090256
+            public const int InitialStartup_Msg3 = 2131296854;
+
+            // aapt resource value: 0x7f090257
+            public const int InitialStartup_TC = 2131296855;
+
             // aapt resource value: 0x7f0900b7
             public const int label_AlertMessage_No = 2131296439;
 
@@ -5736,6 +5754,12 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900d5
             public const int Legitimation_Mail_Content_5 = 2131296469;
 
+            // aapt resource value: 0x7f090258
+            public const int Legitimation_Msg1 = 2131296856;
+
+            // aapt resource value: 0x7f090259
+            public const int Legitimation_Msg2 = 2131296857;
+
             // aapt resource value: 0x7f0900d6
             public const int Legitimation_Online_Verification_Error = 2131296470;
 
@@ -5748,8 +5772,20 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900d9
             public const int Legitimation_Title = 2131296473;
 
+            // aapt resource value: 0x7f09025a
+            public const int Legitimation_TryAgain = 2131296858;
+
             // aapt resource value: 0x7f0900da
             public const int Legitimation_Verification_Feedback_Negative = 2131296474;
+
+            // aapt resource value: 0x7f09025b
+            public const int MailClient_Subject = 2131296859;
+
+            // aapt resource value: 0x7f09025c
+            public const int MailClient_Subject_Text = 2131296860;
+
+            // aapt resource value: 0x7f09025d
+            public const int MailClient_To = 2131296861;
 
             // aapt resource value: 0x7f0900db
             public const int medicalinfo_title = 2131296475;

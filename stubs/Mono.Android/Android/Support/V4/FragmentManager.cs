@@ -123,7 +123,13 @@ namespace Android.Support.V4.App
             }
             foreach (var fragment in _added.ToList())
             {
-                if (state < 0)
+                if (state < 0 && _parent == null)
+                {
+                    // the activity's end leaves its fragments findable, as on Android (where Finish is asynchronous:
+                    // the code after a Finish still finds them)
+                    Lower(fragment, Fragment.StateInitial);
+                }
+                else if (state < 0)
                 {
                     Destroy(fragment, false);
                 }
