@@ -31,24 +31,25 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         Success = Binaural + 1,
         Full,
         NotComplete,
-        // The overview statuses the fitting screens set, read by BaseFittingActivity as the overview they stand for
+        // The overview statuses the fitting screens set, read by BaseFittingActivity as the overview they stand for;
+        // the sound comfort screens read the same one-ear / two-ear overview under their own names
         Audiogram = Monaural,
-        BasicAndMF = NotComplete + 2,
+        BasicAndMF = Monaural,
         Continue = Binaural,
-        DefaultProgramWithoutCluster = BasicAndMF + 2,
-        Edited,
-        FitFunAndFast,
-        HNM,
-        NoRecommendationNoise,
+        DefaultProgramWithoutCluster = Monaural,
+        Edited = NotComplete + 5,
+        FitFunAndFast = Binaural,
+        HNM = Binaural,
+        NoRecommendationNoise = Edited + 3,
         NoRecommendationPure,
-        Normal,
-        NotAvailable,
+        Normal = Monaural,
+        NotAvailable = NoRecommendationPure + 2,
         OnSpeechComfortFeedbackScreen,
-        Recommendation,
-        Recommended,
+        Recommendation = Monaural,
+        Recommended = OnSpeechComfortFeedbackScreen + 2,
         Red,
         RespFitting = Monaural,
         WillNotBenefit = Red + 2,
-        WithCluster
+        WithCluster = Binaural
     }
 }

@@ -74,7 +74,7 @@ namespace Android.OS
         }
     }
 
-    /// <summary>Post and PostDelayed run the action at once (the stand-in has one synchronous UI thread).</summary>
+    /// <summary>Post runs the action at once (the stand-in has one synchronous UI thread); PostDelayed runs it after the delay.</summary>
     public class Handler : Java.Lang.Object
     {
         public Handler()
@@ -95,8 +95,13 @@ namespace Android.OS
         }
 
         public bool Post(Java.Lang.IRunnable runnable) => Post(runnable.Run);
-        public bool PostDelayed(Action action, long delayMillis) => Post(action);
-        public bool PostDelayed(Java.Lang.IRunnable runnable, long delayMillis) => Post(runnable.Run);
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            System.Threading.Tasks.Task.Delay((int)delayMillis).ContinueWith(task => Post(action));
+            return true;
+        }
+
+        public bool PostDelayed(Java.Lang.IRunnable runnable, long delayMillis) => PostDelayed(runnable.Run, delayMillis);
 
         public void RemoveCallbacks(Java.Lang.IRunnable runnable)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Android.App;
@@ -16,10 +15,12 @@ using Basic.Core.DataAccessLayer;
 using Basic.Droid;
 using Basic.Droid.UILayer;
 using Basic.Tests.Acoustic;
+using Basic.Tests.App.Home;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 using Foundation.Core.DataAccessLayer;
 using MobileFitting.Core.BusinessLayer.Configuration;
+using MobileFitting.Core.BusinessLayer.RecommendationEngine;
 using Xunit;
 
 namespace Basic.Tests.App.FittingSteps
@@ -32,49 +33,39 @@ namespace Basic.Tests.App.FittingSteps
     [Collection("Global")]
     public sealed class FittingStepsTests : IDisposable
     {
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "FittingStepsTests", Guid.NewGuid().ToString("N"));
-        private readonly string _previousHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
+        private readonly HomeApp _app = new HomeApp();
         private readonly ICustomerDataManager _customers;
         private readonly string _customerId;
         private readonly BaseFittingActivity _fitting;
 
         public FittingStepsTests()
         {
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _home);
-            DbData.AppDbPassword = "fitting-steps-tests";
-            AndroidHost.Start(typeof(MFApplication));
-            AutofacContainer.IoCContainer.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Elroto;
-            _customers = AutofacContainer.IoCContainer.Resolve<ICustomerDataManager>();
+            _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Elroto;
+            _customers = _app.Resolve<ICustomerDataManager>();
 
             _customerId = "Roe" + Guid.NewGuid().ToString("N");
-            _customers.SaveCustomer(new Customer
+            var customer = new Customer
             {
                 CustomerId = _customerId, LastName = "Roe", FirstName = "Ann", Notes = "", CreationDate = DateTime.UtcNow,
-                IsAudiogramExists = true
-            }, true);
+                IsAudiogramExists = true, RecommendationStatus = EnumRecommendation.Audiogram
+            };
+            _customers.SaveCustomer(customer, true);
             _customers.SaveAudiogram(new Audiogram
             {
                 Id = -1, CustomerId = _customerId, EarSide = EnumEarSide.Right, Frequency250Hz = 40, Frequency500Hz = 40,
                 Frequency1KHz = 45, Frequency2KHz = 50, Frequency4KHz = 55, Frequency8KHz = 55
             });
-            AutofacContainer.IoCContainer.Resolve<IRecommendationEngine>().Recommend(_customerId);
+            _app.Resolve<IRecommendationEngine>().Recommend(_customerId);
 
             // The volume check before each command wants the media volume within 50-90 % of its maximum.
             var audio = (AudioManager)AndroidHost.Application.GetSystemService(Context.AudioService);
             audio.SetStreamVolume(Android.Media.Stream.Music, audio.GetStreamMaxVolume(Android.Media.Stream.Music) * 7 / 10, 0);
 
-            AndroidHost.Application.StartActivity(new Intent(AndroidHost.Application, typeof(BaseFittingActivity))
-                .PutExtra("CustomerId", _customerId).PutExtra("CustomerName", "Ann Roe"));
+            _app.Home.NavigateToFittingPage(customer);
             _fitting = Assert.IsType<BaseFittingActivity>(AndroidHost.TopActivity);
         }
 
-        public void Dispose()
-        {
-            BasicDatabase.Instance.Disconnect();
-            AutofacContainer.IoCContainer?.Resolve<FoundationDatabase>().Disconnect();
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _previousHome);
-            Directory.Delete(_home, true);
-        }
+        public void Dispose() => _app.Dispose();
 
         [Fact]
         public void ChooseSide_ThenHi_StoresTheChosenHiForThatEar()
@@ -152,7 +143,7 @@ namespace Basic.Tests.App.FittingSteps
         [Fact]
         public void Feedback_Close_EndsTheSessionAndCountsTheFitting()
         {
-            var configuration = AutofacContainer.IoCContainer.Resolve<IConfigurationManager>();
+            var configuration = _app.Resolve<IConfigurationManager>();
             var before = configuration.GetFittingCounter();
             var feedback = Open<SoundComfortFeedbackFragment>(EnumFittingOverviewClick.SpeechComfortFeedback, Ear(EnumEarSide.Right, 3));
 
@@ -165,10 +156,10 @@ namespace Basic.Tests.App.FittingSteps
 
         #region Helpers
 
-        private static Bundle Ear(EnumEarSide ear, int cluster)
+        private Bundle Ear(EnumEarSide ear, int cluster)
         {
             var bundle = new Bundle();
-            bundle.PutString("CustomerId", "");
+            bundle.PutString("CustomerId", _customerId);
             bundle.PutInt("EarSide", (int)ear);
             bundle.PutInt("ClusterCurrent", cluster);
             bundle.PutBoolean("IsAudiogramExists", true);
