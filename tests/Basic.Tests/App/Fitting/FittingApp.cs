@@ -32,7 +32,12 @@ namespace Basic.Tests.App.Fitting
             _app.Tap(R.btnSave);
         }
 
-        public void Dispose() => _app.Dispose();
+        /// <summary>The user leaves the app (its screens stop: the pure-tone screens stop listening to the microphone).</summary>
+        public void Dispose()
+        {
+            AndroidHost.TopActivity?.FinishAffinity();
+            _app.Dispose();
+        }
 
         public ICustomerDataManager Customers => _app.Resolve<ICustomerDataManager>();
 

@@ -38,6 +38,10 @@ namespace Basic.Tests.App.Home
             login.Finish();
             // the device has no screen lock: the home's one-time notice about it is closed
             TapDialogButton();
+            // the app's analytics tracker takes its services from the container once a process (static constructor):
+            // the app of this test gives it its own (tests before may have started other apps in this process)
+            typeof(Basic.Core.BusinessLayer.Analytics.AppCenterTracker)
+                .GetMethod("ResolveContainerObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
         }
 
         /// <summary>Taps the last button (OK, Done) of the dialog on top.</summary>
