@@ -83,7 +83,6 @@ namespace Basic.Tests.App.Fitting
                     app.Tap(R.imgBtnNext); // the instructions
                 }
                 var test = (PureToneTestActivity)app.Screen;
-                var written = new int[5];
                 for (var page = 0; page < 4; page++)
                 {
                     var frequency = test.ChildFragmentManager.Fragments.OfType<PureToneTestFragment>().Single(f => f.IsVisible);
@@ -91,13 +90,15 @@ namespace Basic.Tests.App.Fitting
                     {
                         frequency.View.FindViewById(R.img_btn_increase).PerformClick(); // one step louder: 5 dB
                     }
-                    written[page + 1] = WaitForMoreSamples(tracksBefore, written[page]);
+                    WaitForTones(tracksBefore, page + 1);
                     test.View.FindViewById(R.imgBtnNext).PerformClick();
                 }
 
                 var audiogram = app.Customers.GetAudiogram(app.Customer.CustomerId, EnumEarSide.Right);
                 Assert.Equal((25, 30, 35, 40), (audiogram.Frequency500Hz, audiogram.Frequency1KHz, audiogram.Frequency2KHz, audiogram.Frequency4KHz));
-                Assert.True(written.Zip(written.Skip(1), (before, after) => after > before).All(more => more), "each frequency played its tone");
+                var speaker = AudioTrack.Tracks.Skip(tracksBefore).Single();
+                Assert.Equal(new[] { 500, 1000, 2000, 4000 }, TonesIn(speaker.WrittenSamples, speaker.SampleRate));
+                Assert.Equal((0f, 1f), (speaker.LeftVolume, speaker.RightVolume)); // the right ear's tones
                 // the other ear's test comes next
                 Assert.Equal((int)EnumEarSide.Left, app.Screen.Arguments.GetInt("EarSide", -1));
             }
@@ -159,19 +160,45 @@ namespace Basic.Tests.App.Fitting
             }
         }
 
-        /// <summary>
-        /// The samples written to the speaker by the tracks made since the test began, once more than before were
-        /// written (the tone is written as it plays).
-        /// </summary>
-        private static int WaitForMoreSamples(int tracksBefore, int before)
+        /// <summary>The frequencies (Hz, to 10 Hz) of the tones in the PCM, in the order they first sound (tones are parted by silence).</summary>
+        private static int[] TonesIn(short[] samples, int sampleRate)
         {
-            var count = before;
-            for (var i = 0; i < 40 && count <= before; i++)
+            var tones = new System.Collections.Generic.List<int>();
+            var start = -1;
+            var zeros = 0;
+            for (var i = 0; i <= samples.Length; i++)
             {
-                Thread.Sleep(i == 0 ? 0 : 50);
-                count = AudioTrack.Tracks.Skip(tracksBefore).Sum(t => t.WrittenSamples.Length);
+                var silent = i == samples.Length || samples[i] == 0;
+                zeros = silent ? zeros + 1 : 0;
+                if (!silent && start < 0)
+                {
+                    start = i;
+                }
+                if (start >= 0 && (zeros == 100 || i == samples.Length))
+                {
+                    var end = i - zeros + 1;
+                    var crossings = Enumerable.Range(start + 1, Math.Max(0, end - start - 1)).Count(k => (samples[k - 1] < 0) != (samples[k] < 0));
+                    if (end - start > sampleRate / 100)
+                    {
+                        var tone = (int)Math.Round(crossings / 2.0 * sampleRate / (end - start) / 10) * 10;
+                        if (!tones.Contains(tone))
+                        {
+                            tones.Add(tone);
+                        }
+                    }
+                    start = -1;
+                }
             }
-            return count;
+            return tones.ToArray();
+        }
+
+        /// <summary>Waits (a while at most) until the speaker has played that many tones (the player writes them as it plays).</summary>
+        private static void WaitForTones(int tracksBefore, int count)
+        {
+            for (var i = 0; i < 40 && AudioTrack.Tracks.Skip(tracksBefore).Sum(t => TonesIn(t.WrittenSamples, t.SampleRate).Length) < count; i++)
+            {
+                Thread.Sleep(50);
+            }
         }
     }
 }
