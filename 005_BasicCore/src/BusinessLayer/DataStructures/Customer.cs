@@ -42,9 +42,9 @@ namespace Basic.Core.BusinessLayer.DataStructures
 
         public EnumEarSide CurrentEarSide { get; set; }
 
-        public EnumEarSide LastPairedEarSide { get; set; }
+        public EnumEarSide LastPairedEarSide { get; set; } = EnumEarSide.None;
 
-        public EnumEarSide LastSwitchedOffEarSide { get; set; }
+        public EnumEarSide LastSwitchedOffEarSide { get; set; } = EnumEarSide.None;
 
         public bool IsLeftEarPairingDone { get; set; }
 

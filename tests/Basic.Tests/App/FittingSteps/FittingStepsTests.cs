@@ -14,6 +14,7 @@ using Basic.Core.BusinessLayer.RecommendationEngine;
 using Basic.Core.DataAccessLayer;
 using Basic.Droid;
 using Basic.Droid.UILayer;
+using Basic.Droid.UILayer.Screens.Fitting;
 using Basic.Tests.Acoustic;
 using Basic.Tests.App.Home;
 using Foundation.Core.BusinessLayer.Configuration;
@@ -131,13 +132,23 @@ namespace Basic.Tests.App.FittingSteps
         [Fact]
         public void FourBandEqualizer_StepIsSentAndStored_ResetSendsZeroBands()
         {
-            OpenSoundComfort();
-            var equalizer = Open<FourBandEqualizerFragment>(EnumFittingOverviewClick.FourBandEqualizer, Ear(EnumEarSide.Right, 3));
+            var comfort = OpenSoundComfort();
+            comfort.View.FindViewById<TextView>(Resource.Id.txtEqualizer).PerformClick();
+            Top<ExtendedSettingsFragment>().View.FindViewById<LinearLayout>(Resource.Id.eqLayout).PerformClick();
+            var equalizer = Top<FourBandEqualizerFragment>();
             equalizer.View.FindViewById<FourBandVerticalSeekBar>(Resource.Id.seek500hz).Progress = 4;
             var sent = WaitForFrames(() => equalizer.View.FindViewById<Button>(Resource.Id.btnApply).PerformClick()).Single();
 
             Assert.Equal(0x07, sent[1]);
             Assert.Equal(-3, _customers.GetSoundComfort(_customerId, EnumEarSide.Right).EqualizerBand1);
+
+            AndroidHost.Back();
+            AndroidHost.Back();
+            Assert.Same(comfort, Top<SoundComfortFragment>());
+            var reset = WaitForFrames(() => comfort.View.FindViewById<TextView>(Resource.Id.btnReset).PerformClick()).Single();
+
+            Assert.Equal(new byte[] { 0x04, 11, 0, 0xFF, 0, 0, 0, 0 }, reset.Skip(1).Take(8));
+            Assert.Equal(0, _customers.GetSoundComfort(_customerId, EnumEarSide.Right).EqualizerBand1);
         }
 
         [Fact]
@@ -182,14 +193,24 @@ namespace Basic.Tests.App.FittingSteps
         private T Top<T>() where T : Android.Support.V4.App.Fragment =>
             Assert.IsType<T>(_fitting.SupportFragmentManager.Fragments.Last());
 
-        /// <summary>The step appears after a delay (a spinner shown for 2 s).</summary>
+        /// <summary>The step appears after a delay (a spinner shown for 2 s), shown whole once the UI thread is free.</summary>
         private T WaitFor<T>() where T : Android.Support.V4.App.Fragment
         {
-            for (var i = 0; i < 50 && !(_fitting.SupportFragmentManager.Fragments.Last() is T); i++)
+            for (var i = 0; i < 50; i++)
             {
+                lock (AndroidHost.UiLock)
+                {
+                    if (_fitting.SupportFragmentManager.Fragments.Last() is T)
+                    {
+                        break;
+                    }
+                }
                 Thread.Sleep(100);
             }
-            return Top<T>();
+            lock (AndroidHost.UiLock)
+            {
+                return Top<T>();
+            }
         }
 
         /// <summary>The command frames the action played, decoded from the tones.</summary>

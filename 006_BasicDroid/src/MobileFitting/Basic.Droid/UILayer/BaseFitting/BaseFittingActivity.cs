@@ -49,7 +49,7 @@ namespace Basic.Droid.UILayer
             base.OnBackPressed();
             if (SupportFragmentManager.BackStackEntryCount >= 0 || _singlePane)
             {
-                var currentFragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+                var currentFragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
                 if (currentFragment != null)
                 {
                     _applicationUtils.InvokeMethodByReflection(currentFragment, "HandleActionBar");
@@ -143,7 +143,7 @@ namespace Basic.Droid.UILayer
             {
                 OnActionBarButtonClicked += actionBarButtonClicks =>
                 {
-                    var currentFragment = SupportFragmentManager.FindFragmentById(Resource.Id.MasterContainer);
+                    var currentFragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer);
                     _applicationUtils.InvokeMethodByReflection(currentFragment, "HandleActionBarEvents", actionBarButtonClicks);
                 };
             }
@@ -154,12 +154,12 @@ namespace Basic.Droid.UILayer
                     {
                         case ActionBarButtonClicks.Left:
                         case ActionBarButtonClicks.Right:
-                            var masterFragment = SupportFragmentManager.FindFragmentById(Resource.Id.MasterContainer);
+                            var masterFragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer);
                             _applicationUtils.InvokeMethodByReflection(masterFragment, "HandleActionBarEvents", actionBarButtonClicks);
                             break;
                         case ActionBarButtonClicks.MiddleLeft:
                         case ActionBarButtonClicks.MiddleRight:
-                            var detailsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.DetailContainer);
+                            var detailsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.trConsultationContainerDetail);
                             _applicationUtils.InvokeMethodByReflection(detailsFragment, "HandleActionBarEvents", actionBarButtonClicks);
                             break;
                     }
@@ -230,7 +230,7 @@ namespace Basic.Droid.UILayer
 
         public override void OnBackPressed()
         {
-            var currentFragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var currentFragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (currentFragment != null)
             {
                 var isHandCrafted = _applicationUtils.InvokeMethodByReflection(currentFragment,
@@ -383,7 +383,7 @@ namespace Basic.Droid.UILayer
 
         public void NavigateToNextEarOrOverview()
         {
-            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (fragment != null && fragment is PureToneTestActivity)
             {
                 (fragment as PureToneTestActivity).NavigateToNextEarOrOverview();
@@ -392,7 +392,7 @@ namespace Basic.Droid.UILayer
 
         public void GoToInstrustion()
         {
-            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (fragment != null && fragment is PureToneTestActivity)
             {
                 (fragment as PureToneTestActivity).GoToInstrustion();
@@ -401,7 +401,7 @@ namespace Basic.Droid.UILayer
 
         public void RequestAudioFocus()
         {
-            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (fragment != null && fragment is PureToneTestActivity)
             {
                 (fragment as PureToneTestActivity).RequestAudioFocus();
@@ -411,7 +411,7 @@ namespace Basic.Droid.UILayer
 
         public void ShowPureToneBreakAlert(int msg,  DialogTypes dialogTypes)
         {
-            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (fragment != null && fragment is PureToneTestActivity)
             {
                 (fragment as PureToneTestActivity).ShowPureToneBreakAlert(msg, dialogTypes);
@@ -420,7 +420,7 @@ namespace Basic.Droid.UILayer
 
         public void SetIsSkippedState()
         {
-            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.MasterContainer : Resource.Id.DetailContainer);
+            var fragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (fragment != null && fragment is PureToneTestActivity)
             {
                 (fragment as PureToneTestActivity).SetIsSkippedState();
