@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -8,6 +9,7 @@ using Android.Media;
 using Android.OS;
 using Android.Widget;
 using Autofac;
+using Basic.Core.BusinessLayer.Analytics;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
@@ -41,6 +43,8 @@ namespace Basic.Tests.App.FittingSteps
 
         public FittingStepsTests()
         {
+            // AppCenterTracker keeps what it resolved on first use (one container a process on a device): this app's
+            typeof(AppCenterTracker).GetMethod("ResolveContainerObjects", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Elroto;
             _customers = _app.Resolve<ICustomerDataManager>();
 
