@@ -80,9 +80,13 @@ namespace Basic.Tests.App.FittingSteps
 
             var hiSelection = Top<HISelectionActivity>();
             Assert.Equal((int)EnumEarSide.Right, hiSelection.Arguments.GetInt("EarSide"));
-            hiSelection.View.FindViewById<ListView>(Resource.Id.listHISelection).PerformItemClick(null, 0, 0);
+            var list = hiSelection.View.FindViewById<ListView>(Resource.Id.listHISelection);
+            var his = (HISelectionListAdapter)list.Adapter;
+            var recommended = _customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName;
+            var other = Enumerable.Range(0, his.Count).First(i => his.GetItem(i) != recommended);
+            list.PerformItemClick(null, other, other);
 
-            Assert.NotNull(_customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName);
+            Assert.Equal(his.GetItem(other), _customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName);
         }
 
         [Fact]
@@ -129,7 +133,8 @@ namespace Basic.Tests.App.FittingSteps
 
             profiles.View.FindViewById<SoundProfileGridView>(Resource.Id.gridSoundProfile).PerformItemClick(null, 5, 5);
 
-            Assert.Contains(AndroidHost.Dialogs, dialog => dialog.IsShowing);
+            var warning = Assert.Single(AndroidHost.Dialogs, dialog => dialog.IsShowing);
+            Assert.Equal(_fitting.Resources.GetString(Resource.String.idAggressive), warning.FindViewById<TextView>(Resource.Id.tvMessage).Text);
             Assert.Equal(EnumCluster.P3, _customers.GetRecommendation(_customerId, EnumEarSide.Right).Cluster);
         }
 
