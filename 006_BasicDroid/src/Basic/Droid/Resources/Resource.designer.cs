@@ -5616,6 +5616,15 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900b1
             public const int ImpInfo = 2131296433;
 
+            // aapt resource value: 0x7f09025e
+            public const int ImportantInfo_Msg1 = 2131296862;
+
+            // aapt resource value: 0x7f09025f
+            public const int ImportantInfo_Msg2 = 2131296863;
+
+            // aapt resource value: 0x7f090260
+            public const int ImportantInfo_Msg3 = 2131296864;
+
             // aapt resource value: 0x7f0900b2
             public const int incorrect_password = 2131296434;
 
