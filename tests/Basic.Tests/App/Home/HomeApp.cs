@@ -15,27 +15,24 @@ using R = Basic.Droid.Resource.Id;
 namespace Basic.Tests.App.Home
 {
     /// <summary>
-    /// The app started on a device whose setup wizard has been finished (the state the wizard leaves is set by the
-    /// test), then the customer home as the PIN login opens it.
+    /// The customer home on a device whose setup was finished (by an earlier version of the app): the state is written
+    /// by the test, then the app is started again and opens the home as it does after an update, once the terms are
+    /// accepted again. With BASIC_TRY_HOME set, the device's storage is that folder and is kept, so that
+    /// examples/AndroidHost can be started on it (README "The customer home").
     /// </summary>
     public sealed class HomeApp : IDisposable
     {
-        private readonly StartupApp _app = new StartupApp();
+        private static readonly string TryHome = Environment.GetEnvironmentVariable("BASIC_TRY_HOME");
+        private readonly StartupApp _app = new StartupApp(TryHome);
 
         public HomeApp()
         {
             _app.Start();
-            var configuration = _app.Resolve<IConfigurationManager>();
-            configuration.SetCountry("India");
-            configuration.SetCloudOptIn(true);
-            configuration.SetHiBrand(EnumHiBrand.Siemens);
-            _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Brivivia;
-            configuration.SetIsMoldsUsed(false);
-            configuration.EmployeePin = 270419;
-            configuration.SetSetupState(EnumSetup.SelectHIDone);
-            var login = AndroidHost.TopActivity;
-            login.StartActivity(typeof(BaseCustomerActivity));
-            login.Finish();
+            WriteFinishedSetup();
+            _app.Stop();
+            _app.Start();
+            Tap(R.checkBoxImp);
+            Tap(R.btnAppInfoAccept);
             // the device has no screen lock: the home's one-time notice about it is closed
             TapDialogButton();
         }
@@ -47,7 +44,28 @@ namespace Basic.Tests.App.Home
             buttons.GetChildAt(buttons.ChildCount - 1).PerformClick();
         }
 
-        public void Dispose() => _app.Dispose();
+        /// <summary>The state a finished setup leaves, with the terms to be accepted again (as DbUpdater200 leaves an update).</summary>
+        private void WriteFinishedSetup()
+        {
+            var configuration = _app.Resolve<IConfigurationManager>();
+            configuration.SetCountry("India");
+            configuration.SetCloudOptIn(true);
+            configuration.SetHiBrand(EnumHiBrand.Siemens);
+            _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Brivivia;
+            configuration.SetIsMoldsUsed(false);
+            configuration.SetSetupState(EnumSetup.Customer);
+            configuration.SetTermsAndConditionsFlag(true);
+        }
+
+        public void Dispose()
+        {
+            if (TryHome != null)
+            {
+                // the kept folder opens the home at the host's next start, as it did here
+                WriteFinishedSetup();
+            }
+            _app.Dispose();
+        }
 
         public T Resolve<T>() => _app.Resolve<T>();
 

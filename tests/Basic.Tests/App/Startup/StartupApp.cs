@@ -20,11 +20,15 @@ namespace Basic.Tests.App.Startup
     /// </summary>
     public sealed class StartupApp : IDisposable
     {
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "StartupApp", Guid.NewGuid().ToString("N"));
+        private readonly string _home;
+        private readonly bool _keepHome;
         private readonly string _previousHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
 
-        public StartupApp()
+        /// <param name="home">The device's storage, kept afterwards; none: a fresh temp folder, deleted afterwards.</param>
+        public StartupApp(string home = null)
         {
+            _keepHome = home != null;
+            _home = home ?? Path.Combine(Path.GetTempPath(), "StartupApp", Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _home);
             DbData.AppDbPassword = "startup-tests";
         }
@@ -33,7 +37,10 @@ namespace Basic.Tests.App.Startup
         {
             Stop();
             Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _previousHome);
-            Directory.Delete(_home, true);
+            if (!_keepHome)
+            {
+                Directory.Delete(_home, true);
+            }
         }
 
         public void Start()
