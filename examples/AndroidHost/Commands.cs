@@ -28,6 +28,12 @@ namespace AndroidHostExample
                 case "tap":
                     Find<View>(parts).PerformClick();
                     return "";
+                case "touch":
+                    Touch(Find<View>(parts), (MotionEventActions.Down, 100), (MotionEventActions.Up, 100));
+                    return "";
+                case "swipe":
+                    Touch(Find<View>(parts), (MotionEventActions.Down, 300), (MotionEventActions.Move, 100), (MotionEventActions.Up, 100));
+                    return "";
                 case "check":
                     Find<CompoundButton>(parts).PerformClick();
                     return "";
@@ -192,25 +198,63 @@ namespace AndroidHostExample
             }
         }
 
-        /// <summary>The view with this Resource.Id name: on the top dialog if one is open, else on the top activity.</summary>
+        /// <summary>A finger on the view: the events at these x positions (a tap: down, up; a swipe left: down, move, up).</summary>
+        private static void Touch(View view, params (MotionEventActions Action, float X)[] events)
+        {
+            foreach (var (action, x) in events)
+            {
+                view.DispatchTouchEvent(new MotionEvent(action, x, 10));
+            }
+        }
+
+        /// <summary>
+        /// The view shown with this Resource.Id name (NAME#N: the N-th one shown, from 0, e.g. in the N-th list row; NAME/N: its
+        /// N-th child, e.g. a dialog's button without id): on the top dialog if one is open, else on the top activity.
+        /// </summary>
         private static T Find<T>(string[] parts) where T : View
         {
             if (parts.Length < 2)
             {
                 throw new ArgumentException(parts[0] + " needs an id");
             }
-            var id = ResourceIdManager.GetId("id", parts[1]);
+            var child = parts[1].Split('/');
+            var name = child[0].Split('#');
+            var id = ResourceIdManager.GetId("id", name[0]);
             if (id == 0)
             {
-                throw new ArgumentException("no id named " + parts[1]);
+                throw new ArgumentException("no id named " + name[0]);
             }
             var dialog = AndroidHost.Dialogs.LastOrDefault();
-            var view = dialog != null ? dialog.FindViewById(id) : AndroidHost.TopActivity?.FindViewById(id);
+            var root = dialog != null ? dialog.Window.DecorView : AndroidHost.TopActivity?.Window.DecorView;
+            var view = Shown(root).Where(v => v.Id == id).ElementAtOrDefault(name.Length > 1 ? int.Parse(name[1]) : 0);
+            if (child.Length > 1)
+            {
+                view = (view as ViewGroup)?.GetChildAt(int.Parse(child[1]));
+            }
             if (view == null || !view.IsShown)
             {
                 throw new ArgumentException(parts[1] + " is not on screen");
             }
             return view as T ?? throw new ArgumentException(parts[1] + " is a " + view.GetType().Name);
+        }
+
+        private static System.Collections.Generic.IEnumerable<View> Shown(View view)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                yield break;
+            }
+            yield return view;
+            if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    foreach (var child in Shown(group.GetChildAt(i)))
+                    {
+                        yield return child;
+                    }
+                }
+            }
         }
 
         private static int Number(string[] parts)
