@@ -139,6 +139,9 @@ namespace AndroidHostExample
                 case Spinner spinner:
                     state.Append(" selected " + spinner.SelectedItemPosition);
                     break;
+                case Android.Webkit.WebView web:
+                    state.Append(" " + web.Url);
+                    break;
             }
             if (view is TextView textView)
             {
@@ -158,6 +161,11 @@ namespace AndroidHostExample
             if (name == null && state.Length == 0)
             {
                 return null;
+            }
+            if (name == null && view.Parent is ViewGroup parent && parent.Id > 0)
+            {
+                // a view without id is reached through its parent: NAME/N (e.g. a dialog's buttons)
+                name = ResourceIdManager.GetName(parent.Id) + "/" + parent.IndexOfChild(view);
             }
             return (name ?? "-") + " " + view.GetType().Name + state;
         }
