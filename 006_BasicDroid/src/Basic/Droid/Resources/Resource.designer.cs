@@ -5088,32 +5088,32 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09004e
             public const int Customer = 2131296334;
 
-            // aapt resource value: 0x7f09025e
-            public const int CustomerOptions_Delete = 2131296862;
-
-            // aapt resource value: 0x7f09025f
-            public const int CustomerOptions_New_DOB = 2131296863;
-
-            // aapt resource value: 0x7f090260
-            public const int CustomerOptions_New_Email = 2131296864;
-
             // aapt resource value: 0x7f090261
-            public const int CustomerOptions_New_ExistingAudiogram = 2131296865;
+            public const int CustomerOptions_Delete = 2131296865;
 
             // aapt resource value: 0x7f090262
-            public const int CustomerOptions_New_ExistingAudiogramMsg = 2131296866;
+            public const int CustomerOptions_New_DOB = 2131296866;
 
             // aapt resource value: 0x7f090263
-            public const int CustomerOptions_New_FirstName = 2131296867;
+            public const int CustomerOptions_New_Email = 2131296867;
 
             // aapt resource value: 0x7f090264
-            public const int CustomerOptions_New_LastName = 2131296868;
+            public const int CustomerOptions_New_ExistingAudiogram = 2131296868;
 
             // aapt resource value: 0x7f090265
-            public const int CustomerOptions_New_Mobile = 2131296869;
+            public const int CustomerOptions_New_ExistingAudiogramMsg = 2131296869;
 
             // aapt resource value: 0x7f090266
-            public const int CustomerOptions_Notes = 2131296870;
+            public const int CustomerOptions_New_FirstName = 2131296870;
+
+            // aapt resource value: 0x7f090267
+            public const int CustomerOptions_New_LastName = 2131296871;
+
+            // aapt resource value: 0x7f090268
+            public const int CustomerOptions_New_Mobile = 2131296872;
+
+            // aapt resource value: 0x7f090269
+            public const int CustomerOptions_Notes = 2131296873;
 
             // aapt resource value: 0x7f09004f
             public const int delete_caps = 2131296335;
@@ -5826,35 +5826,35 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09025d
             public const int MailClient_To = 2131296861;
 
-            // aapt resource value: 0x7f090267
-            public const int MedicalInfo_Heading = 2131296871;
-
-            // aapt resource value: 0x7f090268
-            public const int MedicalInfo_Msg1 = 2131296872;
-
-            // aapt resource value: 0x7f090269
-            public const int MedicalInfo_Msg2 = 2131296873;
-
             // aapt resource value: 0x7f09026a
-            public const int MedicalInfo_Msg3 = 2131296874;
+            public const int MedicalInfo_Heading = 2131296874;
 
             // aapt resource value: 0x7f09026b
-            public const int MedicalInfo_Msg4 = 2131296875;
+            public const int MedicalInfo_Msg1 = 2131296875;
 
             // aapt resource value: 0x7f09026c
-            public const int MedicalInfo_Msg5 = 2131296876;
+            public const int MedicalInfo_Msg2 = 2131296876;
 
             // aapt resource value: 0x7f09026d
-            public const int MedicalInfo_Msg6 = 2131296877;
+            public const int MedicalInfo_Msg3 = 2131296877;
 
             // aapt resource value: 0x7f09026e
-            public const int MedicalInfo_Msg7 = 2131296878;
+            public const int MedicalInfo_Msg4 = 2131296878;
 
             // aapt resource value: 0x7f09026f
-            public const int MedicalInfo_Msg8 = 2131296879;
+            public const int MedicalInfo_Msg5 = 2131296879;
 
             // aapt resource value: 0x7f090270
-            public const int MedicalInfo_Msg9 = 2131296880;
+            public const int MedicalInfo_Msg6 = 2131296880;
+
+            // aapt resource value: 0x7f090271
+            public const int MedicalInfo_Msg7 = 2131296881;
+
+            // aapt resource value: 0x7f090272
+            public const int MedicalInfo_Msg8 = 2131296882;
+
+            // aapt resource value: 0x7f090273
+            public const int MedicalInfo_Msg9 = 2131296883;
 
             // aapt resource value: 0x7f0900db
             public const int medicalinfo_title = 2131296475;
@@ -6141,8 +6141,8 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090139
             public const int RightLeftHeadphoneSwitchMessage = 2131296569;
 
-            // aapt resource value: 0x7f090271
-            public const int Save = 2131296881;
+            // aapt resource value: 0x7f090274
+            public const int Save = 2131296884;
 
             // aapt resource value: 0x7f09013a
             public const int save_anyway = 2131296570;
@@ -6165,35 +6165,35 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09013f
             public const int settings = 2131296575;
 
-            // aapt resource value: 0x7f090272
-            public const int Settings_BackupRestore = 2131296882;
-
-            // aapt resource value: 0x7f090273
-            public const int Settings_BackupRestore_Msg = 2131296883;
-
-            // aapt resource value: 0x7f090274
-            public const int Settings_BrandName = 2131296884;
-
             // aapt resource value: 0x7f090275
-            public const int Settings_HiTailoring = 2131296885;
+            public const int Settings_BackupRestore = 2131296885;
 
             // aapt resource value: 0x7f090276
-            public const int Settings_Language = 2131296886;
+            public const int Settings_BackupRestore_Msg = 2131296886;
 
             // aapt resource value: 0x7f090277
-            public const int Settings_Molds = 2131296887;
+            public const int Settings_BrandName = 2131296887;
 
             // aapt resource value: 0x7f090278
-            public const int Settings_Molds_Detail = 2131296888;
+            public const int Settings_HiTailoring = 2131296888;
 
             // aapt resource value: 0x7f090279
-            public const int Settings_SupportedDevices = 2131296889;
+            public const int Settings_Language = 2131296889;
 
             // aapt resource value: 0x7f09027a
-            public const int Settings_Usage_StatisticsMessage = 2131296890;
+            public const int Settings_Molds = 2131296890;
 
             // aapt resource value: 0x7f09027b
-            public const int Settings_Usage_StatisticsTitle = 2131296891;
+            public const int Settings_Molds_Detail = 2131296891;
+
+            // aapt resource value: 0x7f09027c
+            public const int Settings_SupportedDevices = 2131296892;
+
+            // aapt resource value: 0x7f09027d
+            public const int Settings_Usage_StatisticsMessage = 2131296893;
+
+            // aapt resource value: 0x7f09027e
+            public const int Settings_Usage_StatisticsTitle = 2131296894;
 
             // aapt resource value: 0x7f090141
             public const int shortcuts_Tiptest_Text = 2131296577;
@@ -6237,11 +6237,11 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090148
             public const int statistics = 2131296584;
 
-            // aapt resource value: 0x7f09027c
-            public const int Statistics_Sub_Heading1 = 2131296892;
+            // aapt resource value: 0x7f09027f
+            public const int Statistics_Sub_Heading1 = 2131296895;
 
-            // aapt resource value: 0x7f09027d
-            public const int Statistics_Sub_Heading2 = 2131296893;
+            // aapt resource value: 0x7f090280
+            public const int Statistics_Sub_Heading2 = 2131296896;
 
             // aapt resource value: 0x7f090149
             public const int Storage_Activity_progress_verify_file = 2131296585;
@@ -6261,17 +6261,17 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09014e
             public const int Supported_HIs_ActionBar_Title = 2131296590;
 
-            // aapt resource value: 0x7f09027e
-            public const int SupportedDevices_Footer = 2131296894;
-
-            // aapt resource value: 0x7f09027f
-            public const int SupportedDevices_Header = 2131296895;
-
-            // aapt resource value: 0x7f090280
-            public const int SupportedDevices_SelectHeadphone = 2131296896;
-
             // aapt resource value: 0x7f090281
-            public const int SupportedDevices_SelectMobile = 2131296897;
+            public const int SupportedDevices_Footer = 2131296897;
+
+            // aapt resource value: 0x7f090282
+            public const int SupportedDevices_Header = 2131296898;
+
+            // aapt resource value: 0x7f090283
+            public const int SupportedDevices_SelectHeadphone = 2131296899;
+
+            // aapt resource value: 0x7f090284
+            public const int SupportedDevices_SelectMobile = 2131296900;
 
             // aapt resource value: 0x7f09014f
             public const int switchAccessibilityInfo = 2131296591;
