@@ -116,7 +116,7 @@ namespace Basic.Tests.BluetoothLE
 
             _container.Resolve<IBleDeviceAccess>().SendProgramCommand(1, SoundIndicator.SoundIndicatorOff);
 
-            for (int i = 0; i < 500 && (Program(EnumEarSide.Left) != 1 || Program(EnumEarSide.Right) != 1); i++)
+            for (int i = 0; i < 50 && (Program(EnumEarSide.Left) != 1 || Program(EnumEarSide.Right) != 1); i++)
             {
                 Thread.Sleep(20);
             }

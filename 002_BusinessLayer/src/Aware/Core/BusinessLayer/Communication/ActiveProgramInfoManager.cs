@@ -334,6 +334,7 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 		/// </summary>
 	    private void ActiveProgramInfoTimerExpired()
 	    {
+            this._configFile = _configFileManager.GetConfigFile();
             if (_configurationManager.IsBinuaralPairing)
             {
                 if (this._configFile.VcDecoupled && this._configFile.TinnitusDecoupled)
@@ -357,6 +358,7 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 		    {
                 try
                 {
+                    this._configFile = _configFileManager.GetConfigFile();
                     _earSide = GetEarSide(hiId);
                     ActiveProgramInfo activeProgramInfo = this._bleAnswerParser.Parse(characteristicUuid, data);
                     _logger.File(LogTag, "ActiveProgramInfo Data (Hex) : " + BitConverter.ToString(data));
