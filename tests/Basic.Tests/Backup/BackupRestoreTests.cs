@@ -10,6 +10,7 @@ using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.DataLayer;
 using Basic.Droid;
 using Basic.Droid.ApplicationLayer.BackupRestore;
+using Basic.Tests.App.Startup;
 using Basic.Tests.BasicCore;
 using Dropbox.Api;
 using Foundation.Core.BusinessLayer.Configuration;
@@ -28,29 +29,23 @@ namespace Basic.Tests.Backup
     public sealed class BackupRestoreTests : IClassFixture<CloudServerFixture>, IDisposable
     {
         private const string Password = "backup password";
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "BackupRestoreTests", Guid.NewGuid().ToString("N"));
-        private readonly string _previousHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
+        private readonly StartupApp _app = new StartupApp();
+        private readonly string _home = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
         private readonly string _previousDropbox = Environment.GetEnvironmentVariable(DropboxFolder.Variable);
         private readonly ICustomerDataManager _customers;
 
         public BackupRestoreTests()
         {
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _home);
             Environment.SetEnvironmentVariable(DropboxFolder.Variable, Path.Combine(_home, "dropbox"));
-            DbData.AppDbPassword = "backup-restore-tests";
-            AndroidHost.Start(typeof(MFApplication));
-            AndroidHost.Launch();
+            _app.Start();
             _customers = Resolve<ICustomerDataManager>();
             _customers.SaveCustomer(new Customer { CustomerId = "Kept", LastName = "Kept" }, true);
         }
 
         public void Dispose()
         {
-            BasicDatabase.Instance.Disconnect();
-            Resolve<FoundationDatabase>().Disconnect();
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _previousHome);
+            _app.Dispose();
             Environment.SetEnvironmentVariable(DropboxFolder.Variable, _previousDropbox);
-            Directory.Delete(_home, true);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Reflection;
 using Android.App;
 using Android.Views;
 using Autofac;
+using Basic.Core.BusinessLayer.Analytics;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.DataLayer;
 using Basic.Droid;
@@ -39,6 +40,8 @@ namespace Basic.Tests.App.Startup
         public void Start()
         {
             AndroidHost.Start(typeof(MFApplication));
+            // in a new process AppCenterTracker's static constructor resolves its managers from the new container
+            typeof(AppCenterTracker).GetMethod("ResolveContainerObjects", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             AndroidHost.Launch();
         }
 
