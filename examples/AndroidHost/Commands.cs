@@ -28,6 +28,17 @@ namespace AndroidHostExample
                 case "tap":
                     Find<View>(parts).PerformClick();
                     return "";
+                case "swipe":
+                    var row = Find<View>(new[] { parts[0], parts[1], parts.Length > 2 ? parts[2] : "0" });
+                    row.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 300, 10));
+                    row.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, 100, 10));
+                    row.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 100, 10));
+                    return "";
+                case "press":
+                    var texts = line.Substring(line.IndexOf(' ') + 1).Trim();
+                    var root = AndroidHost.Dialogs.LastOrDefault()?.Window.DecorView ?? AndroidHost.TopActivity?.Window.DecorView;
+                    (Labelled(root, texts) ?? throw new ArgumentException("no \"" + texts + "\" on screen")).PerformClick();
+                    return "";
                 case "check":
                     Find<CompoundButton>(parts).PerformClick();
                     return "";
@@ -205,12 +216,62 @@ namespace AndroidHostExample
                 throw new ArgumentException("no id named " + parts[1]);
             }
             var dialog = AndroidHost.Dialogs.LastOrDefault();
-            var view = dialog != null ? dialog.FindViewById(id) : AndroidHost.TopActivity?.FindViewById(id);
-            if (view == null || !view.IsShown)
+            var skip = parts.Length > 2 && (parts[0] == "tap" || parts[0] == "swipe") && int.TryParse(parts[2], out var n) ? n : 0;
+            var view = Shown(dialog != null ? dialog.Window.DecorView : AndroidHost.TopActivity?.Window.DecorView, id, ref skip);
+            if (view == null)
             {
                 throw new ArgumentException(parts[1] + " is not on screen");
             }
             return view as T ?? throw new ArgumentException(parts[1] + " is a " + view.GetType().Name);
+        }
+
+        /// <summary>
+        /// The shown view with this id after skipping as many (an id stands in each row of a list, and can stand in
+        /// several layouts of one screen).
+        /// </summary>
+        private static View Shown(View view, int id, ref int skip)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                return null;
+            }
+            if (view.Id == id && view.IsShown && skip-- == 0)
+            {
+                return view;
+            }
+            var group = view as ViewGroup;
+            for (var i = 0; group != null && i < group.ChildCount; i++)
+            {
+                var found = Shown(group.GetChildAt(i), id, ref skip);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The first shown view whose text is this (a dialog's buttons have no id).</summary>
+        private static View Labelled(View view, string text)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible)
+            {
+                return null;
+            }
+            if (view is TextView textView && textView.Text == text)
+            {
+                return view;
+            }
+            var group = view as ViewGroup;
+            for (var i = 0; group != null && i < group.ChildCount; i++)
+            {
+                var found = Labelled(group.GetChildAt(i), text);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         private static int Number(string[] parts)
