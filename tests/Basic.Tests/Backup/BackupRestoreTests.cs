@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Android.App;
 using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
@@ -96,7 +97,11 @@ namespace Basic.Tests.Backup
             var dropbox = Resolve<DropboxHandler>();
             var file = Path.Combine(_home, "dropbox", "Backup-Fit2Go", "backup.db");
 
+            var signedIn = new ManualResetEventSlim();
+            dropbox.DropBoxAuthenticationCompleted += signedIn.Set;
+
             Assert.False(dropbox.IsConnected(AndroidHost.TopActivity));
+            Assert.True(signedIn.Wait(TimeSpan.FromSeconds(30)));
             Assert.True(dropbox.IsConnected(AndroidHost.TopActivity));
             Assert.True(dropbox.Backup(Password, "backup.db").Result);
             Assert.Equal("backup.db", Assert.Single(dropbox.ListAllBackups().Result).FileName);
@@ -112,8 +117,12 @@ namespace Basic.Tests.Backup
         {
             var drive = Resolve<CloudHandler>();
 
+            var signedIn = new ManualResetEventSlim();
+            drive.GoogleDriveAuthenticationCompleted += signedIn.Set;
+
             Assert.False(drive.IsConnected().Result);
             drive.ConnectToGoogleDrive(AndroidHost.TopActivity);
+            Assert.True(signedIn.Wait(TimeSpan.FromSeconds(30)));
             Assert.True(drive.IsConnected().Result);
             Assert.True(drive.Backup(Password, "backup.db").Result);
             var listed = Assert.Single(drive.ListAllBackups().Result);
