@@ -30,6 +30,7 @@ namespace Basic.Tests.App.Home
             configuration.SetCloudOptIn(true);
             configuration.SetHiBrand(EnumHiBrand.Siemens);
             _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Brivivia;
+            AppData.ApplicationBrand = EnumBrand.Brivivia; // set with it, as the brand step does
             configuration.SetIsMoldsUsed(false);
             configuration.EmployeePin = 270419;
             configuration.SetSetupState(EnumSetup.SelectHIDone);
