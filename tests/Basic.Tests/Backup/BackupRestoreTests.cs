@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Android.App;
 using Autofac;
 using Basic.Core.BusinessLayer.DataStructures;
@@ -10,6 +11,7 @@ using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.DataLayer;
 using Basic.Droid;
 using Basic.Droid.ApplicationLayer.BackupRestore;
+using Basic.Tests.App.Startup;
 using Basic.Tests.BasicCore;
 using Dropbox.Api;
 using Foundation.Core.BusinessLayer.Configuration;
@@ -28,29 +30,23 @@ namespace Basic.Tests.Backup
     public sealed class BackupRestoreTests : IClassFixture<CloudServerFixture>, IDisposable
     {
         private const string Password = "backup password";
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "BackupRestoreTests", Guid.NewGuid().ToString("N"));
-        private readonly string _previousHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
+        private readonly StartupApp _app = new StartupApp();
+        private readonly string _home = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
         private readonly string _previousDropbox = Environment.GetEnvironmentVariable(DropboxFolder.Variable);
         private readonly ICustomerDataManager _customers;
 
         public BackupRestoreTests()
         {
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _home);
             Environment.SetEnvironmentVariable(DropboxFolder.Variable, Path.Combine(_home, "dropbox"));
-            DbData.AppDbPassword = "backup-restore-tests";
-            AndroidHost.Start(typeof(MFApplication));
-            AndroidHost.Launch();
+            _app.Start();
             _customers = Resolve<ICustomerDataManager>();
             _customers.SaveCustomer(new Customer { CustomerId = "Kept", LastName = "Kept" }, true);
         }
 
         public void Dispose()
         {
-            BasicDatabase.Instance.Disconnect();
-            Resolve<FoundationDatabase>().Disconnect();
-            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _previousHome);
+            _app.Dispose();
             Environment.SetEnvironmentVariable(DropboxFolder.Variable, _previousDropbox);
-            Directory.Delete(_home, true);
         }
 
         [Fact]
@@ -101,7 +97,11 @@ namespace Basic.Tests.Backup
             var dropbox = Resolve<DropboxHandler>();
             var file = Path.Combine(_home, "dropbox", "Backup-Fit2Go", "backup.db");
 
+            var signedIn = new ManualResetEventSlim();
+            dropbox.DropBoxAuthenticationCompleted += signedIn.Set;
+
             Assert.False(dropbox.IsConnected(AndroidHost.TopActivity));
+            Assert.True(signedIn.Wait(TimeSpan.FromSeconds(30)));
             Assert.True(dropbox.IsConnected(AndroidHost.TopActivity));
             Assert.True(dropbox.Backup(Password, "backup.db").Result);
             Assert.Equal("backup.db", Assert.Single(dropbox.ListAllBackups().Result).FileName);
@@ -117,8 +117,12 @@ namespace Basic.Tests.Backup
         {
             var drive = Resolve<CloudHandler>();
 
+            var signedIn = new ManualResetEventSlim();
+            drive.GoogleDriveAuthenticationCompleted += signedIn.Set;
+
             Assert.False(drive.IsConnected().Result);
             drive.ConnectToGoogleDrive(AndroidHost.TopActivity);
+            Assert.True(signedIn.Wait(TimeSpan.FromSeconds(30)));
             Assert.True(drive.IsConnected().Result);
             Assert.True(drive.Backup(Password, "backup.db").Result);
             var listed = Assert.Single(drive.ListAllBackups().Result);
