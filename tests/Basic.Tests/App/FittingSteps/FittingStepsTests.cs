@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -8,12 +9,14 @@ using Android.Media;
 using Android.OS;
 using Android.Widget;
 using Autofac;
+using Basic.Core.BusinessLayer.Analytics;
 using Basic.Core.BusinessLayer.DataStructures;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.RecommendationEngine;
 using Basic.Core.DataAccessLayer;
 using Basic.Droid;
 using Basic.Droid.UILayer;
+using Basic.Droid.UILayer.Screens.Fitting;
 using Basic.Tests.Acoustic;
 using Basic.Tests.App.Home;
 using Foundation.Core.BusinessLayer.Configuration;
@@ -40,6 +43,8 @@ namespace Basic.Tests.App.FittingSteps
 
         public FittingStepsTests()
         {
+            // AppCenterTracker keeps what it resolved on first use (one container a process on a device): this app's
+            typeof(AppCenterTracker).GetMethod("ResolveContainerObjects", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Elroto;
             _customers = _app.Resolve<ICustomerDataManager>();
 
@@ -75,9 +80,13 @@ namespace Basic.Tests.App.FittingSteps
 
             var hiSelection = Top<HISelectionActivity>();
             Assert.Equal((int)EnumEarSide.Right, hiSelection.Arguments.GetInt("EarSide"));
-            hiSelection.View.FindViewById<ListView>(Resource.Id.listHISelection).PerformItemClick(null, 0, 0);
+            var list = hiSelection.View.FindViewById<ListView>(Resource.Id.listHISelection);
+            var his = (HISelectionListAdapter)list.Adapter;
+            var recommended = _customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName;
+            var other = Enumerable.Range(0, his.Count).First(i => his.GetItem(i) != recommended);
+            list.PerformItemClick(null, other, other);
 
-            Assert.NotNull(_customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName);
+            Assert.Equal(his.GetItem(other), _customers.GetRecommendation(_customerId, EnumEarSide.Right).HiName);
         }
 
         [Fact]
@@ -124,20 +133,31 @@ namespace Basic.Tests.App.FittingSteps
 
             profiles.View.FindViewById<SoundProfileGridView>(Resource.Id.gridSoundProfile).PerformItemClick(null, 5, 5);
 
-            Assert.Contains(AndroidHost.Dialogs, dialog => dialog.IsShowing);
+            var warning = Assert.Single(AndroidHost.Dialogs, dialog => dialog.IsShowing);
+            Assert.Equal(_fitting.Resources.GetString(Resource.String.idAggressive), warning.FindViewById<TextView>(Resource.Id.tvMessage).Text);
             Assert.Equal(EnumCluster.P3, _customers.GetRecommendation(_customerId, EnumEarSide.Right).Cluster);
         }
 
         [Fact]
         public void FourBandEqualizer_StepIsSentAndStored_ResetSendsZeroBands()
         {
-            OpenSoundComfort();
-            var equalizer = Open<FourBandEqualizerFragment>(EnumFittingOverviewClick.FourBandEqualizer, Ear(EnumEarSide.Right, 3));
+            var comfort = OpenSoundComfort();
+            comfort.View.FindViewById<TextView>(Resource.Id.txtEqualizer).PerformClick();
+            Top<ExtendedSettingsFragment>().View.FindViewById<LinearLayout>(Resource.Id.eqLayout).PerformClick();
+            var equalizer = Top<FourBandEqualizerFragment>();
             equalizer.View.FindViewById<FourBandVerticalSeekBar>(Resource.Id.seek500hz).Progress = 4;
             var sent = WaitForFrames(() => equalizer.View.FindViewById<Button>(Resource.Id.btnApply).PerformClick()).Single();
 
             Assert.Equal(0x07, sent[1]);
             Assert.Equal(-3, _customers.GetSoundComfort(_customerId, EnumEarSide.Right).EqualizerBand1);
+
+            AndroidHost.Back();
+            AndroidHost.Back();
+            Assert.Same(comfort, Top<SoundComfortFragment>());
+            var reset = WaitForFrames(() => comfort.View.FindViewById<TextView>(Resource.Id.btnReset).PerformClick()).Single();
+
+            Assert.Equal(new byte[] { 0x04, 11, 0, 0xFF, 0, 0, 0, 0 }, reset.Skip(1).Take(8));
+            Assert.Equal(0, _customers.GetSoundComfort(_customerId, EnumEarSide.Right).EqualizerBand1);
         }
 
         [Fact]
@@ -182,14 +202,24 @@ namespace Basic.Tests.App.FittingSteps
         private T Top<T>() where T : Android.Support.V4.App.Fragment =>
             Assert.IsType<T>(_fitting.SupportFragmentManager.Fragments.Last());
 
-        /// <summary>The step appears after a delay (a spinner shown for 2 s).</summary>
+        /// <summary>The step appears after a delay (a spinner shown for 2 s), shown whole once the UI thread is free.</summary>
         private T WaitFor<T>() where T : Android.Support.V4.App.Fragment
         {
-            for (var i = 0; i < 50 && !(_fitting.SupportFragmentManager.Fragments.Last() is T); i++)
+            for (var i = 0; i < 50; i++)
             {
+                lock (AndroidHost.UiLock)
+                {
+                    if (_fitting.SupportFragmentManager.Fragments.Last() is T)
+                    {
+                        break;
+                    }
+                }
                 Thread.Sleep(100);
             }
-            return Top<T>();
+            lock (AndroidHost.UiLock)
+            {
+                return Top<T>();
+            }
         }
 
         /// <summary>The command frames the action played, decoded from the tones.</summary>
