@@ -41,7 +41,16 @@ namespace AndroidHostExample
                     Find<TextView>(parts).Text = parts.Length > 2 ? parts[2] : "";
                     return "";
                 case "seek":
+                    if (Find<View>(parts) is NumberPicker picker)
+                    {
+                        picker.Value = Number(parts); // a turn of the wheel to the N-th value
+                        return "";
+                    }
                     Find<SeekBar>(parts).PerformSeek(Number(parts));
+                    return "";
+                case "plug":
+                    // the device's hand: a wired headset plugged in (or "plug out")
+                    ((Android.Media.AudioManager)Application.Context.GetSystemService(Android.Content.Context.AudioService)).WiredHeadsetOn = parts.Length < 2 || parts[1] != "out";
                     return "";
                 case "item":
                     var list = Find<AdapterView>(parts);
@@ -136,6 +145,9 @@ namespace AndroidHostExample
                 case ProgressBar progress:
                     state.Append(" " + progress.Progress + "/" + progress.Max);
                     break;
+                case NumberPicker picker:
+                    state.Append(" value " + picker.Value + (picker.GetDisplayedValues() is string[] shown && picker.Value - picker.MinValue < shown.Length ? " \"" + shown[picker.Value - picker.MinValue] + "\"" : ""));
+                    break;
                 case Spinner spinner:
                     state.Append(" selected " + spinner.SelectedItemPosition);
                     break;
@@ -228,13 +240,10 @@ namespace AndroidHostExample
             var child = parts[1].Split('/');
             var name = child[0].Split('#');
             var id = ResourceIdManager.GetId("id", name[0]);
-            if (id == 0)
-            {
-                throw new ArgumentException("no id named " + name[0]);
-            }
             var dialog = AndroidHost.Dialogs.LastOrDefault();
             var root = dialog != null ? dialog.Window.DecorView : AndroidHost.TopActivity?.Window.DecorView;
-            var view = Shown(root).Where(v => v.Id == id).ElementAtOrDefault(name.Length > 1 ? int.Parse(name[1]) : 0);
+            // a view without id and without a parent with id (e.g. a dialog's "OK") is named by its text
+            var view = Shown(root).Where(v => id != 0 ? v.Id == id : (v as TextView)?.Text == name[0]).ElementAtOrDefault(name.Length > 1 ? int.Parse(name[1]) : 0);
             if (child.Length > 1)
             {
                 view = (view as ViewGroup)?.GetChildAt(int.Parse(child[1]));

@@ -40,7 +40,9 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
         public HiDataDto GetHiData(string hiName)
         {
             var brand = _coreUtils.GetFoundationAppBrand(hiName);
-            return _hiDataManager.GetHiDataForHi(brand.ToString(), hiName);
+            // the HI list is stored under the brand GetHiList reads it by (the app brand is set at each start)
+            return _hiDataManager.GetHiDataForHi(brand.ToString(), hiName)
+                ?? _hiDataManager.GetHiDataForHi(_coreUtils.GetBrandForRecommendation(_configurationManager.GetHiBrand()).ToString(), hiName);
         }
 
         public EnumEarSide GetCurrentEarSide(string customerId)
