@@ -48,7 +48,7 @@ namespace AndroidHostExample
                 }
                 catch (Exception e)
                 {
-                    Console.WriteLine("error: " + e.GetBaseException().Message); if (System.Environment.GetEnvironmentVariable("TRYDBG") != null) Console.WriteLine(e);
+                    Console.WriteLine("error: " + e.GetBaseException().Message);
                 }
             }
             return 0;
