@@ -16,7 +16,6 @@ FRAMEWORK = '/usr/share/android-framework-res/framework-res.apk'
 CLASS = {'anim': 'Animation', 'array': 'Array', 'attr': 'Attribute', 'bool': 'Boolean', 'color': 'Color',
          'dimen': 'Dimension', 'drawable': 'Drawable', 'id': 'Id', 'integer': 'Integer', 'interpolator': 'Interpolator',
          'layout': 'Layout', 'mipmap': 'Mipmap', 'string': 'String', 'style': 'Style', 'xml': 'Xml', 'raw': 'Raw'}
-ALIAS = {'Dimen': 'Dimension'}  # the code also reads Resource.Dimen.*
 res_dir, manifest, designer, namespace = sys.argv[1:5]
 field = 'static' if '--library' in sys.argv[5:] else 'const'
 
@@ -96,9 +95,6 @@ shutil.rmtree(tmp)
 classes = {CLASS[t]: ids for t, ids in final.items()}
 for cls, ids in old.items():
     classes.setdefault(cls, ids)
-for alias, cls in ALIAS.items():
-    if cls in classes:
-        classes[alias] = classes[cls]
 out = [head.rstrip('\n') + '\n', '    public partial class Resource\n    {\n']
 for i, cls in enumerate(sorted(classes)):
     if i:

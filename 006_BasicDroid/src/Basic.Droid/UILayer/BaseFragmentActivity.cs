@@ -192,14 +192,14 @@ namespace Basic.Droid.UILayer
             {
                 Drawable drawable = _applicationUtils.GetPressedDrawable(rightResId);
                 btnActionBarRight.SetCompoundDrawablesWithIntrinsicBounds(null, null, drawable, null);
-                var paddingRight = noMarginRightDrawable ? 0 : (int)Resources.GetDimension(Resource.Dimen.appbar_margin);
+                var paddingRight = noMarginRightDrawable ? 0 : (int)Resources.GetDimension(Resource.Dimension.appbar_margin);
                 btnActionBarRight.SetPadding(btnActionBarRight.PaddingTop,
                                              btnActionBarRight.PaddingTop, paddingRight, btnActionBarRight.PaddingBottom);
             }
             else if (!string.IsNullOrEmpty(rightString))
             {
                 btnActionBarRight.Text = rightString;
-                btnActionBarRight.SetPadding(btnActionBarRight.PaddingTop, btnActionBarRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimen.appbar_margin), btnActionBarRight.PaddingBottom);
+                btnActionBarRight.SetPadding(btnActionBarRight.PaddingTop, btnActionBarRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimension.appbar_margin), btnActionBarRight.PaddingBottom);
             }
             else
             {
@@ -287,14 +287,14 @@ namespace Basic.Droid.UILayer
                 else
                 {
                     btnActionBarMainRight.SetPadding(btnActionBarMainRight.PaddingLeft,
-                                                     btnActionBarMainRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimen.appbar_margin), btnActionBarMainRight.PaddingBottom);
+                                                     btnActionBarMainRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimension.appbar_margin), btnActionBarMainRight.PaddingBottom);
 
                     var btnActionBarMainRightParameters =
                         (RelativeLayout.LayoutParams)btnActionBarMainRight.LayoutParameters;
 
                     btnActionBarMainRightParameters.AddRule(LayoutRules.AlignParentRight);
                     btnActionBarMainRightParameters.AddRule(LayoutRules.CenterVertical);
-                    btnActionBarMainRightParameters.RightMargin = (int)Resources.GetDimension(Resource.Dimen.appbar_subtitle_margin);
+                    btnActionBarMainRightParameters.RightMargin = (int)Resources.GetDimension(Resource.Dimension.appbar_subtitle_margin);
 
                     btnActionBarMainRight.LayoutParameters = btnActionBarMainRightParameters;
                 }
@@ -302,14 +302,14 @@ namespace Basic.Droid.UILayer
             else if (!string.IsNullOrEmpty(rightString))
             {
                 btnActionBarMainRight.Text = rightString;
-                btnActionBarMainRight.SetPadding(btnActionBarMainRight.PaddingLeft, btnActionBarMainRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimen.appbar_margin), btnActionBarMainRight.PaddingBottom);
+                btnActionBarMainRight.SetPadding(btnActionBarMainRight.PaddingLeft, btnActionBarMainRight.PaddingTop, (int)Resources.GetDimension(Resource.Dimension.appbar_margin), btnActionBarMainRight.PaddingBottom);
 
                 var btnActionBarMainRightParameters =
                     (RelativeLayout.LayoutParams)btnActionBarMainRight.LayoutParameters;
 
                 btnActionBarMainRightParameters.AddRule(LayoutRules.AlignParentRight);
                 btnActionBarMainRightParameters.AddRule(LayoutRules.CenterVertical);
-                btnActionBarMainRightParameters.RightMargin = (int)Resources.GetDimension(Resource.Dimen.appbar_subtitle_margin);
+                btnActionBarMainRightParameters.RightMargin = (int)Resources.GetDimension(Resource.Dimension.appbar_subtitle_margin);
                 btnActionBarMainRight.LayoutParameters = btnActionBarMainRightParameters;
             }
             else
