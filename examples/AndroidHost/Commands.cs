@@ -64,6 +64,8 @@ namespace AndroidHostExample
                         list.PerformItemClick(list.GetChildAt(position), position, list.GetItemIdAtPosition(position));
                     }
                     return "";
+                case "rows":
+                    return Rows(parts);
                 default:
                     return "unknown command: " + parts[0] + "\n";
             }
@@ -96,6 +98,20 @@ namespace AndroidHostExample
             foreach (var toast in AndroidHost.Toasts)
             {
                 text.AppendLine("toast: " + toast);
+            }
+            return text.ToString();
+        }
+
+        /// <summary>What the app has stored: the rows of one table of its database, read through the app's own connection.</summary>
+        private static string Rows(string[] parts)
+        {
+            var connection = Basic.Core.BusinessLayer.DBManager.DbData.SqLiteConnection;
+            var table = connection.TableMappings.FirstOrDefault(m => parts.Length > 1 && m.TableName == parts[1])
+                ?? throw new ArgumentException("tables: " + string.Join(", ", connection.TableMappings.Select(m => m.TableName).Distinct()));
+            var text = new StringBuilder();
+            foreach (var row in connection.Query(table, "SELECT * FROM \"" + table.TableName + "\""))
+            {
+                text.AppendLine(string.Join(" | ", table.Columns.Select(c => c.Name + "=" + c.GetValue(row))));
             }
             return text.ToString();
         }
@@ -165,6 +181,11 @@ namespace AndroidHostExample
                 {
                     state.Append(" (hint \"" + textView.Hint + "\")");
                 }
+            }
+            if (!(view is TextView) && !string.IsNullOrEmpty(view.ContentDescription))
+            {
+                // what a screen reader says of a drawn view (e.g. an audiogram's values)
+                state.Append(" {" + view.ContentDescription + "}");
             }
             if (!view.Enabled)
             {

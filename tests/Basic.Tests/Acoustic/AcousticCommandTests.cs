@@ -29,7 +29,6 @@ namespace Basic.Tests.Acoustic
         {
         }
 
-        private const int SamplesPerTone = 22050;
         private readonly AudioManager _audioManager;
 
         public AcousticCommandTests()
@@ -156,32 +155,10 @@ namespace Basic.Tests.Acoustic
             return track.Written;
         }
 
-        /// <summary>
-        /// Reads each 0.5 s tone's frequency from its zero crossings (leaving out the ramps) and maps it back to its byte.
-        /// </summary>
+        /// <summary>The bytes the tones carry, read back as the host's speaker reads them.</summary>
         internal static byte[] Decode(byte[] pcm)
         {
-            const int edge = 2000;
-            var frame = new byte[pcm.Length / 2 / SamplesPerTone];
-            for (var t = 0; t < frame.Length; t++)
-            {
-                var crossings = 0;
-                for (var i = t * SamplesPerTone + edge; i < (t + 1) * SamplesPerTone - edge; i++)
-                {
-                    if ((Sample(pcm, i - 1) < 0) != (Sample(pcm, i) < 0))
-                    {
-                        crossings++;
-                    }
-                }
-                var frequency = crossings * 44100.0 / (2.0 * (SamplesPerTone - 2 * edge));
-                frame[t] = (byte)Math.Round((frequency - AcousticCommandEncoder.BaseFrequency) / AcousticCommandEncoder.FrequencyStep);
-            }
-            return frame;
-        }
-
-        private static short Sample(byte[] pcm, int index)
-        {
-            return (short)(pcm[2 * index] | (pcm[2 * index + 1] << 8));
+            return AndroidHostExample.Speaker.Frame(pcm);
         }
     }
 }
