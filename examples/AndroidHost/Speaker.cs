@@ -26,12 +26,13 @@ namespace AndroidHostExample
                 {
                     continue;
                 }
-                if (tracks[_heard].Written.Length == 0)
+                var pcm = tracks[_heard].Written;
+                if (pcm.Length == 0)
                 {
                     // not yet written (pairing runs in the background): heard at the next look
                     break;
                 }
-                text.AppendLine("speaker: command " + string.Join(" ", Frame(tracks[_heard].Written).Select(b => b.ToString("X2"))));
+                text.AppendLine("speaker: command " + string.Join(" ", Frame(pcm).Select(b => b.ToString("X2"))));
             }
             return text.ToString();
         }
