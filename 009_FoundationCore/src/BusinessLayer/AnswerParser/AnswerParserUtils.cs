@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 
 namespace Foundation.Core.BusinessLayer.AnswerParser
@@ -61,6 +62,19 @@ namespace Foundation.Core.BusinessLayer.AnswerParser
         public double ConvertByteToDouble(byte data, int resolution)
         {
             return data * (double)resolution;
+        }
+
+        /// <summary>
+        /// The bytes written as a string of '0' and '1', eight to a byte, first bit most significant.
+        /// </summary>
+        public byte[] BinaryStringToByteArray(string data)
+        {
+            byte[] bytes = new byte[data.Length / 8];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = Convert.ToByte(data.Substring(i * 8, 8), 2);
+            }
+            return bytes;
         }
 
         private static void CheckData(byte[] data, int maxLength)

@@ -1,6 +1,4 @@
 using Plugin.BLE.Abstractions.Contracts;
-using BluetoothLE.Core.DataLayer.Repositories;
-using BluetoothLE.Core.BusinessLayer.Security;
 using Autofac;
 using BluetoothLE.Core.BusinessLayer;
 
