@@ -1,18 +1,22 @@
+using Android.App;
 using Autofac;
 using Foundation.Core.BusinessLayer.Bootstrapper;
 using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Droid.ApplicationLayer.Bootstrapper;
 
 namespace BleDemo
 {
     /// <summary>
-    /// Starts Foundation.Core and BluetoothLE.Core as an app would: configuration, registrations, one container,
-    /// the encrypted database.
+    /// Starts Foundation.Core and BluetoothLE.Core as an app would: on the Android stand-in, with Foundation.Droid's
+    /// bootstrapper (its timer, pairing channel and preferences), configuration, registrations, one container, the
+    /// encrypted database.
     /// </summary>
     public static class DemoHost
     {
         public static IContainer Start(string dbPath, string logFilePath)
         {
-            var foundationBootstrapper = new HostFoundationBootstrapper();
+            AndroidHost.Start(typeof(Application));
+            var foundationBootstrapper = new FoundationBootstrapper();
             foundationBootstrapper.InitializeFoundationLayer(new FoundationBootstrapperConfiguration
             {
                 ApplicationBrand = EnumBrand.Brivivia,
@@ -20,7 +24,8 @@ namespace BleDemo
                 ApplicationName = EnumApplication.Swiss_Remote,
                 DbPath = dbPath,
                 DbPassword = "ble-demo",
-                LogFilePath = logFilePath
+                LogFilePath = logFilePath,
+                ApplicationContext = Application.Context
             });
             var bluetoothLeBootstrapper = new MockBluetoothLeBootstrapper();
             foundationBootstrapper.RegisterFoundationClasses(AutofacContainer.ContainerBuilder);

@@ -10,13 +10,12 @@ using Foundation.Core.BusinessLayer.CommandProcessor;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DBManager;
 using Foundation.Core.BusinessLayer.Manager;
-using Foundation.Core.BusinessLayer.Utilities;
 
 namespace BleDemo
 {
     /// <summary>
     /// Registers BluetoothLE.Core's classes with the device mock as the pairing manager (the radio and the hearing
-    /// aids can't be had here), plus what the host and Foundation.Core give them.
+    /// aids can't be had here), plus what Foundation.Core gives them.
     /// </summary>
     public class MockBluetoothLeBootstrapper : BluetoothLeBootstrapperBase
     {
@@ -32,9 +31,6 @@ namespace BleDemo
             containerBuilder.RegisterType<ConfigFileManager>().As<IConfigFileManager>().SingleInstance();
             containerBuilder.RegisterType<Foundation.Core.BusinessLayer.AnswerParser.AnswerParserUtils>().SingleInstance();
             containerBuilder.RegisterType<Foundation.Core.BusinessLayer.AnswerParser.ConfigRegisterParserFactory>().SingleInstance();
-            containerBuilder.RegisterType<HostTimer>().As<ITimer>();
-            containerBuilder.RegisterType<HostSharedPairingChannel>().As<ISharedPairingChannel>().SingleInstance();
-            containerBuilder.RegisterType<HostSharedPreference>().As<ISharedPreference>().SingleInstance();
         }
 
         public override void InitializeBluetoothLeDatabase()

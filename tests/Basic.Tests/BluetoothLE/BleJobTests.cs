@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using Android.App;
 using Autofac;
 using BleDemo;
 using BluetoothLE.Core.BusinessLayer.AnswerParser;
@@ -21,17 +22,20 @@ using Xunit;
 namespace Basic.Tests.BluetoothLE
 {
     /// <summary>
-    /// BluetoothLE.Core's jobs through the registrations of its bootstrapper, against the project's device mock.
+    /// BluetoothLE.Core's jobs through the registrations of its bootstrapper, against the project's device mock, on the
+    /// Android stand-in with the device's storage in a temp folder.
     /// </summary>
     [Collection("Global")]
     public class BleJobTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "BleJobTests", Guid.NewGuid().ToString("N"));
+        private readonly string _androidHome = Environment.GetEnvironmentVariable(AndroidHost.HomeVariable);
         private IContainer _container;
 
         private EnumBlePairingStatus StartAndPair(string firmwareVersion)
         {
             Directory.CreateDirectory(_folder);
+            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, Path.Combine(_folder, "device"));
             HiInformation.FirmwareVersion = "5.0";
             _container = DemoHost.Start(Path.Combine(_folder, "ble.db"), Path.Combine(_folder, "ble.log"));
             _container.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Torronix;
@@ -48,9 +52,10 @@ namespace Basic.Tests.BluetoothLE
         public void Dispose()
         {
             // After pairing the bonding service asks for bonded devices (1 s later), which starts the 2 s active
-            // program info timer; let the request go out, then stop the timer with the container.
+            // program info timer; let the request go out before the container goes (003's timer fires once, unheard).
             Thread.Sleep(1200);
             _container?.Dispose();
+            Environment.SetEnvironmentVariable(AndroidHost.HomeVariable, _androidHome);
             HiInformation.FirmwareVersion = "5.0";
         }
 
