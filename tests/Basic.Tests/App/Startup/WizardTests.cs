@@ -17,18 +17,28 @@ namespace Basic.Tests.App.Startup
     /// <summary>
     /// The initial setup wizard on a fresh device, driven through its views. The steps behind the access code
     /// (which no code passes here) begin from the state a passed legitimation leaves, set by the test.
+    /// With BASIC_TRY_HOME set, the device's storage is that folder and is kept, left on the cloud opt-in step
+    /// for examples/AndroidHost (README "The app and its host").
     /// </summary>
     [Collection("Global")]
     public sealed class WizardTests : IDisposable
     {
-        private readonly StartupApp _app = new StartupApp();
+        private static readonly string TryHome = Environment.GetEnvironmentVariable("BASIC_TRY_HOME");
+        private readonly StartupApp _app = new StartupApp(TryHome);
 
         public WizardTests()
         {
             _app.Start();
         }
 
-        public void Dispose() => _app.Dispose();
+        public void Dispose()
+        {
+            if (TryHome != null)
+            {
+                WriteCloudOptIn();
+            }
+            _app.Dispose();
+        }
 
         private IConfigurationManager Configuration => _app.Resolve<IConfigurationManager>();
 
@@ -163,6 +173,36 @@ namespace Basic.Tests.App.Startup
             _app.Tap(R.submitButton);
 
             Assert.IsType<BaseCustomerActivity>(AndroidHost.TopActivity);
+        }
+
+        [Fact]
+        public void CloudOptInStoresTheAnswerAndGoesOnThroughThePinSetup()
+        {
+            foreach (bool optIn in new[] { false, true })
+            {
+                WriteCloudOptIn();
+                _app.Stop();
+                _app.Start();
+                _app.Tap(optIn ? R.Btn_CloudOptIn_Yes : R.Btn_CloudOptIn_No);
+                _app.Type(R.enterPinEditText, "482913");
+                _app.Type(R.confirmPinEditText, "482913");
+                _app.Tap(R.setButton);
+
+                Assert.Equal(optIn, Configuration.GetCloudOptIn());
+                if (!optIn)
+                {
+                    // the brand step after the PIN setup goes on to the molds
+                    _app.Tap(R.btnActionBarRight);
+                }
+                Assert.IsType(optIn ? typeof(ConsultantLoginFragment) : typeof(CustomMoldsActivity), _app.Step);
+            }
+        }
+
+        /// <summary>The state the single sign-on leaves (not rebuilt here): a start goes to the cloud opt-in step (Splash).</summary>
+        private void WriteCloudOptIn()
+        {
+            Configuration.SetCountry("India");
+            Configuration.SetSetupState(EnumSetup.CloudOptIn);
         }
 
         private void AcceptTerms()

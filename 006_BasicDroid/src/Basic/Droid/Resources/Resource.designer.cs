@@ -1443,6 +1443,12 @@ namespace Basic.Droid
             // aapt resource value: 0x7f080082
             public const int BRListEmptyView = 2131230850;
 
+            // aapt resource value: 0x7f0802c7
+            public const int Btn_CloudOptIn_No = 2131231431;
+
+            // aapt resource value: 0x7f0802c6
+            public const int Btn_CloudOptIn_Yes = 2131231430;
+
             // aapt resource value: 0x7f0800a0
             public const int btn_nextear = 2131230880;
 
@@ -2198,6 +2204,12 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f080070
             public const int layout_canvas_container = 2131230832;
+
+            // aapt resource value: 0x7f0802c3
+            public const int Layout_CloudOptIn = 2131231427;
+
+            // aapt resource value: 0x7f0802c4
+            public const int Layout_CloudOptIn_Msg = 2131231428;
 
             // aapt resource value: 0x7f080072
             public const int layout_extra_actionbar = 2131230834;
@@ -3035,6 +3047,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f080291
             public const int Txt_Audi_YAxisUnit = 2131231377;
+
+            // aapt resource value: 0x7f0802c5
+            public const int Txt_CloudOptIn_Msg = 2131231429;
 
             // aapt resource value: 0x7f08009a
             public const int txt_comfortProfile = 2131230874;
@@ -4623,6 +4638,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09003b
             public const int close_warning = 2131296315;
 
+            // aapt resource value: 0x7f090285
+            public const int CloudOptIn_Msg = 2131296901;
+
             // aapt resource value: 0x7f09003c
             public const int ComfortFitBodyText = 2131296316;
 
@@ -5808,6 +5826,15 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090102
             public const int mf_IDS_FAQ_WHICH_DEVICES_ARE_COMPATIBLE = 2131296514;
 
+            // aapt resource value: 0x7f090286
+            public const int MoldsOption_CustomMoldsUsedMsg = 2131296902;
+
+            // aapt resource value: 0x7f090287
+            public const int MoldsOption_IsCustomMoldsUsed = 2131296903;
+
+            // aapt resource value: 0x7f090288
+            public const int MoldsOption_MoldsAdvantageMsg = 2131296904;
+
             // aapt resource value: 0x7f090103
             public const int Nav_Connect_one = 2131296515;
 
@@ -5867,6 +5894,12 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f090116
             public const int pin_locked_temporarily = 2131296534;
+
+            // aapt resource value: 0x7f090289
+            public const int PinLogin_Submit = 2131296905;
+
+            // aapt resource value: 0x7f09028a
+            public const int PinSetUp_Set_Pin = 2131296906;
 
             // aapt resource value: 0x7f090117
             public const int PowerfitTxt = 2131296535;

@@ -67,8 +67,8 @@ namespace Basic.Core.BusinessLayer.Configuration
 		ImportantInformation,
 		Email,
 		SelectHIDone,
-		LocaleDone,
-		SingleSignOnFinished,
+		// LocaleDone is the brand step's state (below); the states after it keep their numbers
+		SingleSignOnFinished = SelectHIDone + 2,
 		FinalisedNoCloud,
 		FinalisedCloud,
 		// One state under two names: terms accepted, the country step next (set by AppInfo, read by Country and Splash);
@@ -78,6 +78,8 @@ namespace Basic.Core.BusinessLayer.Configuration
 		// the brand step (set by the positive legitimation, read as below CustomMolds by the brand step) and the molds step
 		// (set by the brand step, read by AppInfo)
 		Brand = BrandSelection,
-		CustomMold = CustomMolds
+		CustomMold = CustomMolds,
+		// the brand step after the PIN setup (set by the PIN setup without cloud opt-in, read as below CustomMolds by the brand step)
+		LocaleDone = BrandSelection
 	}
 }
