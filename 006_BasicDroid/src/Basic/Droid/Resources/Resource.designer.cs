@@ -5673,6 +5673,39 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900c1
             public const int label_Save = 2131296449;
 
+            // aapt resource value: 0x7f0902cd
+            public const int Language_English_United_States = 2131296973;
+
+            // aapt resource value: 0x7f0902cf
+            public const int Language_es = 2131296975;
+
+            // aapt resource value: 0x7f0902d6
+            public const int Language_Finnish = 2131296982;
+
+            // aapt resource value: 0x7f0902ce
+            public const int Language_fr = 2131296974;
+
+            // aapt resource value: 0x7f0902d0
+            public const int Language_hi = 2131296976;
+
+            // aapt resource value: 0x7f0902d3
+            public const int Language_ja = 2131296979;
+
+            // aapt resource value: 0x7f0902d5
+            public const int Language_Korean = 2131296981;
+
+            // aapt resource value: 0x7f0902d4
+            public const int Language_ru = 2131296980;
+
+            // aapt resource value: 0x7f0902d7
+            public const int Language_th = 2131296983;
+
+            // aapt resource value: 0x7f0902d1
+            public const int Language_zh = 2131296977;
+
+            // aapt resource value: 0x7f0902d2
+            public const int Language_zh_tw = 2131296978;
+
             // aapt resource value: 0x7f0900c2
             public const int last_backup = 2131296450;
 

@@ -118,6 +118,7 @@ namespace Basic.Droid.UILayer
     /// </summary>
     void PopulateLanguageList()
     {
+      _languagesList.Clear();
       foreach (var language in _localizationManager.SupportedLanguages)
       {
         _languagesList.Add(language.Value.ToString());
