@@ -203,9 +203,20 @@ namespace Android.Views
         }
     }
 
-    /// <summary>Layout listeners: kept, never called (nothing is laid out).</summary>
+    /// <summary>
+    /// Layout listeners: kept, never called (nothing is laid out). Pre-draw listeners are called before the next frame
+    /// as Android does; that frame comes as a posted action runs (at once in a window, else once the view is in one).
+    /// </summary>
     public class ViewTreeObserver : Java.Lang.Object
     {
+        private readonly View _view;
+        private readonly System.Collections.Generic.List<IOnPreDrawListener> _preDrawListeners = new System.Collections.Generic.List<IOnPreDrawListener>();
+
+        internal ViewTreeObserver(View view)
+        {
+            _view = view;
+        }
+
         public event EventHandler GlobalLayout;
         public event EventHandler<PreDrawEventArgs> PreDraw;
 
@@ -225,10 +236,22 @@ namespace Android.Views
 
         public void AddOnPreDrawListener(IOnPreDrawListener listener)
         {
+            _preDrawListeners.Add(listener);
+            _view.Post(DispatchOnPreDraw);
         }
 
         public void RemoveOnPreDrawListener(IOnPreDrawListener listener)
         {
+            _preDrawListeners.Remove(listener);
+        }
+
+        /// <summary>The next frame: each pre-draw listener still added is called.</summary>
+        private void DispatchOnPreDraw()
+        {
+            foreach (var listener in _preDrawListeners.ToArray())
+            {
+                listener.OnPreDraw();
+            }
         }
 
         public interface IOnGlobalLayoutListener
