@@ -4524,11 +4524,20 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09001a
             public const int Backup_Failure = 2131296282;
 
+            // aapt resource value: 0x7f0902d8
+            public const int Backup_HidePassword = 2131296984;
+
             // aapt resource value: 0x7f09001b
             public const int Backup_In_Progress = 2131296283;
 
             // aapt resource value: 0x7f09001c
             public const int backup_not_available = 2131296284;
+
+            // aapt resource value: 0x7f0902d9
+            public const int Backup_Password_Msg1 = 2131296985;
+
+            // aapt resource value: 0x7f0902da
+            public const int Backup_Password_Msg2 = 2131296986;
 
             // aapt resource value: 0x7f09001d
             public const int backup_restore_permission_required = 2131296285;
@@ -4547,6 +4556,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f090022
             public const int BackUpHeadlineText = 2131296290;
+
+            // aapt resource value: 0x7f0902db
+            public const int Backups_Header_Msg = 2131296987;
 
             // aapt resource value: 0x7f090023
             public const int BasicCustomerBackupRestoreScreenTxtDeleteDialogTitle = 2131296291;
@@ -6137,6 +6149,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f090135
             public const int Restore_In_Progress = 2131296565;
+
+            // aapt resource value: 0x7f0902dc
+            public const int Restore_Password_Msg1 = 2131296988;
 
             // aapt resource value: 0x7f090136
             public const int Restore_Success = 2131296566;
