@@ -44,6 +44,19 @@ namespace Basic.Tests.App.Home
         }
 
         [Fact]
+        public void TheNewFormSavesOnlyOnceBothNamesAreTyped()
+        {
+            var save = _app.View<TextView>(R.btnSave);
+            Assert.False(save.Enabled);
+
+            _app.Type(R.edTxtLastName, "Miller");
+            Assert.False(save.Enabled);
+            _app.Type(R.edTxtFirstName, "Anna");
+
+            Assert.True(save.Enabled);
+        }
+
+        [Fact]
         public void AnEditedCustomerIsStored()
         {
             _app.AddCustomer("Miller", "Anna");
@@ -120,6 +133,24 @@ namespace Basic.Tests.App.Home
             if (screen == typeof(WebViewActivity))
             {
                 Assert.StartsWith("https://apps-userguide.example/userguideentry.aspx?os=android&ver=", _app.View<WebView>(R.webView1).Url);
+            }
+        }
+
+        [Fact]
+        public void EachSupportedHiOpensItsInformationAndDataSheet()
+        {
+            _app.OpenInfo(R.frag_Info_txt_SupportedHIs);
+
+            for (int i = 0; i < _app.View<ListView>(R.listView).Count; i++)
+            {
+                var his = _app.View<ListView>(R.listView);
+                his.PerformItemClick(his.GetChildAt(i), i, i);
+
+                Assert.IsType<HIMoreInformationFragment>(_app.Screen);
+                Assert.False(string.IsNullOrEmpty(_app.View<TextView>(R.txtHeading1).Text));
+                _app.Tap(R.txtDataSheet);
+                AndroidHost.Back();
+                Assert.IsType<SupportedHIFragment>(_app.Screen);
             }
         }
 
