@@ -4539,8 +4539,8 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09001a
             public const int Backup_Failure = 2131296282;
 
-            // aapt resource value: 0x7f0902d8
-            public const int Backup_HidePassword = 2131296984;
+            // aapt resource value: 0x7f09028b
+            public const int Backup_HidePassword = 2131296907;
 
             // aapt resource value: 0x7f09001b
             public const int Backup_In_Progress = 2131296283;
@@ -4548,11 +4548,11 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09001c
             public const int backup_not_available = 2131296284;
 
-            // aapt resource value: 0x7f0902d9
-            public const int Backup_Password_Msg1 = 2131296985;
+            // aapt resource value: 0x7f09028c
+            public const int Backup_Password_Msg1 = 2131296908;
 
-            // aapt resource value: 0x7f0902da
-            public const int Backup_Password_Msg2 = 2131296986;
+            // aapt resource value: 0x7f09028d
+            public const int Backup_Password_Msg2 = 2131296909;
 
             // aapt resource value: 0x7f09001d
             public const int backup_restore_permission_required = 2131296285;
@@ -4572,8 +4572,8 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090022
             public const int BackUpHeadlineText = 2131296290;
 
-            // aapt resource value: 0x7f0902db
-            public const int Backups_Header_Msg = 2131296987;
+            // aapt resource value: 0x7f09028e
+            public const int Backups_Header_Msg = 2131296910;
 
             // aapt resource value: 0x7f090023
             public const int BasicCustomerBackupRestoreScreenTxtDeleteDialogTitle = 2131296291;
@@ -5313,41 +5313,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090070
             public const int et_headset_title = 2131296368;
 
-            // aapt resource value: 0x7f090285
-            public const int FastS_BriefDescription = 2131296901;
+            // aapt resource value: 0x7f09028f
+            public const int FastS_BriefDescription = 2131296911;
+
+            // aapt resource value: 0x7f09029a
+            public const int FastS_Datasheet = 2131296922;
+
+            // aapt resource value: 0x7f090299
+            public const int FastS_FittingRange_Heading = 2131296921;
+
+            // aapt resource value: 0x7f090291
+            public const int FastS_KeyFeature1 = 2131296913;
+
+            // aapt resource value: 0x7f090292
+            public const int FastS_KeyFeature2 = 2131296914;
+
+            // aapt resource value: 0x7f090293
+            public const int FastS_KeyFeature3 = 2131296915;
+
+            // aapt resource value: 0x7f090294
+            public const int FastS_KeyFeature4 = 2131296916;
+
+            // aapt resource value: 0x7f090295
+            public const int FastS_KeyFeature5 = 2131296917;
+
+            // aapt resource value: 0x7f090296
+            public const int FastS_KeyFeature6 = 2131296918;
+
+            // aapt resource value: 0x7f090297
+            public const int FastS_KeyFeature7 = 2131296919;
+
+            // aapt resource value: 0x7f090298
+            public const int FastS_KeyFeature8 = 2131296920;
 
             // aapt resource value: 0x7f090290
-            public const int FastS_Datasheet = 2131296912;
-
-            // aapt resource value: 0x7f09028f
-            public const int FastS_FittingRange_Heading = 2131296911;
-
-            // aapt resource value: 0x7f090287
-            public const int FastS_KeyFeature1 = 2131296903;
-
-            // aapt resource value: 0x7f090288
-            public const int FastS_KeyFeature2 = 2131296904;
-
-            // aapt resource value: 0x7f090289
-            public const int FastS_KeyFeature3 = 2131296905;
-
-            // aapt resource value: 0x7f09028a
-            public const int FastS_KeyFeature4 = 2131296906;
-
-            // aapt resource value: 0x7f09028b
-            public const int FastS_KeyFeature5 = 2131296907;
-
-            // aapt resource value: 0x7f09028c
-            public const int FastS_KeyFeature6 = 2131296908;
-
-            // aapt resource value: 0x7f09028d
-            public const int FastS_KeyFeature7 = 2131296909;
-
-            // aapt resource value: 0x7f09028e
-            public const int FastS_KeyFeature8 = 2131296910;
-
-            // aapt resource value: 0x7f090286
-            public const int FastS_KeyFeature_Heading = 2131296902;
+            public const int FastS_KeyFeature_Heading = 2131296912;
 
             // aapt resource value: 0x7f090071
             public const int FF_Coupling_Default = 2131296369;
@@ -5412,41 +5412,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090085
             public const int Fslbl_Coupling_Rec = 2131296389;
 
-            // aapt resource value: 0x7f090291
-            public const int FunP_BriefDescription = 2131296913;
+            // aapt resource value: 0x7f09029b
+            public const int FunP_BriefDescription = 2131296923;
+
+            // aapt resource value: 0x7f0902a6
+            public const int FunP_Datasheet = 2131296934;
+
+            // aapt resource value: 0x7f0902a5
+            public const int FunP_FittingRange_Heading = 2131296933;
+
+            // aapt resource value: 0x7f09029d
+            public const int FunP_KeyFeature1 = 2131296925;
+
+            // aapt resource value: 0x7f09029e
+            public const int FunP_KeyFeature2 = 2131296926;
+
+            // aapt resource value: 0x7f09029f
+            public const int FunP_KeyFeature3 = 2131296927;
+
+            // aapt resource value: 0x7f0902a0
+            public const int FunP_KeyFeature4 = 2131296928;
+
+            // aapt resource value: 0x7f0902a1
+            public const int FunP_KeyFeature5 = 2131296929;
+
+            // aapt resource value: 0x7f0902a2
+            public const int FunP_KeyFeature6 = 2131296930;
+
+            // aapt resource value: 0x7f0902a3
+            public const int FunP_KeyFeature7 = 2131296931;
+
+            // aapt resource value: 0x7f0902a4
+            public const int FunP_KeyFeature8 = 2131296932;
 
             // aapt resource value: 0x7f09029c
-            public const int FunP_Datasheet = 2131296924;
-
-            // aapt resource value: 0x7f09029b
-            public const int FunP_FittingRange_Heading = 2131296923;
-
-            // aapt resource value: 0x7f090293
-            public const int FunP_KeyFeature1 = 2131296915;
-
-            // aapt resource value: 0x7f090294
-            public const int FunP_KeyFeature2 = 2131296916;
-
-            // aapt resource value: 0x7f090295
-            public const int FunP_KeyFeature3 = 2131296917;
-
-            // aapt resource value: 0x7f090296
-            public const int FunP_KeyFeature4 = 2131296918;
-
-            // aapt resource value: 0x7f090297
-            public const int FunP_KeyFeature5 = 2131296919;
-
-            // aapt resource value: 0x7f090298
-            public const int FunP_KeyFeature6 = 2131296920;
-
-            // aapt resource value: 0x7f090299
-            public const int FunP_KeyFeature7 = 2131296921;
-
-            // aapt resource value: 0x7f09029a
-            public const int FunP_KeyFeature8 = 2131296922;
-
-            // aapt resource value: 0x7f090292
-            public const int FunP_KeyFeature_Heading = 2131296914;
+            public const int FunP_KeyFeature_Heading = 2131296924;
 
             // aapt resource value: 0x7f090086
             public const int generalBack = 2131296390;
@@ -5634,41 +5634,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090257
             public const int InitialStartup_TC = 2131296855;
 
-            // aapt resource value: 0x7f09029d
-            public const int ITC_BriefDescription = 2131296925;
+            // aapt resource value: 0x7f0902a7
+            public const int ITC_BriefDescription = 2131296935;
+
+            // aapt resource value: 0x7f0902b2
+            public const int ITC_Datasheet = 2131296946;
+
+            // aapt resource value: 0x7f0902b1
+            public const int ITC_FittingRange_Heading = 2131296945;
+
+            // aapt resource value: 0x7f0902a9
+            public const int ITC_KeyFeature1 = 2131296937;
+
+            // aapt resource value: 0x7f0902aa
+            public const int ITC_KeyFeature2 = 2131296938;
+
+            // aapt resource value: 0x7f0902ab
+            public const int ITC_KeyFeature3 = 2131296939;
+
+            // aapt resource value: 0x7f0902ac
+            public const int ITC_KeyFeature4 = 2131296940;
+
+            // aapt resource value: 0x7f0902ad
+            public const int ITC_KeyFeature5 = 2131296941;
+
+            // aapt resource value: 0x7f0902ae
+            public const int ITC_KeyFeature6 = 2131296942;
+
+            // aapt resource value: 0x7f0902af
+            public const int ITC_KeyFeature7 = 2131296943;
+
+            // aapt resource value: 0x7f0902b0
+            public const int ITC_KeyFeature8 = 2131296944;
 
             // aapt resource value: 0x7f0902a8
-            public const int ITC_Datasheet = 2131296936;
-
-            // aapt resource value: 0x7f0902a7
-            public const int ITC_FittingRange_Heading = 2131296935;
-
-            // aapt resource value: 0x7f09029f
-            public const int ITC_KeyFeature1 = 2131296927;
-
-            // aapt resource value: 0x7f0902a0
-            public const int ITC_KeyFeature2 = 2131296928;
-
-            // aapt resource value: 0x7f0902a1
-            public const int ITC_KeyFeature3 = 2131296929;
-
-            // aapt resource value: 0x7f0902a2
-            public const int ITC_KeyFeature4 = 2131296930;
-
-            // aapt resource value: 0x7f0902a3
-            public const int ITC_KeyFeature5 = 2131296931;
-
-            // aapt resource value: 0x7f0902a4
-            public const int ITC_KeyFeature6 = 2131296932;
-
-            // aapt resource value: 0x7f0902a5
-            public const int ITC_KeyFeature7 = 2131296933;
-
-            // aapt resource value: 0x7f0902a6
-            public const int ITC_KeyFeature8 = 2131296934;
-
-            // aapt resource value: 0x7f09029e
-            public const int ITC_KeyFeature_Heading = 2131296926;
+            public const int ITC_KeyFeature_Heading = 2131296936;
 
             // aapt resource value: 0x7f0900b7
             public const int label_AlertMessage_No = 2131296439;
@@ -5703,38 +5703,38 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900c1
             public const int label_Save = 2131296449;
 
-            // aapt resource value: 0x7f0902cd
-            public const int Language_English_United_States = 2131296973;
-
-            // aapt resource value: 0x7f0902cf
-            public const int Language_es = 2131296975;
-
-            // aapt resource value: 0x7f0902d6
-            public const int Language_Finnish = 2131296982;
-
-            // aapt resource value: 0x7f0902ce
-            public const int Language_fr = 2131296974;
-
-            // aapt resource value: 0x7f0902d0
-            public const int Language_hi = 2131296976;
-
-            // aapt resource value: 0x7f0902d3
-            public const int Language_ja = 2131296979;
-
-            // aapt resource value: 0x7f0902d5
-            public const int Language_Korean = 2131296981;
-
-            // aapt resource value: 0x7f0902d4
-            public const int Language_ru = 2131296980;
-
             // aapt resource value: 0x7f0902d7
-            public const int Language_th = 2131296983;
+            public const int Language_English_United_States = 2131296983;
 
-            // aapt resource value: 0x7f0902d1
-            public const int Language_zh = 2131296977;
+            // aapt resource value: 0x7f0902d9
+            public const int Language_es = 2131296985;
 
-            // aapt resource value: 0x7f0902d2
-            public const int Language_zh_tw = 2131296978;
+            // aapt resource value: 0x7f0902e0
+            public const int Language_Finnish = 2131296992;
+
+            // aapt resource value: 0x7f0902d8
+            public const int Language_fr = 2131296984;
+
+            // aapt resource value: 0x7f0902da
+            public const int Language_hi = 2131296986;
+
+            // aapt resource value: 0x7f0902dd
+            public const int Language_ja = 2131296989;
+
+            // aapt resource value: 0x7f0902df
+            public const int Language_Korean = 2131296991;
+
+            // aapt resource value: 0x7f0902de
+            public const int Language_ru = 2131296990;
+
+            // aapt resource value: 0x7f0902e1
+            public const int Language_th = 2131296993;
+
+            // aapt resource value: 0x7f0902db
+            public const int Language_zh = 2131296987;
+
+            // aapt resource value: 0x7f0902dc
+            public const int Language_zh_tw = 2131296988;
 
             // aapt resource value: 0x7f0900c2
             public const int last_backup = 2131296450;
@@ -6021,41 +6021,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09010d
             public const int Other = 2131296525;
 
-            // aapt resource value: 0x7f0902a9
-            public const int P_BriefDescription = 2131296937;
+            // aapt resource value: 0x7f0902b3
+            public const int P_BriefDescription = 2131296947;
+
+            // aapt resource value: 0x7f0902be
+            public const int P_Datasheet = 2131296958;
+
+            // aapt resource value: 0x7f0902bd
+            public const int P_FittingRange_Heading = 2131296957;
+
+            // aapt resource value: 0x7f0902b5
+            public const int P_KeyFeature1 = 2131296949;
+
+            // aapt resource value: 0x7f0902b6
+            public const int P_KeyFeature2 = 2131296950;
+
+            // aapt resource value: 0x7f0902b7
+            public const int P_KeyFeature3 = 2131296951;
+
+            // aapt resource value: 0x7f0902b8
+            public const int P_KeyFeature4 = 2131296952;
+
+            // aapt resource value: 0x7f0902b9
+            public const int P_KeyFeature5 = 2131296953;
+
+            // aapt resource value: 0x7f0902ba
+            public const int P_KeyFeature6 = 2131296954;
+
+            // aapt resource value: 0x7f0902bb
+            public const int P_KeyFeature7 = 2131296955;
+
+            // aapt resource value: 0x7f0902bc
+            public const int P_KeyFeature8 = 2131296956;
 
             // aapt resource value: 0x7f0902b4
-            public const int P_Datasheet = 2131296948;
-
-            // aapt resource value: 0x7f0902b3
-            public const int P_FittingRange_Heading = 2131296947;
-
-            // aapt resource value: 0x7f0902ab
-            public const int P_KeyFeature1 = 2131296939;
-
-            // aapt resource value: 0x7f0902ac
-            public const int P_KeyFeature2 = 2131296940;
-
-            // aapt resource value: 0x7f0902ad
-            public const int P_KeyFeature3 = 2131296941;
-
-            // aapt resource value: 0x7f0902ae
-            public const int P_KeyFeature4 = 2131296942;
-
-            // aapt resource value: 0x7f0902af
-            public const int P_KeyFeature5 = 2131296943;
-
-            // aapt resource value: 0x7f0902b0
-            public const int P_KeyFeature6 = 2131296944;
-
-            // aapt resource value: 0x7f0902b1
-            public const int P_KeyFeature7 = 2131296945;
-
-            // aapt resource value: 0x7f0902b2
-            public const int P_KeyFeature8 = 2131296946;
-
-            // aapt resource value: 0x7f0902aa
-            public const int P_KeyFeature_Heading = 2131296938;
+            public const int P_KeyFeature_Heading = 2131296948;
 
             // aapt resource value: 0x7f09010e
             public const int PASSWORD_PASSCODE_REQUIRED = 2131296526;
@@ -6183,8 +6183,8 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090135
             public const int Restore_In_Progress = 2131296565;
 
-            // aapt resource value: 0x7f0902dc
-            public const int Restore_Password_Msg1 = 2131296988;
+            // aapt resource value: 0x7f0902e2
+            public const int Restore_Password_Msg1 = 2131296994;
 
             // aapt resource value: 0x7f090136
             public const int Restore_Success = 2131296566;
@@ -6198,41 +6198,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090139
             public const int RightLeftHeadphoneSwitchMessage = 2131296569;
 
-            // aapt resource value: 0x7f0902b5
-            public const int S_BriefDescription = 2131296949;
+            // aapt resource value: 0x7f0902bf
+            public const int S_BriefDescription = 2131296959;
+
+            // aapt resource value: 0x7f0902ca
+            public const int S_Datasheet = 2131296970;
+
+            // aapt resource value: 0x7f0902c9
+            public const int S_FittingRange_Heading = 2131296969;
+
+            // aapt resource value: 0x7f0902c1
+            public const int S_KeyFeature1 = 2131296961;
+
+            // aapt resource value: 0x7f0902c2
+            public const int S_KeyFeature2 = 2131296962;
+
+            // aapt resource value: 0x7f0902c3
+            public const int S_KeyFeature3 = 2131296963;
+
+            // aapt resource value: 0x7f0902c4
+            public const int S_KeyFeature4 = 2131296964;
+
+            // aapt resource value: 0x7f0902c5
+            public const int S_KeyFeature5 = 2131296965;
+
+            // aapt resource value: 0x7f0902c6
+            public const int S_KeyFeature6 = 2131296966;
+
+            // aapt resource value: 0x7f0902c7
+            public const int S_KeyFeature7 = 2131296967;
+
+            // aapt resource value: 0x7f0902c8
+            public const int S_KeyFeature8 = 2131296968;
 
             // aapt resource value: 0x7f0902c0
-            public const int S_Datasheet = 2131296960;
-
-            // aapt resource value: 0x7f0902bf
-            public const int S_FittingRange_Heading = 2131296959;
-
-            // aapt resource value: 0x7f0902b7
-            public const int S_KeyFeature1 = 2131296951;
-
-            // aapt resource value: 0x7f0902b8
-            public const int S_KeyFeature2 = 2131296952;
-
-            // aapt resource value: 0x7f0902b9
-            public const int S_KeyFeature3 = 2131296953;
-
-            // aapt resource value: 0x7f0902ba
-            public const int S_KeyFeature4 = 2131296954;
-
-            // aapt resource value: 0x7f0902bb
-            public const int S_KeyFeature5 = 2131296955;
-
-            // aapt resource value: 0x7f0902bc
-            public const int S_KeyFeature6 = 2131296956;
-
-            // aapt resource value: 0x7f0902bd
-            public const int S_KeyFeature7 = 2131296957;
-
-            // aapt resource value: 0x7f0902be
-            public const int S_KeyFeature8 = 2131296958;
-
-            // aapt resource value: 0x7f0902b6
-            public const int S_KeyFeature_Heading = 2131296950;
+            public const int S_KeyFeature_Heading = 2131296960;
 
             // aapt resource value: 0x7f090274
             public const int Save = 2131296884;
@@ -6321,41 +6321,41 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09024c
             public const int SoundProfile_P6Desc = 2131296844;
 
-            // aapt resource value: 0x7f0902c1
-            public const int SP_BriefDescription = 2131296961;
+            // aapt resource value: 0x7f0902cb
+            public const int SP_BriefDescription = 2131296971;
+
+            // aapt resource value: 0x7f0902d6
+            public const int SP_Datasheet = 2131296982;
+
+            // aapt resource value: 0x7f0902d5
+            public const int SP_FittingRange_Heading = 2131296981;
+
+            // aapt resource value: 0x7f0902cd
+            public const int SP_KeyFeature1 = 2131296973;
+
+            // aapt resource value: 0x7f0902ce
+            public const int SP_KeyFeature2 = 2131296974;
+
+            // aapt resource value: 0x7f0902cf
+            public const int SP_KeyFeature3 = 2131296975;
+
+            // aapt resource value: 0x7f0902d0
+            public const int SP_KeyFeature4 = 2131296976;
+
+            // aapt resource value: 0x7f0902d1
+            public const int SP_KeyFeature5 = 2131296977;
+
+            // aapt resource value: 0x7f0902d2
+            public const int SP_KeyFeature6 = 2131296978;
+
+            // aapt resource value: 0x7f0902d3
+            public const int SP_KeyFeature7 = 2131296979;
+
+            // aapt resource value: 0x7f0902d4
+            public const int SP_KeyFeature8 = 2131296980;
 
             // aapt resource value: 0x7f0902cc
-            public const int SP_Datasheet = 2131296972;
-
-            // aapt resource value: 0x7f0902cb
-            public const int SP_FittingRange_Heading = 2131296971;
-
-            // aapt resource value: 0x7f0902c3
-            public const int SP_KeyFeature1 = 2131296963;
-
-            // aapt resource value: 0x7f0902c4
-            public const int SP_KeyFeature2 = 2131296964;
-
-            // aapt resource value: 0x7f0902c5
-            public const int SP_KeyFeature3 = 2131296965;
-
-            // aapt resource value: 0x7f0902c6
-            public const int SP_KeyFeature4 = 2131296966;
-
-            // aapt resource value: 0x7f0902c7
-            public const int SP_KeyFeature5 = 2131296967;
-
-            // aapt resource value: 0x7f0902c8
-            public const int SP_KeyFeature6 = 2131296968;
-
-            // aapt resource value: 0x7f0902c9
-            public const int SP_KeyFeature7 = 2131296969;
-
-            // aapt resource value: 0x7f0902ca
-            public const int SP_KeyFeature8 = 2131296970;
-
-            // aapt resource value: 0x7f0902c2
-            public const int SP_KeyFeature_Heading = 2131296962;
+            public const int SP_KeyFeature_Heading = 2131296972;
 
             // aapt resource value: 0x7f090146
             public const int SPEECH = 2131296582;
