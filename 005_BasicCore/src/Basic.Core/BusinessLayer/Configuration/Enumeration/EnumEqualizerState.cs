@@ -21,8 +21,9 @@ namespace Basic.Core.BusinessLayer.Configuration
         On,
         Off,
         None,
-        Yes,
-        No,
+        // The equalizer test passed (ExtendedSettings) is the equalizer on (SoundComfortContent sends its bands)
+        Yes = On,
+        No = None + 2,
         UserNotActive
     }
 }
