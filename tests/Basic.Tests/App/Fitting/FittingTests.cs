@@ -151,11 +151,13 @@ namespace Basic.Tests.App.Fitting
                 if (status == EnumRecommendation.Monaural)
                 {
                     Assert.Equal(right, app.View<TextView>(R.txt_hiSelected).Text);
+                    Assert.NotEmpty(app.View<TextView>(R.txt_moldSelected).Text); // the engine's mold, named
                 }
                 else
                 {
                     Assert.Equal(right, app.View<TextView>(R.txt_hi_recommended_name_right).Text);
                     Assert.Equal(app.Customers.GetRecommendation(id, EnumEarSide.Left).HiName, app.View<TextView>(R.txt_hi_recommended_name_left).Text);
+                    Assert.NotEmpty(app.View<TextView>(R.txt_mold_recommended_right).Text);
                 }
             }
         }

@@ -107,7 +107,7 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
             switch (prodGroupText)
             {
                 case "S":
-                    mold = EnumMold.OpenThinTube.ToString() == hiData.CouplingType
+                    mold = nameof(EnumMold.OpenThinTube) == hiData.CouplingType
                         ? EnumMold.OpenThinTube
                         : (isMoldUsed ? EnumMold.ThickTube : EnumMold.Tip);
                     break;
