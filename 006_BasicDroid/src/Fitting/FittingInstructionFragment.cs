@@ -12,8 +12,9 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
     {
         FitCoupling,
         AssembleHI,
-        PureToneInst,
-        OkayScreenInst
+        // The names FittingInformationActivity counts the pages under: the coupling's and the assembly's
+        PureToneInst = FitCoupling,
+        OkayScreenInst = AssembleHI
     }
 
     /// <summary>
@@ -24,6 +25,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting.Instructions
         BTE,
         ITC,
         CIC,
-        Connect
+        // FittingInformationFragment's name for the behind-the-ear instructions (tube, connector, mold)
+        Connect = BTE
     }
 }
