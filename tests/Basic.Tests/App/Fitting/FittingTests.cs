@@ -55,6 +55,23 @@ namespace Basic.Tests.App.Fitting
         }
 
         [Fact]
+        public void TheRecommendedHisCouplingInstructionsHaveTheirPages()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds);
+                app.Tap(R.btnActionBarRight);
+                app.TapDialogButton();
+
+                app.Tap(R.txt_fitCoupling);
+
+                Assert.IsType<FittingInformationActivity>(app.Fitting.SupportFragmentManager.Fragments.Last());
+                Assert.NotEqual(0, app.View<Android.Support.V4.View.ViewPager>(R.viewPager).Adapter.Count);
+            }
+        }
+
+        [Fact]
         public void AnAudiogramWithout2KHzIsRefused()
         {
             using (var app = new FittingApp())
@@ -125,6 +142,7 @@ namespace Basic.Tests.App.Fitting
         [Theory]
         [InlineData(EnumRecommendation.Monaural, typeof(MonauralFittingFragment))]
         [InlineData(EnumRecommendation.Binaural, typeof(BinauralFittingFragment))]
+        [InlineData(EnumRecommendation.Recommended, typeof(MonauralFittingFragment))] // fitted (the feedback's end)
         public void ACustomerOpenedFromTheListShowsTheOverviewOfItsRecommendationStatus(EnumRecommendation status, Type overview)
         {
             using (var app = new FittingApp())
@@ -148,7 +166,7 @@ namespace Basic.Tests.App.Fitting
 
                 Assert.IsType(overview, app.Screen);
                 var right = app.Customers.GetRecommendation(id, EnumEarSide.Right).HiName;
-                if (status == EnumRecommendation.Monaural)
+                if (overview == typeof(MonauralFittingFragment))
                 {
                     Assert.Equal(right, app.View<TextView>(R.txt_hiSelected).Text);
                     Assert.NotEmpty(app.View<TextView>(R.txt_moldSelected).Text); // the engine's mold, named

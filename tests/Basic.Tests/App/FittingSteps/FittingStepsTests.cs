@@ -174,6 +174,23 @@ namespace Basic.Tests.App.FittingSteps
             Assert.True(_fitting.IsFinishing);
         }
 
+        [Fact]
+        public void Feedback_NextEar_OpensTheOtherEarsOverview()
+        {
+            _customers.SaveAudiogram(new Audiogram
+            {
+                Id = -1, CustomerId = _customerId, EarSide = EnumEarSide.Left, Frequency250Hz = 40, Frequency500Hz = 40,
+                Frequency1KHz = 45, Frequency2KHz = 50, Frequency4KHz = 55, Frequency8KHz = 55
+            });
+            var feedback = Open<SoundComfortFeedbackFragment>(EnumFittingOverviewClick.SpeechComfortFeedback, Ear(EnumEarSide.Right, 3));
+
+            feedback.View.FindViewById<TextView>(Resource.Id.btnNextEar).PerformClick();
+
+            var overview = Assert.IsType<MonauralFittingFragment>(_fitting.SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer));
+            Assert.Equal(EnumEarSide.Left, _customers.GetCustomer(_customerId).CurrentEarSide);
+            Assert.StartsWith(EnumEarSide.Left + "_", overview.View.FindViewById<TextView>(Resource.Id.txt_hiSelected).ContentDescription);
+        }
+
         #region Helpers
 
         private Bundle Ear(EnumEarSide ear, int cluster)

@@ -1089,6 +1089,7 @@ namespace Basic.Droid.UILayer
                 }
             }
             _customer.RecommendationStatus = EnumRecommendation.Edited;
+            _customer.CurrentEarSide = nextEarSide;
             _customerDataManager.SaveCustomer(_customer);
             _dataPass.OnFittingResult(EnumFittingOverviewClick.SpeechComfortFeedback, message);
         }

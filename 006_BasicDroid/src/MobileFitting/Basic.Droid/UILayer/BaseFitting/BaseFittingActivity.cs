@@ -197,6 +197,8 @@ namespace Basic.Droid.UILayer
                         _masterFragment = new FittingFragment();
                     }
                     break;
+                case EnumRecommendation.Recommended:
+                case EnumRecommendation.Edited:
                 case EnumRecommendation.Monaural:
                     if (customer.CurrentEarSide != EnumEarSide.Inactive)
                     {
@@ -376,6 +378,7 @@ namespace Basic.Droid.UILayer
                 case EnumFittingOverviewClick.HISelection:
                 case EnumFittingOverviewClick.HIConnectionConfirmation:
                 case EnumFittingOverviewClick.CustomerEdit:
+                case EnumFittingOverviewClick.SpeechComfortFeedback:
                     InitializeFragments(bundle);
                     break;
             }
