@@ -52,6 +52,10 @@ namespace AndroidHostExample
                     // the device's hand: a wired headset plugged in (or "plug out")
                     ((Android.Media.AudioManager)Application.Context.GetSystemService(Android.Content.Context.AudioService)).WiredHeadsetOn = parts.Length < 2 || parts[1] != "out";
                     return "";
+                case "noise":
+                    // the sound around the device, as the microphone hears it (amplitude 0..32767)
+                    Android.Media.MediaRecorder.SoundLevel = int.Parse(parts[1]);
+                    return "";
                 case "item":
                     var list = Find<AdapterView>(parts);
                     var position = Number(parts);
@@ -166,6 +170,9 @@ namespace AndroidHostExample
                     break;
                 case Spinner spinner:
                     state.Append(" selected " + spinner.SelectedItemPosition);
+                    break;
+                case ImageView image when image.Drawable is Android.Graphics.Drawables.ClipDrawable clip:
+                    state.Append(" level " + clip.Level + "/10000"); // a meter: the part of its picture shown
                     break;
                 case Android.Webkit.WebView web:
                     state.Append(" " + web.Url);

@@ -59,10 +59,15 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
         }
 
         /// <summary>
-        /// The amplitude on the noise meter's scale: its level in dB (0..90) in steps of 10 dB, 0..9.
+        /// The amplitude on the noise meter's scale: its level in dB (0..90) in steps of 10 dB, 0..9; of the raw
+        /// amplitude given (the test page's, read with GetRawAmplitude), or else (0) of the one heard since the last call.
         /// </summary>
         public int GetAmplitude(int rawAmplitude)
         {
+            if (rawAmplitude <= 0)
+            {
+                rawAmplitude = GetRawAmplitude();
+            }
             if (rawAmplitude <= 0)
             {
                 return 0;
