@@ -122,6 +122,44 @@ namespace Basic.Tests.App.Fitting
         }
 
         [Fact]
+        public void TheNoiseMeterShowsTheLevelAroundAndALoudLevelBreaksTheTest()
+        {
+            using (var app = new FittingApp(audiogramExists: false))
+            {
+                var audio = (AudioManager)Application.Context.GetSystemService(Android.Content.Context.AudioService);
+                try
+                {
+                    app.Resolve<IConfigurationManager>().SetHeadphoneName("Sennheiser HD201");
+                    audio.WiredHeadsetOn = true;
+                    app.Tap(R.txtPureTone);
+                    MediaRecorder.SoundLevel = 8000;
+                    var meter = (Android.Graphics.Drawables.ClipDrawable)app.View<ImageView>(R.imgAmbNoise).Drawable;
+                    for (var i = 0; i < 40 && meter.Level == 0; i++)
+                    {
+                        Thread.Sleep(50);
+                    }
+                    Assert.NotEqual(0, meter.Level); // the instructions' meter
+
+                    for (var page = 0; page < 5; page++)
+                    {
+                        app.Tap(R.imgBtnNext);
+                    }
+                    var text = Application.Context.GetString(Basic.Droid.Resource.String.dialog_takingContructive);
+                    for (var i = 0; i < 120 && !AndroidHost.Dialogs.Any(d => d.IsShowing && d.FindViewById<TextView>(R.tvMessage)?.Text == text); i++)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    Assert.Contains(AndroidHost.Dialogs, d => d.IsShowing && d.FindViewById<TextView>(R.tvMessage)?.Text == text);
+                }
+                finally
+                {
+                    MediaRecorder.SoundLevel = 0;
+                    audio.WiredHeadsetOn = false;
+                }
+            }
+        }
+
+        [Fact]
         public void ReenteringTheAudiogramShowsTheStoredValues()
         {
             using (var app = new FittingApp())
