@@ -5550,6 +5550,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900bc
             public const int Label_Device = 2131296444;
 
+            // aapt resource value: 0x7f09028a
+            public const int label_fitting_feedback_message = 2131296906;
+
             // aapt resource value: 0x7f0900bd
             public const int label_fitting_feedback_sound_title = 2131296445;
 
@@ -6030,14 +6033,32 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090141
             public const int shortcuts_Tiptest_Text = 2131296577;
 
+            // aapt resource value: 0x7f090285
+            public const int SideSelection_Headline1 = 2131296901;
+
+            // aapt resource value: 0x7f090286
+            public const int SideSelection_Headline2 = 2131296902;
+
+            // aapt resource value: 0x7f090287
+            public const int SideSelection_Left = 2131296903;
+
             // aapt resource value: 0x7f090142
             public const int SideSelection_MissingAudiogram = 2131296578;
+
+            // aapt resource value: 0x7f090288
+            public const int SideSelection_Recommended = 2131296904;
+
+            // aapt resource value: 0x7f090289
+            public const int SideSelection_Right = 2131296905;
 
             // aapt resource value: 0x7f090143
             public const int SlimTubeBodyText = 2131296579;
 
             // aapt resource value: 0x7f090144
             public const int soundcomfort_Feet_Text = 2131296580;
+
+            // aapt resource value: 0x7f09028b
+            public const int soundcomfort_Reset = 2131296907;
 
             // aapt resource value: 0x7f090145
             public const int SoundProfile = 2131296581;
