@@ -55,6 +55,23 @@ namespace Basic.Tests.App.Fitting
         }
 
         [Fact]
+        public void TheRecommendedHisCouplingInstructionsHaveTheirPages()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds);
+                app.Tap(R.btnActionBarRight);
+                app.TapDialogButton();
+
+                app.Tap(R.txt_fitCoupling);
+
+                Assert.IsType<FittingInformationActivity>(app.Fitting.SupportFragmentManager.Fragments.Last());
+                Assert.NotEqual(0, app.View<Android.Support.V4.View.ViewPager>(R.viewPager).Adapter.Count);
+            }
+        }
+
+        [Fact]
         public void AnAudiogramWithout2KHzIsRefused()
         {
             using (var app = new FittingApp())
@@ -105,6 +122,44 @@ namespace Basic.Tests.App.Fitting
         }
 
         [Fact]
+        public void TheNoiseMeterShowsTheLevelAroundAndALoudLevelBreaksTheTest()
+        {
+            using (var app = new FittingApp(audiogramExists: false))
+            {
+                var audio = (AudioManager)Application.Context.GetSystemService(Android.Content.Context.AudioService);
+                try
+                {
+                    app.Resolve<IConfigurationManager>().SetHeadphoneName("Sennheiser HD201");
+                    audio.WiredHeadsetOn = true;
+                    app.Tap(R.txtPureTone);
+                    MediaRecorder.SoundLevel = 8000;
+                    var meter = (Android.Graphics.Drawables.ClipDrawable)app.View<ImageView>(R.imgAmbNoise).Drawable;
+                    for (var i = 0; i < 40 && meter.Level == 0; i++)
+                    {
+                        Thread.Sleep(50);
+                    }
+                    Assert.NotEqual(0, meter.Level); // the instructions' meter
+
+                    for (var page = 0; page < 5; page++)
+                    {
+                        app.Tap(R.imgBtnNext);
+                    }
+                    var text = Application.Context.GetString(Basic.Droid.Resource.String.dialog_takingContructive);
+                    for (var i = 0; i < 120 && !AndroidHost.Dialogs.Any(d => d.IsShowing && d.FindViewById<TextView>(R.tvMessage)?.Text == text); i++)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    Assert.Contains(AndroidHost.Dialogs, d => d.IsShowing && d.FindViewById<TextView>(R.tvMessage)?.Text == text);
+                }
+                finally
+                {
+                    MediaRecorder.SoundLevel = 0;
+                    audio.WiredHeadsetOn = false;
+                }
+            }
+        }
+
+        [Fact]
         public void ReenteringTheAudiogramShowsTheStoredValues()
         {
             using (var app = new FittingApp())
@@ -125,6 +180,7 @@ namespace Basic.Tests.App.Fitting
         [Theory]
         [InlineData(EnumRecommendation.Monaural, typeof(MonauralFittingFragment))]
         [InlineData(EnumRecommendation.Binaural, typeof(BinauralFittingFragment))]
+        [InlineData(EnumRecommendation.Recommended, typeof(MonauralFittingFragment))] // fitted (the feedback's end)
         public void ACustomerOpenedFromTheListShowsTheOverviewOfItsRecommendationStatus(EnumRecommendation status, Type overview)
         {
             using (var app = new FittingApp())
@@ -148,14 +204,16 @@ namespace Basic.Tests.App.Fitting
 
                 Assert.IsType(overview, app.Screen);
                 var right = app.Customers.GetRecommendation(id, EnumEarSide.Right).HiName;
-                if (status == EnumRecommendation.Monaural)
+                if (overview == typeof(MonauralFittingFragment))
                 {
                     Assert.Equal(right, app.View<TextView>(R.txt_hiSelected).Text);
+                    Assert.NotEmpty(app.View<TextView>(R.txt_moldSelected).Text); // the engine's mold, named
                 }
                 else
                 {
                     Assert.Equal(right, app.View<TextView>(R.txt_hi_recommended_name_right).Text);
                     Assert.Equal(app.Customers.GetRecommendation(id, EnumEarSide.Left).HiName, app.View<TextView>(R.txt_hi_recommended_name_left).Text);
+                    Assert.NotEmpty(app.View<TextView>(R.txt_mold_recommended_right).Text);
                 }
             }
         }

@@ -5688,6 +5688,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f0900bc
             public const int Label_Device = 2131296444;
 
+            // aapt resource value: 0x7f0902e3
+            public const int label_fitting_feedback_message = 2131296995;
+
             // aapt resource value: 0x7f0900bd
             public const int label_fitting_feedback_sound_title = 2131296445;
 
@@ -6291,14 +6294,32 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090141
             public const int shortcuts_Tiptest_Text = 2131296577;
 
+            // aapt resource value: 0x7f0902e4
+            public const int SideSelection_Headline1 = 2131296996;
+
+            // aapt resource value: 0x7f0902e5
+            public const int SideSelection_Headline2 = 2131296997;
+
+            // aapt resource value: 0x7f0902e6
+            public const int SideSelection_Left = 2131296998;
+
             // aapt resource value: 0x7f090142
             public const int SideSelection_MissingAudiogram = 2131296578;
+
+            // aapt resource value: 0x7f0902e7
+            public const int SideSelection_Recommended = 2131296999;
+
+            // aapt resource value: 0x7f0902e8
+            public const int SideSelection_Right = 2131297000;
 
             // aapt resource value: 0x7f090143
             public const int SlimTubeBodyText = 2131296579;
 
             // aapt resource value: 0x7f090144
             public const int soundcomfort_Feet_Text = 2131296580;
+
+            // aapt resource value: 0x7f0902e9
+            public const int soundcomfort_Reset = 2131297001;
 
             // aapt resource value: 0x7f090145
             public const int SoundProfile = 2131296581;
