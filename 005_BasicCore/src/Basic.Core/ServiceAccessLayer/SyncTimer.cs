@@ -43,6 +43,7 @@ namespace Basic.Core.ServiceAccessLayer
             {               
                 _syncManager.Sync();
             }
+            RestartSyncTimer();
         }
     }
 }

@@ -12,6 +12,7 @@ using Basic.Droid.UILayer.Views;
 using Basic.Core.BusinessLayer.Configuration;
 using Basic.Core.BusinessLayer.DBManager;
 using Basic.Core.BusinessLayer.DataStructures;
+using Basic.Core.ServiceAccessLayer;
 using Autofac;
 using MobileFitting.Core.BusinessLayer.Permission;
 using MobileFitting.Droid.ApplicationLayer.Utilities;
@@ -102,6 +103,19 @@ namespace Basic.Droid.UILayer
             _configurationManager.SetSetupState(EnumSetup.None);
             _configurationManager.SetActiveCustomerId("");
             AskStoragePermission();
+            StartCloudSync();
+        }
+
+        /// <summary>
+        /// Starts the cloud sync when the user opted in, unless it runs already (one sync timer for the app).
+        /// </summary>
+        private void StartCloudSync()
+        {
+            var syncTimer = AutofacContainer.IoCContainer.Resolve<SyncTimer>();
+            if (_configurationManager.GetCloudOptIn() && !syncTimer.IsTimerRunning())
+            {
+                syncTimer.StartSyncTimer();
+            }
         }
 
 

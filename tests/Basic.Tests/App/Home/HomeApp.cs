@@ -24,9 +24,12 @@ namespace Basic.Tests.App.Home
     {
         private static readonly string TryHome = Environment.GetEnvironmentVariable("BASIC_TRY_HOME");
         private readonly StartupApp _app = new StartupApp(TryHome);
+        private readonly bool _cloudOptIn;
 
-        public HomeApp()
+        /// <param name="cloudOptIn">The cloud opt-in that the passed legitimation set.</param>
+        public HomeApp(bool cloudOptIn = true)
         {
+            _cloudOptIn = cloudOptIn;
             _app.Start();
             WriteFinishedSetup();
             _app.Stop();
@@ -53,7 +56,7 @@ namespace Basic.Tests.App.Home
         {
             var configuration = _app.Resolve<IConfigurationManager>();
             configuration.SetCountry("India");
-            configuration.SetCloudOptIn(true);
+            configuration.SetCloudOptIn(_cloudOptIn);
             configuration.SetHiBrand(EnumHiBrand.Siemens);
             _app.Resolve<IFoundationConfigurationManager>().AppBrand = EnumBrand.Brivivia;
             configuration.SetIsMoldsUsed(false);
