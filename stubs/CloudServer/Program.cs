@@ -124,6 +124,7 @@ foreach (var (name, store) in new[] { ("patients", patients), ("documents", docu
         {
             return Results.BadRequest(new { error = "Body must be a JSON array of objects, each with a non-empty " + store.KeyName + "." });
         }
+        app.Logger.LogInformation("Sync: {Name} pushed: {Items}", name, string.Join(", ", items.Select(item => item?.ToJsonString())));
         bool valid = items.All(item => item is JsonObject && !string.IsNullOrEmpty(SyncStore.Key(item, store.KeyName)));
         return valid ? Results.Json(new { stored = store.Upsert(items) })
             : Results.BadRequest(new { error = "Each item needs a non-empty " + store.KeyName + "." });
