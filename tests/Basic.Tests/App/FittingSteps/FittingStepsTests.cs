@@ -189,6 +189,14 @@ namespace Basic.Tests.App.FittingSteps
             var overview = Assert.IsType<MonauralFittingFragment>(_fitting.SupportFragmentManager.FindFragmentById(Resource.Id.trConsultMasterContainer));
             Assert.Equal(EnumEarSide.Left, _customers.GetCustomer(_customerId).CurrentEarSide);
             Assert.StartsWith(EnumEarSide.Left + "_", overview.View.FindViewById<TextView>(Resource.Id.txt_hiSelected).ContentDescription);
+
+            // the left ear's pairing and sound comfort follow as the first ear's did
+            var start = Open<HiPairingStartFragment>(EnumFittingOverviewClick.HIConnection, Ear(EnumEarSide.Left, 3));
+            start.View.FindViewById<Button>(Resource.Id.buttonConnect).PerformClick();
+            WaitFor<HiPairingConfirmationActivity>().View.FindViewById<Button>(Resource.Id.btnYes).PerformClick();
+            var comfort = OpenSoundComfort(EnumEarSide.Left);
+            var volume = Frames(() => comfort.View.FindViewById<ImageButton>(Resource.Id.imgBtnVolumeIncrease).PerformClick()).Single();
+            Assert.Equal(new byte[] { (byte)(_customers.GetCustomer(_customerId).LeftPairingAddress << 4), 0x05, 10 }, volume.Take(3));
         }
 
         #region Helpers
@@ -203,10 +211,10 @@ namespace Basic.Tests.App.FittingSteps
             return bundle;
         }
 
-        private SoundComfortFragment OpenSoundComfort()
+        private SoundComfortFragment OpenSoundComfort(EnumEarSide ear = EnumEarSide.Right)
         {
-            var bundle = Ear(EnumEarSide.Right, 3);
-            bundle.PutString("ClusterRight", _customers.GetRecommendation(_customerId, EnumEarSide.Right).Cluster.ToString());
+            var bundle = Ear(ear, 3);
+            bundle.PutString(ear == EnumEarSide.Right ? "ClusterRight" : "ClusterLeft", _customers.GetRecommendation(_customerId, ear).Cluster.ToString());
             return Open<SoundComfortFragment>(EnumFittingOverviewClick.SpeechComfort, bundle);
         }
 

@@ -101,6 +101,11 @@ namespace Basic.Droid.UILayer
             string customerId = Activity.Intent.GetStringExtra("CustomerId") ?? string.Empty;
             _customer = _customerDataManager.GetCustomer(customerId);
             _recommendationStatus = _customer.RecommendationStatus;
+            if (_recommendationStatus == EnumRecommendation.Recommended || _recommendationStatus == EnumRecommendation.Edited)
+            {
+                // the next ear's overview (after the feedback or the overview's next ear) is a one-ear session
+                _recommendationStatus = EnumRecommendation.Recommendation;
+            }
             SetDataForFunAndFast();
             Bundle savedInstance = new Bundle();
             savedInstance.PutInt("EarSide", Arguments.GetInt("EarSide"));
