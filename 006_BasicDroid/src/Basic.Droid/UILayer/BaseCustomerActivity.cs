@@ -100,7 +100,7 @@ namespace Basic.Droid.UILayer
             ResolveContainerObjects();
             HandleActionBarEvents();
             Initialize();
-            _configurationManager.SetSetupState(EnumSetup.None);
+            _configurationManager.SetSetupState(EnumSetup.Customer);
             _configurationManager.SetActiveCustomerId("");
             AskStoragePermission();
             StartCloudSync();

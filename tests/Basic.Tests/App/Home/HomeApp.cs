@@ -36,8 +36,11 @@ namespace Basic.Tests.App.Home
             _app.Start();
             Tap(R.checkBoxImp);
             Tap(R.btnAppInfoAccept);
-            // the device has no screen lock: the home's one-time notice about it is closed
-            TapDialogButton();
+            // the device has no screen lock: the home's one-time notice about it is closed (shown once a device's storage)
+            if (AndroidHost.Dialogs.Any())
+            {
+                TapDialogButton();
+            }
             // the app's analytics tracker takes its services from the container once a process (static constructor):
             // the app of this test gives it its own (tests before may have started other apps in this process)
             typeof(Basic.Core.BusinessLayer.Analytics.AppCenterTracker)
@@ -75,6 +78,13 @@ namespace Basic.Tests.App.Home
         }
 
         public T Resolve<T>() => _app.Resolve<T>();
+
+        /// <summary>The app's process ends and the app is started again on the same storage.</summary>
+        public void Restart()
+        {
+            _app.Stop();
+            _app.Start();
+        }
 
         public BaseCustomerActivity Home => (BaseCustomerActivity)AndroidHost.TopActivity;
 

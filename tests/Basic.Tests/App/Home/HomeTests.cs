@@ -44,6 +44,23 @@ namespace Basic.Tests.App.Home
         }
 
         [Fact]
+        public void AStartAfterTheHomeOpensTheHomeAndAfterAnUpdateTheTermsFirst()
+        {
+            _app.AddCustomer("Miller", "Anna");
+
+            _app.Restart();
+            Assert.IsType<BaseCustomerActivity>(AndroidHost.TopActivity);
+            Assert.Equal(new[] { "Miller, Anna" }, _app.Rows);
+
+            _app.Resolve<IConfigurationManager>().SetTermsAndConditionsFlag(true);
+            _app.Restart();
+            Assert.IsType<BaseInitialStartupActivity>(AndroidHost.TopActivity);
+            _app.Tap(R.checkBoxImp);
+            _app.Tap(R.btnAppInfoAccept);
+            Assert.IsType<BaseCustomerActivity>(AndroidHost.TopActivity);
+        }
+
+        [Fact]
         public void TheNewFormSavesOnlyOnceBothNamesAreTyped()
         {
             var save = _app.View<TextView>(R.btnSave);

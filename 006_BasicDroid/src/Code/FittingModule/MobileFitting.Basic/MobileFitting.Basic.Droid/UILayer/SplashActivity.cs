@@ -98,6 +98,10 @@ namespace Basic.Droid.UILayer
                 case EnumSetup.Complete_PatientLogin:
                     NavigateToInitialScreens((int)EnumInitialStartup.BTCheck);
                     break;
+                case EnumSetup.Customer:
+                    StartActivity(typeof(BaseCustomerActivity));
+                    Finish();
+                    break;
                 default:
                     NavigateToInitialScreens((int)EnumInitialStartup.GlobalTC);
                     break;
