@@ -19,12 +19,12 @@ namespace MobileFitting.Core.BusinessLayer.Configuration
         SLIMTIP,
         OPENTIP,
         ITEDOME,
-        Closed,
         // The overviews' and instructions' names of the molds the engine (RecommendationCore) recommends: a tip
         // (dome) is an open fitting, a click sleeve is the small in-the-ear coupling, a custom mold (thick tube) is
         // an occluding ear mold, the open thin tube is the slim tube; the two-ear overview's "universal" is none
         Open = Tip,
-        Earhanger = Closed + 2,
+        Closed = CustomMold,
+        Earhanger = ITEDOME + 3,
         Mold,
         Sleeve,
         SelectedTip,

@@ -72,6 +72,33 @@ namespace Basic.Tests.App.Fitting
         }
 
         [Fact]
+        public void WithMoldsOnTheCouplingTappedForMotionPIsStoredAndShown()
+        {
+            using (var app = new FittingApp())
+            {
+                app.Resolve<IConfigurationManager>().SetIsMoldsUsed(true); // Settings' "Use molds"
+                app.Tap(R.txtEnterAudiogram);
+                app.EnterRightAudiogram(RightThresholds);
+                app.Tap(R.btnActionBarRight);
+                app.TapDialogButton();
+
+                app.Tap(R.frame_SelectHearingSystem);
+                app.Tap(R.layout_right);
+                app.Tap(R.showAllHiSwitch); // all HIs
+                var his = app.View<ListView>(R.listHISelection);
+                var motionP = Enumerable.Range(0, his.Adapter.Count).Single(i => (string)his.Adapter.GetItem(i) == "Motion P");
+                his.PerformItemClick(null, motionP, motionP);
+                var couplings = app.View<ListView>(R.listCouplingSelection).Adapter;
+                Assert.Equal(2, couplings.Count);
+                var open = Enumerable.Range(0, 2).Single(i => Enum.Parse<EnumMold>((string)couplings.GetItem(i)) == EnumMold.Tip);
+                app.View<ListView>(R.listCouplingSelection).PerformItemClick(null, open, open);
+
+                Assert.Equal(EnumMold.Tip, app.Customers.GetRecommendation(app.Customer.CustomerId, EnumEarSide.Right).Mold);
+                Assert.Equal(app.Fitting.GetString(Basic.Droid.Resource.String.PowerfitTxt), app.View<TextView>(R.txt_moldSelected).Text);
+            }
+        }
+
+        [Fact]
         public void AnAudiogramWithout2KHzIsRefused()
         {
             using (var app = new FittingApp())

@@ -4944,6 +4944,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090246
             public const int Country_Zzzzz = 2131296838;
 
+            // aapt resource value: 0x7f0902ea
+            public const int CouplingSelection_Headline = 2131297002;
+
             // aapt resource value: 0x7f09004d
             public const int custom_date = 2131296333;
 
@@ -5546,6 +5549,12 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f0900a6
             public const int HiSelection = 2131296422;
+
+            // aapt resource value: 0x7f0902eb
+            public const int HISelection_Headline = 2131297003;
+
+            // aapt resource value: 0x7f0902ec
+            public const int HISelection_ShowAll = 2131297004;
 
             // aapt resource value: 0x7f0900a7
             public const int HISelectionOverviewPreSelected = 2131296423;

@@ -743,6 +743,9 @@ namespace Basic.Core.BusinessLayer.DBManager
             {
                 case ProductGroup.Iem:
                 case ProductGroup.Nos:
+                case ProductGroup.S:
+                case ProductGroup.P:
+                case ProductGroup.SP:
                     result.Add(EnumMold.Closed.ToString());
                     result.Add(EnumMold.Open.ToString());
                     break;
