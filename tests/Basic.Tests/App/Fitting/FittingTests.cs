@@ -27,6 +27,15 @@ namespace Basic.Tests.App.Fitting
         private static readonly (int, int)[] RightThresholds =
             { (R.txt_500Hz_val, 40), (R.txt_1KHz_val, 45), (R.txt_2KHz_val, 50), (R.txt_4KHz_val, 55) };
 
+        /// <summary>Enters the right ear's thresholds, OK, and "Save anyway" for the left ear without audiogram.</summary>
+        private static void SaveRightAudiogram(FittingApp app)
+        {
+            app.Tap(R.txtEnterAudiogram);
+            app.EnterRightAudiogram(RightThresholds);
+            app.Tap(R.btnActionBarRight);
+            app.TapDialogButton();
+        }
+
         [Fact]
         public void AManualAudiogramIsSavedRecommendedAndShownInTheOverview()
         {
@@ -59,10 +68,7 @@ namespace Basic.Tests.App.Fitting
         {
             using (var app = new FittingApp())
             {
-                app.Tap(R.txtEnterAudiogram);
-                app.EnterRightAudiogram(RightThresholds);
-                app.Tap(R.btnActionBarRight);
-                app.TapDialogButton();
+                SaveRightAudiogram(app);
 
                 app.Tap(R.txt_fitCoupling);
 
@@ -77,10 +83,7 @@ namespace Basic.Tests.App.Fitting
             using (var app = new FittingApp())
             {
                 app.Resolve<IConfigurationManager>().SetIsMoldsUsed(true); // Settings' "Use molds"
-                app.Tap(R.txtEnterAudiogram);
-                app.EnterRightAudiogram(RightThresholds);
-                app.Tap(R.btnActionBarRight);
-                app.TapDialogButton();
+                SaveRightAudiogram(app);
 
                 app.Tap(R.frame_SelectHearingSystem);
                 app.Tap(R.layout_right);
@@ -191,10 +194,7 @@ namespace Basic.Tests.App.Fitting
         {
             using (var app = new FittingApp())
             {
-                app.Tap(R.txtEnterAudiogram);
-                app.EnterRightAudiogram(RightThresholds);
-                app.Tap(R.btnActionBarRight);
-                app.TapDialogButton();
+                SaveRightAudiogram(app);
 
                 app.View<LinearLayout>(R.layoutAudiogram).GetChildAt(0).PerformClick(); // the overview's audiogram
 
