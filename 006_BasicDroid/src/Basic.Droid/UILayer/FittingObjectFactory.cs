@@ -119,6 +119,8 @@ namespace  Basic.Droid.UILayer
                     break;
 
                 case EnumFittingOverviewClick.ManualConfiguration:
+                case EnumFittingOverviewClick.FALConnection:
+                case EnumFittingOverviewClick.HIMonauralConnectionInstructionFunAndFast:
                     fragment = new Screens.Fitting.ManualConfigurationFragment();
                     break;
             }

@@ -44,9 +44,9 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         NoRecommendationPure,
         Normal = Monaural,
         NotAvailable = NoRecommendationPure + 2,
-        OnSpeechComfortFeedbackScreen,
+        OnSpeechComfortFeedbackScreen = NotAvailable + 3, // the feedback's next ear (Recommended), as manual configuration names it
         Recommendation = Monaural,
-        Recommended = OnSpeechComfortFeedbackScreen + 2,
+        Recommended = OnSpeechComfortFeedbackScreen,
         Red,
         RespFitting = Monaural,
         WillNotBenefit = Red + 2,

@@ -101,6 +101,56 @@ namespace Basic.Tests.App.Fitting
             }
         }
 
+        /// <summary>Chooses Fun P (a Fun &amp; Fast HI) for the right ear in the overview and taps its connect step.</summary>
+        private static void ConnectFunP(FittingApp app)
+        {
+            app.Tap(R.frame_SelectHearingSystem);
+            app.Tap(R.layout_right);
+            app.Tap(R.showAllHiSwitch);
+            var his = app.View<ListView>(R.listHISelection);
+            var funP = Enumerable.Range(0, his.Adapter.Count).Single(i => (string)his.Adapter.GetItem(i) == "Fun P");
+            his.PerformItemClick(null, funP, funP);
+            app.Tap(R.txt_connectHearingSystem);
+        }
+
+        [Fact]
+        public void AFunAndFastHiIsConnectedByItsManualConfigurationAndCloseStoresTheEarFittedAndPaired()
+        {
+            using (var app = new FittingApp())
+            {
+                SaveRightAudiogram(app);
+                ConnectFunP(app);
+
+                Assert.IsType<Basic.Droid.UILayer.Screens.Fitting.ManualConfigurationFragment>(app.Fitting.SupportFragmentManager.Fragments.Last());
+                Assert.False(app.View<Button>(R.btnNextEar).Enabled); // the left ear has no audiogram
+                app.Tap(R.btnClose);
+
+                Assert.True(app.Customer.IsRightEarFittingDone);
+                Assert.True(app.Customer.IsRightEarPairingDone);
+            }
+        }
+
+        [Fact]
+        public void TheManualConfigurationsNextEarOpensTheOtherEarsOverview()
+        {
+            using (var app = new FittingApp())
+            {
+                SaveRightAudiogram(app);
+                app.Customers.SaveAudiogram(new Audiogram
+                {
+                    CustomerId = app.Customer.CustomerId, EarSide = EnumEarSide.Left, Frequency250Hz = -1, Frequency500Hz = 40,
+                    Frequency1KHz = 45, Frequency2KHz = 50, Frequency4KHz = 55, Frequency8KHz = -1
+                });
+                ConnectFunP(app);
+
+                app.Tap(R.btnNextEar);
+
+                Assert.IsType<MonauralFittingFragment>(app.Screen);
+                Assert.Equal(EnumEarSide.Left, app.Customer.CurrentEarSide);
+                Assert.True(app.Customer.IsRightEarPairingDone);
+            }
+        }
+
         [Fact]
         public void AnAudiogramWithout2KHzIsRefused()
         {

@@ -5841,6 +5841,18 @@ namespace Basic.Droid
             // aapt resource value: 0x7f09025d
             public const int MailClient_To = 2131296861;
 
+            // aapt resource value: 0x7f0902ed
+            public const int ManualConfiguration_Instruction1 = 2131297005;
+
+            // aapt resource value: 0x7f0902ee
+            public const int ManualConfiguration_Instruction2 = 2131297006;
+
+            // aapt resource value: 0x7f0902ef
+            public const int ManualConfiguration_Instruction3 = 2131297007;
+
+            // aapt resource value: 0x7f0902f0
+            public const int ManualConfiguration_Instruction4 = 2131297008;
+
             // aapt resource value: 0x7f09026a
             public const int MedicalInfo_Heading = 2131296874;
 
