@@ -4527,6 +4527,33 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090016
             public const int audiogram_error_description = 2131296278;
 
+            // aapt resource value: 0x7f0902f1
+            public const int AudiogramOptions_Frequency1k = 2131297009;
+
+            // aapt resource value: 0x7f0902f2
+            public const int AudiogramOptions_Frequency250 = 2131297010;
+
+            // aapt resource value: 0x7f0902f3
+            public const int AudiogramOptions_Frequency2k = 2131297011;
+
+            // aapt resource value: 0x7f0902f4
+            public const int AudiogramOptions_Frequency4k = 2131297012;
+
+            // aapt resource value: 0x7f0902f5
+            public const int AudiogramOptions_Frequency500 = 2131297013;
+
+            // aapt resource value: 0x7f0902f6
+            public const int AudiogramOptions_Frequency8k = 2131297014;
+
+            // aapt resource value: 0x7f0902f7
+            public const int AudiogramOptions_UnitHz = 2131297015;
+
+            // aapt resource value: 0x7f0902f8
+            public const int AudiogramOptions_UnitKHz = 2131297016;
+
+            // aapt resource value: 0x7f0902f9
+            public const int AudiogramOptions_UnitLevel = 2131297017;
+
             // aapt resource value: 0x7f090017
             public const int Auth_failed = 2131296279;
 
@@ -4538,6 +4565,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f09001a
             public const int Backup_Failure = 2131296282;
+
+            // aapt resource value: 0x7f0902fa
+            public const int Backup_Header_Msg = 2131297018;
 
             // aapt resource value: 0x7f09028b
             public const int Backup_HidePassword = 2131296907;
@@ -4956,6 +4986,12 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090261
             public const int CustomerOptions_Delete = 2131296865;
 
+            // aapt resource value: 0x7f0902fb
+            public const int CustomerOptions_List = 2131297019;
+
+            // aapt resource value: 0x7f0902fc
+            public const int CustomerOptions_New = 2131297020;
+
             // aapt resource value: 0x7f090262
             public const int CustomerOptions_New_DOB = 2131296866;
 
@@ -5316,6 +5352,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090070
             public const int et_headset_title = 2131296368;
 
+            // aapt resource value: 0x7f0902fd
+            public const int ExtendedSettings_ReduceFeedback = 2131297021;
+
             // aapt resource value: 0x7f09028f
             public const int FastS_BriefDescription = 2131296911;
 
@@ -5405,6 +5444,18 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f090082
             public const int FittingConfirmButtonTitle = 2131296386;
+
+            // aapt resource value: 0x7f0902fe
+            public const int FittingOptions_AssembleHearingSystem = 2131297022;
+
+            // aapt resource value: 0x7f0902ff
+            public const int FittingOptions_ConnectHearingSystem = 2131297023;
+
+            // aapt resource value: 0x7f090300
+            public const int FittingOptions_SelectComfortProfile = 2131297024;
+
+            // aapt resource value: 0x7f090301
+            public const int FittingOptions_TestSpeechComfort = 2131297025;
 
             // aapt resource value: 0x7f090083
             public const int FittingSummaryMold = 2131296387;
@@ -5546,6 +5597,18 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f0900a5
             public const int HiNotSuccessful_Instruction_Line3 = 2131296421;
+
+            // aapt resource value: 0x7f090302
+            public const int HIOptions_SelectHearingSystem = 2131297026;
+
+            // aapt resource value: 0x7f090314
+            public const int HiPairingConfirmation_Msg = 2131297044;
+
+            // aapt resource value: 0x7f090303
+            public const int HiPairingNotSuccessful_Footer = 2131297027;
+
+            // aapt resource value: 0x7f090304
+            public const int HiPairingStart_Connect = 2131297028;
 
             // aapt resource value: 0x7f0900a6
             public const int HiSelection = 2131296422;
@@ -5822,6 +5885,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f0900d8
             public const int Legitimation_Preview = 2131296472;
+
+            // aapt resource value: 0x7f090305
+            public const int Legitimation_SingleSignOn = 2131297029;
 
             // aapt resource value: 0x7f0900d9
             public const int Legitimation_Title = 2131296473;
@@ -6108,8 +6174,20 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090116
             public const int pin_locked_temporarily = 2131296534;
 
+            // aapt resource value: 0x7f090306
+            public const int PinLogin_AcceptTerms = 2131297030;
+
+            // aapt resource value: 0x7f090307
+            public const int PinLogin_Enter_Pin = 2131297031;
+
             // aapt resource value: 0x7f090289
             public const int PinLogin_Submit = 2131296905;
+
+            // aapt resource value: 0x7f090315
+            public const int PinSetUp_Confirm_Pin = 2131297045;
+
+            // aapt resource value: 0x7f090308
+            public const int PinSetUp_Enter_Pin = 2131297032;
 
             // aapt resource value: 0x7f09028a
             public const int PinSetUp_Set_Pin = 2131296906;
@@ -6122,6 +6200,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f090119
             public const int pure_tone = 2131296537;
+
+            // aapt resource value: 0x7f090309
+            public const int Puretone_AmbientNoise = 2131297033;
 
             // aapt resource value: 0x7f09011a
             public const int PureToneInstructionPleaseTap = 2131296538;
@@ -6336,11 +6417,38 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090143
             public const int SlimTubeBodyText = 2131296579;
 
+            // aapt resource value: 0x7f09030a
+            public const int SoundComfort_Duller = 2131297034;
+
+            // aapt resource value: 0x7f09030b
+            public const int SoundComfort_Equalizer = 2131297035;
+
+            // aapt resource value: 0x7f09030c
+            public const int SoundComfort_EqualizerTest = 2131297036;
+
             // aapt resource value: 0x7f090144
             public const int soundcomfort_Feet_Text = 2131296580;
 
+            // aapt resource value: 0x7f09030d
+            public const int SoundComfort_FourBand_Pre_Msg1 = 2131297037;
+
+            // aapt resource value: 0x7f09030e
+            public const int SoundComfort_FourBand_RetryTest = 2131297038;
+
+            // aapt resource value: 0x7f09030f
+            public const int SoundComfort_FourBand_StartTest = 2131297039;
+
             // aapt resource value: 0x7f0902e9
             public const int soundcomfort_Reset = 2131297001;
+
+            // aapt resource value: 0x7f090310
+            public const int SoundComfort_Sharper = 2131297040;
+
+            // aapt resource value: 0x7f090311
+            public const int SoundComfort_Sound = 2131297041;
+
+            // aapt resource value: 0x7f090312
+            public const int SoundComfort_Volume = 2131297042;
 
             // aapt resource value: 0x7f090145
             public const int SoundProfile = 2131296581;
@@ -6362,6 +6470,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f09024c
             public const int SoundProfile_P6Desc = 2131296844;
+
+            // aapt resource value: 0x7f090313
+            public const int SoundProfileSelection_Title = 2131297043;
 
             // aapt resource value: 0x7f0902cb
             public const int SP_BriefDescription = 2131296971;
