@@ -36,6 +36,17 @@ namespace Basic.Tests.App.Fitting
             app.TapDialogButton();
         }
 
+        /// <summary>Chooses the HI for the right ear from the overview's HI list, all HIs shown.</summary>
+        private static void ChooseRightHi(FittingApp app, string hiName)
+        {
+            app.Tap(R.frame_SelectHearingSystem);
+            app.Tap(R.layout_right);
+            app.Tap(R.showAllHiSwitch); // all HIs
+            var his = app.View<ListView>(R.listHISelection);
+            var row = Enumerable.Range(0, his.Adapter.Count).Single(i => (string)his.Adapter.GetItem(i) == hiName);
+            his.PerformItemClick(null, row, row);
+        }
+
         [Fact]
         public void AManualAudiogramIsSavedRecommendedAndShownInTheOverview()
         {
@@ -85,12 +96,7 @@ namespace Basic.Tests.App.Fitting
                 app.Resolve<IConfigurationManager>().SetIsMoldsUsed(true); // Settings' "Use molds"
                 SaveRightAudiogram(app);
 
-                app.Tap(R.frame_SelectHearingSystem);
-                app.Tap(R.layout_right);
-                app.Tap(R.showAllHiSwitch); // all HIs
-                var his = app.View<ListView>(R.listHISelection);
-                var motionP = Enumerable.Range(0, his.Adapter.Count).Single(i => (string)his.Adapter.GetItem(i) == "Motion P");
-                his.PerformItemClick(null, motionP, motionP);
+                ChooseRightHi(app, "Motion P");
                 var couplings = app.View<ListView>(R.listCouplingSelection).Adapter;
                 Assert.Equal(2, couplings.Count);
                 var open = Enumerable.Range(0, 2).Single(i => Enum.Parse<EnumMold>((string)couplings.GetItem(i)) == EnumMold.Tip);
@@ -101,25 +107,14 @@ namespace Basic.Tests.App.Fitting
             }
         }
 
-        /// <summary>Chooses Fun P (a Fun &amp; Fast HI) for the right ear in the overview and taps its connect step.</summary>
-        private static void ConnectFunP(FittingApp app)
-        {
-            app.Tap(R.frame_SelectHearingSystem);
-            app.Tap(R.layout_right);
-            app.Tap(R.showAllHiSwitch);
-            var his = app.View<ListView>(R.listHISelection);
-            var funP = Enumerable.Range(0, his.Adapter.Count).Single(i => (string)his.Adapter.GetItem(i) == "Fun P");
-            his.PerformItemClick(null, funP, funP);
-            app.Tap(R.txt_connectHearingSystem);
-        }
-
         [Fact]
         public void AFunAndFastHiIsConnectedByItsManualConfigurationAndCloseStoresTheEarFittedAndPaired()
         {
             using (var app = new FittingApp())
             {
                 SaveRightAudiogram(app);
-                ConnectFunP(app);
+                ChooseRightHi(app, "Fun P"); // a Fun & Fast HI
+                app.Tap(R.txt_connectHearingSystem);
 
                 Assert.IsType<Basic.Droid.UILayer.Screens.Fitting.ManualConfigurationFragment>(app.Fitting.SupportFragmentManager.Fragments.Last());
                 Assert.False(app.View<Button>(R.btnNextEar).Enabled); // the left ear has no audiogram
@@ -141,7 +136,8 @@ namespace Basic.Tests.App.Fitting
                     CustomerId = app.Customer.CustomerId, EarSide = EnumEarSide.Left, Frequency250Hz = -1, Frequency500Hz = 40,
                     Frequency1KHz = 45, Frequency2KHz = 50, Frequency4KHz = 55, Frequency8KHz = -1
                 });
-                ConnectFunP(app);
+                ChooseRightHi(app, "Fun P"); // a Fun & Fast HI
+                app.Tap(R.txt_connectHearingSystem);
 
                 app.Tap(R.btnNextEar);
 
