@@ -38,6 +38,12 @@ namespace AndroidHostExample
                     Find<CompoundButton>(parts).PerformClick();
                     return "";
                 case "type":
+                    if (Find<View>(parts) is DatePicker datePicker)
+                    {
+                        // a turn of the wheels to this date (yyyy-MM-dd)
+                        datePicker.DateTime = DateTime.ParseExact(parts[2], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        return "";
+                    }
                     Find<TextView>(parts).Text = parts.Length > 2 ? parts[2] : "";
                     return "";
                 case "seek":

@@ -4674,6 +4674,9 @@ namespace Basic.Droid
             // aapt resource value: 0x7f090039
             public const int CIC = 2131296313;
 
+            // aapt resource value: 0x7f090316
+            public const int Clear = 2131297046;
+
             // aapt resource value: 0x7f09003a
             public const int close = 2131296314;
 
@@ -5336,6 +5339,9 @@ namespace Basic.Droid
 
             // aapt resource value: 0x7f09006b
             public const int EnterPassword = 2131296363;
+
+            // aapt resource value: 0x7f090317
+            public const int EnterPasswordAgain = 2131297047;
 
             // aapt resource value: 0x7f09006c
             public const int Error = 2131296364;

@@ -108,7 +108,7 @@ namespace Android.Content.Res
         internal string ValueOf(string kind, string name)
         {
             var element = Find(kind, name);
-            return element == null ? null : Follow(kind, element.Value.Trim());
+            return element == null ? null : Follow(kind, Text(element.Value));
         }
 
         /// <summary>"12dp", "14sp", "3px", "1.5" as a number of pixels (density 1).</summary>
