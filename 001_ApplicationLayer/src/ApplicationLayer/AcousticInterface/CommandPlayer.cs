@@ -57,11 +57,18 @@ namespace Acoustic.Droid.ApplicationLayer.AcousticInterface
                 _audioTrack = new AudioTrack.Builder().SetAudioAttributes(audioAttributes).SetBufferSizeInBytes(tone.Length).SetAudioFormat(audioFormat).SetTransferMode(audioTrackingMode).Build();
             }
 
-            _audioTrack.SetNotificationMarkerPosition(tone.Length / 2);
-            _audioTrack.MarkerReached += (sender, args) => _audioTrack.Release();
+            var track = _audioTrack;
+            if (track.State != AudioTrackState.Initialized)
+            {
+                track.Release();
+                return;
+            }
 
-            if (_audioTrack.State == AudioTrackState.Initialized) _audioTrack.Play();
-            _audioTrack.Write(tone, 0, tone.Length);
+            track.SetNotificationMarkerPosition(tone.Length / (2 * track.ChannelCount));
+            track.MarkerReached += (sender, args) => track.Release();
+
+            track.Play();
+            track.Write(tone, 0, tone.Length);
         }
 
         public CommandProcessingStatus GetPlayStatus()

@@ -104,6 +104,7 @@ namespace Android.Media
         public Encoding AudioFormat { get; }
         public int BufferSizeInBytes { get; }
         public AudioTrackMode Mode { get; }
+        public int ChannelCount => ChannelConfiguration == ChannelOut.Stereo ? 2 : 1;
         public AudioTrackState State { get; private set; } = AudioTrackState.Initialized;
         public PlayState PlayState { get; private set; } = PlayState.Stopped;
         public AudioAttributes Attributes { get; internal set; }
@@ -193,8 +194,7 @@ namespace Android.Media
 
         private void CheckMarker()
         {
-            var channels = ChannelConfiguration == ChannelOut.Stereo ? 2 : 1;
-            var frames = _written.Length / (2 * channels);
+            var frames = _written.Length / (2 * ChannelCount);
             if (_markerPosition > 0 && !_markerReached && frames >= _markerPosition)
             {
                 _markerReached = true;
