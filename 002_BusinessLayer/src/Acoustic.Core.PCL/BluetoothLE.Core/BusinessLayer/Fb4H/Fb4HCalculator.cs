@@ -116,6 +116,13 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
         {
             double count = allMeanLevels.Count;
             int lowLevelCount = 0, moderateLevelCount = 0, highLevelCount = 0;
+            if (0 == count)
+            {
+                lowPercentage = 0;
+                moderatePercentage = 0;
+                highPercentage = 0;
+                return;
+            }
 
             foreach (int level in allMeanLevels)
             {
@@ -440,6 +447,10 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
         private double GetCommunicationData(List<int> eval_data)
         {
             int length = eval_data.Count;
+            if (0 == length)
+            {
+                return 0d;
+            }
             return eval_data.Sum()/ (double)length;
         }
 
