@@ -334,6 +334,7 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 		/// </summary>
 	    private void ActiveProgramInfoTimerExpired()
 	    {
+            this._receivedSide = EnumEarSide.UNDEFINED;
             this._configFile = _configFileManager.GetConfigFile();
             if (_configurationManager.IsBinuaralPairing)
             {
