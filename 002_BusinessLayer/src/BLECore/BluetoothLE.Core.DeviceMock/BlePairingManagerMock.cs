@@ -135,12 +135,14 @@ namespace BluetoothLE.Core.DeviceMock
                         {
                             _logger.File(LogTag, "Task Cancellation Exception with " + device.Name);
                             _logger.File(LogTag, ex.StackTrace);
+                            _isPairingInProgress = false;
                             return EnumBlePairingStatus.HiConnectFailed;
                         }
                         catch (Exception ex)
                         {
                             _logger.File(LogTag, "Unknown exception at auto connect with " + device.Name);
                             _logger.File(LogTag, ex.StackTrace);
+                            _isPairingInProgress = false;
                             return EnumBlePairingStatus.HiConnectFailed;
                         }
                     }
@@ -708,7 +710,7 @@ namespace BluetoothLE.Core.DeviceMock
 
             if (EnumBrand.Neutral == _configurationManager.AppBrand)
             {
-                brandStatus = (configFile.NeutralBrandFlag ? EnumBlePairingStatus.NotNeutralBrandHiConnectNeutralApp : EnumBlePairingStatus.NeutralBrandHiConnectNeutralApp);
+                brandStatus = (configFile.NeutralBrandFlag ? EnumBlePairingStatus.NeutralBrandHiConnectNeutralApp : EnumBlePairingStatus.BrandAuthenticationSuccess);
             }
             else
             {
@@ -947,6 +949,14 @@ namespace BluetoothLE.Core.DeviceMock
                         else
                         {
                             address = id;
+                            if (earside == EnumEarSide.Left)
+                            {
+                                _leftAcousticAddress = address;
+                            }
+                            else if (earside == EnumEarSide.Right)
+                            {
+                                _rightAcousticAddress = address;
+                            }
                             if (!configFile.ArcPairingOverRfDisabled)
                             {
                                 _bleDeviceAccess.SendAcousticPairingCommand(address, earside);
