@@ -377,15 +377,15 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
             }
             else if (storedMeanIndex == currentMeanIndex)
             {
-                var windlessValueList = _sharedPreference.GetStringList(WindlessMeanValuesKey);
-                if ((null != windlessValueList) && windlessValueList.Count > 0)
+                var windlessValueList = _sharedPreference.GetStringList(WindlessMeanValuesKey) ?? new List<string>();
+                if (null != windlessValueList)
                 {
                     windlessValueList.AddRange(windlessMeanValuesList);
                     _sharedPreference.SetStringList(WindlessMeanValuesKey, windlessValueList);
                 }
 
-                var windnoiseValueList = _sharedPreference.GetStringList(WindnoiseMeanValuesKey);
-                if ((null != windnoiseValueList) && windnoiseValueList.Count > 0)
+                var windnoiseValueList = _sharedPreference.GetStringList(WindnoiseMeanValuesKey) ?? new List<string>();
+                if (null != windnoiseValueList)
                 {
                     windnoiseValueList.AddRange(windnoiseMeanValuesList);
                     _sharedPreference.SetStringList(WindnoiseMeanValuesKey, windnoiseValueList);
@@ -453,7 +453,7 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
 
             List<int> windlessMeanValues;
             var windless = _sharedPreference.GetStringList(WindlessMeanValuesKey);
-            if (windless.Count > 0)
+            if (null != windless && windless.Count > 0)
             {
                 windlessMeanValues = windless.Select(int.Parse).ToList();
             }
@@ -468,7 +468,7 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
                 UpdateMean(medianLevel, currentMeanIndex, ref currentDayFb4HSummaryRecord);
             }
             var allWindlessNoiseLevelsList = _sharedPreference.GetStringList(AllWindlessNoiseLevelsKey);
-            if (allWindlessNoiseLevelsList.Count > 0)
+            if (null != allWindlessNoiseLevelsList && allWindlessNoiseLevelsList.Count > 0)
             {
                 if (null != allWindlessNoiseLevelsList && allWindlessNoiseLevelsList.Count > 0)
                 {
