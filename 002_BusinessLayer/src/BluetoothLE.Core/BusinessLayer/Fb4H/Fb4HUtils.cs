@@ -280,6 +280,10 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
 
                 //Current week
                 var currentWeek = GetWeekNumber(DateTime.Now);
+                if (!voiceActivityWeeks.ContainsKey(currentWeek) && voiceActivityWeeks.ContainsKey(GetWeekNumber(FirstDayOfWeek(DateTime.Now))))
+                {
+                    currentWeek = GetWeekNumber(FirstDayOfWeek(DateTime.Now));
+                }
                 if (!voiceActivityWeeks.ContainsKey(currentWeek))
                 {
                     VoiceActivityWeek week = CreateNewVoiceActivityWeek(DateTime.Now);
