@@ -278,7 +278,7 @@ namespace BluetoothLE.Core.DeviceMock
                     return EnumBlePairingStatus.ConfigFileIsInValid;
                 }
 
-                if (254 == _configurationManager.AcousticAddressLeft && 254 == _configurationManager.AcousticAddressLeft)
+                if (254 == _configurationManager.AcousticAddressLeft && 254 == _configurationManager.AcousticAddressRight)
                 {
                     configFile = _configFileManager.GetConfigFile();
                     EnumBlePairingStatus acousticPairingStatus = await PerformAcousticPairing(configFile);

@@ -394,7 +394,7 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
 
                 if (rightHi != null && rightConfig != null)
                 {
-                    if (crcRight != rightConfig.CrcLeft)
+                    if (crcRight != rightConfig.CrcRight)
                     {
                         return EnumBlePairingStatus.CrcAuthenticationFailed;
                     }
@@ -428,7 +428,7 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
                 }
 
                 if (254 == _configurationManager.AcousticAddressLeft
-                && 254 == _configurationManager.AcousticAddressLeft)
+                && 254 == _configurationManager.AcousticAddressRight)
                 {
                     configFile = _configFileManager.GetConfigFile();
                     var ssArc = await PerformAcousticPairing(configFile);
