@@ -88,8 +88,8 @@ namespace BluetoothLE.Core.BusinessLayer.Configuration
         public static bool IsHigherFirwareVersion(string firmwareVersion, int supportedLowerMinorVersion)
         {
             var indexOfDot = firmwareVersion.IndexOf(".", StringComparison.Ordinal);
-            int majorVersion = Convert.ToInt32(firmwareVersion.Substring(indexOfDot - 1, indexOfDot));
-            int minorVersion = Convert.ToInt32(firmwareVersion.Substring(indexOfDot + 1, indexOfDot));
+            int majorVersion = Convert.ToInt32(firmwareVersion.Substring(0, indexOfDot));
+            int minorVersion = Convert.ToInt32(firmwareVersion.Substring(indexOfDot + 1).Split('.')[0]);
 
             if ((majorVersion == 6 && minorVersion >= supportedLowerMinorVersion) || (majorVersion == 7 && minorVersion >= 0))
             {
