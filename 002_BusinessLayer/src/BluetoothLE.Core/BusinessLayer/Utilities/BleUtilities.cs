@@ -71,7 +71,7 @@ namespace BluetoothLE.Core.BusinessLayer.Utilities
             int diffInSeconds;
             var diff = time1.Subtract(time2);
             diff = diff.Duration();
-            var differenceInHours = diff.Hours;
+            var differenceInHours = (int)diff.TotalHours;
             diff = time1.Subtract(time2);
             diff = diff.Duration();
             int differenceInMinutes = diff.Minutes;
@@ -86,8 +86,8 @@ namespace BluetoothLE.Core.BusinessLayer.Utilities
         public bool IsHigherFirwareVersion(string firmwareVersion, int supportedLowerMinorVersion)
         {
             var value = firmwareVersion.IndexOf(".", StringComparison.Ordinal);
-            var majorVersion = Convert.ToInt32(firmwareVersion.Substring(value - 1, value));
-            var minorVersion = Convert.ToInt32(firmwareVersion.Substring(value + 1, value));
+            var majorVersion = Convert.ToInt32(firmwareVersion.Substring(0, value));
+            var minorVersion = Convert.ToInt32(firmwareVersion.Split('.')[1]);
             if ((majorVersion == 6 && minorVersion >= supportedLowerMinorVersion) || (majorVersion == 7 && minorVersion >= 0))
             {
                 return true;
