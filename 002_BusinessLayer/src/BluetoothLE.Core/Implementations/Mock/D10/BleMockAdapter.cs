@@ -54,19 +54,19 @@ namespace BluetoothLE.Core.BusinessLayer.Mock.D10
 
         public Task Disconnect(IDevice device)
         {
-            return null;
+            return Task.FromResult(0);
         }
 
         public Task<IService> GetService(IDevice connectedDevice, string serviceUuid)
         {
             _serviceId = serviceUuid;
-            return null;
+            return Task.FromResult<IService>(null);
         }
 
         public Task<ICharacteristic> GetCharacteristic(IService service, string characteristicUuid)
         {
             _characteristicId = characteristicUuid;
-            return null;
+            return Task.FromResult<ICharacteristic>(null);
         }
 
         public async Task<byte[]> Read(ICharacteristic characteristic)
