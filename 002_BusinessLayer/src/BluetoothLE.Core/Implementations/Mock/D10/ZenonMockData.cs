@@ -436,6 +436,8 @@ namespace BluetoothLE.Core.BusinessLayer.Mock.D10
                 }
                 _logger.Log(LogTag, _activeProgramInfoData.Length.ToString());
                 _logger.Log(LogTag, _activeProgramInfoData.ToString());
+                _taltalinHiService[Configuration.TaltalinHiService.ActiveProgramInfo] =
+                    _answerParserUtils.BinaryStringToByteArray(_activeProgramInfoData.ToString());
 
                 if (ActiveProgramInfoNotifies != null)
                 {
