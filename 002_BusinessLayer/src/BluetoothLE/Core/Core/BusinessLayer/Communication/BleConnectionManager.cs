@@ -567,6 +567,11 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 				{
 					_bleConnectionCallbacks = scope.Resolve<IEnumerable<IBleConnectionCallback>>();
 				}
+
+				if (scope.IsRegistered<ITimer>())
+				{
+					_timer = scope.Resolve<ITimer>();
+				}
 			}
 		}
 
