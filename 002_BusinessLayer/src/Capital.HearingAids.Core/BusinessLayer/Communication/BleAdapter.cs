@@ -320,9 +320,10 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
             {
                 devices = new List<IDevice>();
                 _adapter.ScanTimeout = HiScanDuration;
-                _adapter.ScanTimeoutElapsed += (sender, e) => _adapter.StopScanningForDevicesAsync();
+                EventHandler scanTimeoutHandler = (sender, e) => _adapter.StopScanningForDevicesAsync();
+                _adapter.ScanTimeoutElapsed += scanTimeoutHandler;
                 
-                _adapter.DeviceDiscovered += (sender, e) =>
+                EventHandler<DeviceEventArgs> deviceDiscoveredHandler = (sender, e) =>
                 {
                     if (IsValidHi(e.Device))
                     {
@@ -330,7 +331,16 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
                     }
                     _logger.Log(LogTag, "Discovered: " + e.Device.Name);
                 };
-                await _adapter.StartScanningForDevicesAsync();
+                _adapter.DeviceDiscovered += deviceDiscoveredHandler;
+                try
+                {
+                    await _adapter.StartScanningForDevicesAsync();
+                }
+                finally
+                {
+                    _adapter.ScanTimeoutElapsed -= scanTimeoutHandler;
+                    _adapter.DeviceDiscovered -= deviceDiscoveredHandler;
+                }
                 return devices;
             }
             catch (NotSupportedException exception)
