@@ -42,12 +42,13 @@ namespace Basic.Tests.Droid
         {
             public IPermissionManager PermissionManager;
             public Permission Answer;
+            public Permission[] Answers; // one answer a permission, where they differ
 
             public override Permission CheckSelfPermission(string permission) => Permission.Denied;
 
             public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
             {
-                var grantResultsArray = grantResults.Select(result => (object)Answer).ToArray();
+                var grantResultsArray = (Answers ?? grantResults.Select(result => Answer)).Select(result => (object)result).ToArray();
                 PermissionManager.OnRequestPermissionsResult((EnumPermission)requestCode, permissions, grantResultsArray);
             }
         }
@@ -110,6 +111,18 @@ namespace Basic.Tests.Droid
             permissionManager.AskPermission(EnumPermission.Storage, (sender, b) => granted = b, activity);
 
             Assert.Equal(expected, granted);
+        }
+
+        [Fact]
+        public void Permission_OneDeniedPermissionOfTheGroupIsNotGranted()
+        {
+            var permissionManager = _container.Resolve<IPermissionManager>();
+            var activity = new AskingActivity { PermissionManager = permissionManager, Answers = new[] { Permission.Denied, Permission.Granted } };
+            bool? granted = null;
+
+            permissionManager.AskPermission(EnumPermission.Storage, (sender, b) => granted = b, activity);
+
+            Assert.False(granted);
         }
     }
 }

@@ -34,6 +34,10 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 					foreach (var permission in permissions)
 					{
 						permissionGranted = ((Activity)AppData.ActivityContext).CheckSelfPermission(permission) == Permission.Granted;
+						if (!permissionGranted)
+						{
+							break;
+						}
 					}
 
 					// Ask for permission
@@ -67,6 +71,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 				else if (-1 == result)
 				{
 					permissionGranted = false;
+					break;
 				}
 			}
 			PermissionEventHandler?.Invoke(this, permissionGranted);

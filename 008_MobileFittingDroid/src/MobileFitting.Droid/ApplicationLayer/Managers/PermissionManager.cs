@@ -30,6 +30,10 @@ namespace MobileFitting.Droid.ApplicationLayer.Managers
                     foreach (var permission in permissions)
                     {
                         permissionGranted = activity.CheckSelfPermission(permission) == Permission.Granted;
+                        if (!permissionGranted)
+                        {
+                            break;
+                        }
                     }
 
                     if (!permissionGranted)
@@ -61,6 +65,7 @@ namespace MobileFitting.Droid.ApplicationLayer.Managers
                 else if (-1 == grantResult)
                 {
                     permissionGranted = false;
+                    break;
                 }
             }
 
