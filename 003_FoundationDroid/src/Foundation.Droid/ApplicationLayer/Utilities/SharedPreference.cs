@@ -128,7 +128,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 
                 var preferenceEditor = _preferences.Edit();
                 _logger.File(LogTag, "Clearing key.");
-                preferenceEditor.PutString(key, string.Empty);
+                preferenceEditor.Remove(key);
                 _logger.File(LogTag, "Saving Preference.");
                 preferenceEditor.Apply();
             }
