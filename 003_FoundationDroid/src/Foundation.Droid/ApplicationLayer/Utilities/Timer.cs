@@ -19,6 +19,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 			_timerInstance.Interval = interval;
 			_timerInstance.Enabled = true;
 
+			_timerInstance.Elapsed -= EventHandler;
 			EventHandler = (sender, e) => TimerElapsedMethod(sender, e, callback);
 			_timerInstance.Elapsed += EventHandler;
 
