@@ -141,7 +141,7 @@ namespace FoundationUI.Core.Navigation
                 return Maybe<Page>.CreateNonValid();
             }
 
-            return new MaybeBuilder<Page>().WithWrappedObject(navigationStack.First())
+            return new MaybeBuilder<Page>().WithWrappedObject(navigationStack.Last())
                                            .WithIsValid(true)
                                            .Build();
         }
