@@ -20,6 +20,7 @@ namespace FoundationUI.Core.Navigation
             Page page;
             if (_reusablePages.TryGetValue(viewModel.GetType(), out page))
             {
+                page.BindingContext = viewModel;
                 return page;
             }
 
