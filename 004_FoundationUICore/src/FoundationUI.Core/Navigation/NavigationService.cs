@@ -279,8 +279,15 @@ namespace FoundationUI.Core.Navigation
 
         public virtual async Task BackAsync()
         {
-            HandleOnNavigatedFrom();
+            if (_platformNavigationEventProvider == null)
+            {
+                HandleOnNavigatedFrom();
+            }
             await NavigationOnPlatform.Back();
+            if (_platformNavigationEventProvider == null)
+            {
+                HandleRemoveCurrentNavigationItemAsItIsNavigatedFrom();
+            }
 
             NotifyCurrentViewModelChanged();
         }
