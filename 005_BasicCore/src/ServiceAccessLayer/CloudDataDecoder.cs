@@ -69,7 +69,7 @@ namespace Basic.Core.ServiceAccessLayer
 
         private static IList<Document> OfType(IList<Document> documents, DocumentTypes type)
         {
-            return documents.Where(document => document.documentType == type.ToString()).ToList();
+            return documents.Where(document => document != null && document.documentType == type.ToString()).ToList();
         }
 
         #endregion

@@ -62,7 +62,7 @@ namespace Basic.Core.ServiceAccessLayer
                     {
                         var changedPatientDocument =
                             changedPatientDocuments.FirstOrDefault(
-                                p => p.patientId == changedPatient.patientId);
+                                p => p != null && p.patientId == changedPatient.patientId);
                         if (changedPatientDocument != null)
                         {
                             var jObject = JObject.FromObject(changedPatientDocument.payloadBoth);
