@@ -60,6 +60,7 @@ namespace Basic.Tests.BasicCore
                 hiDataManager.SaveHiData(new Dictionary<string, bool> { { "Pure 312", false } });
                 Assert.Empty(hiDataManager.GetHiData("Siemens", "Vibe"));
                 Assert.False(hiDataManager.GetTailoredHiNames("Vibe")["Pure 312"]);
+                Assert.Equal("Pure 312", hiDataManager.GetHiName("Vibe", "P:1/2/77/3"));
             }
         }
 

@@ -102,6 +102,7 @@ namespace Basic.Core.BusinessLayer.DBManager
                 GMax = hiData.GMax,
                 LoMax = hiData.LoMax,
                 FourBand = hiData.FourBand,
+                HITypeId = hiData.HITypeId,
                 Category = hiData.Category
             };
 
