@@ -1060,7 +1060,7 @@ namespace Basic.Core.DataLayer
 
         public void DeleteShoeboxDataList(IList<string> shoeboxIds)
         {
-            DeleteRecordsByNonPrimaryKey<Shoebox>(shoeboxIds);
+            DeleteRecordsByPrimaryKey<Shoebox>(shoeboxIds);
         }
 
         public IList<Shoebox> GetChangedShoeboxDataList()
