@@ -170,7 +170,7 @@ namespace Basic.Core.BusinessLayer.Coupling
         {
             try
             {
-                return _earMoldLengthDictionary[hiName][moldType];
+                return _earMoldLengthDictionary[_hiDataManager.GetProductGroup(_configurationManager.GetHiBrand().ToString(), hiName)][moldType];
             }
             catch (KeyNotFoundException)
             {
@@ -188,7 +188,7 @@ namespace Basic.Core.BusinessLayer.Coupling
         {
             try
             {
-                return _ventDictionary[hiName][moldType];
+                return _ventDictionary[_hiDataManager.GetProductGroup(_configurationManager.GetHiBrand().ToString(), hiName)][moldType];
             }
             catch (KeyNotFoundException)
             {
