@@ -82,6 +82,7 @@ namespace Basic.Tests.BasicCore
             Assert.Equal(3600, (int)renewed["expires_in"]);
             Assert.True(drive.CreateFolder((string)renewed["access_token"], "Renewed").Result);
             Assert.False(drive.CreateFolder("unknown", "Refused").Result);
+            Assert.Null(drive.SearchFolder("unknown", "Renewed").Result);
             Assert.NotNull(refused["error"]);
         }
     }

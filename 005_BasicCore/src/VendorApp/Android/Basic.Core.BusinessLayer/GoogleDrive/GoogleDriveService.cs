@@ -116,7 +116,7 @@ namespace Basic.Core.BusinessLayer.GoogleDrive
         {
             var items = await GetFiles(folderId, accessToken);
 
-            var latestFile = items.Files.Where(x => x.Name.ToLower().Equals(fileName.ToLower()))
+            var latestFile = items?.Files?.Where(x => x.Name.ToLower().Equals(fileName.ToLower()))
                 .OrderByDescending(x => x.ModifiedTime)
                 .FirstOrDefault();
 
@@ -141,7 +141,7 @@ namespace Basic.Core.BusinessLayer.GoogleDrive
         public async Task<bool> IsFileExist(string fileName, string folderId, string accessToken)
         {
             var items = await GetFiles(folderId, accessToken);
-            return items.Files.Any(x => x.Name.ToLower().Equals(fileName.ToLower()));
+            return items?.Files?.Any(x => x.Name.ToLower().Equals(fileName.ToLower())) ?? false;
         }
 
         public async Task<bool> DeleteFile(string accessToken, string fileId)
@@ -186,7 +186,7 @@ namespace Basic.Core.BusinessLayer.GoogleDrive
                 var responseString = await response.Content.ReadAsStringAsync();
                 var items = JsonConvert.DeserializeObject<GoogleDriveItem>(responseString);
 
-                return items.Files.Where(x => !x.Trashed)
+                return items?.Files?.Where(x => !x.Trashed)
                     .OrderBy(x => x.ModifiedTime)
                     .Select(x => x.Id)
                     .ToList()
