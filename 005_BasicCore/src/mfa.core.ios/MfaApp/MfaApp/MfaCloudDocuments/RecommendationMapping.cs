@@ -192,8 +192,8 @@ namespace Basic.Core.ServiceAccessLayer
                         }
                         var settingsPayload = jObject.ToObject<HiSettings>();
 
-                        if (settingsPayload.acousticalParameters != null || settingsPayload.clusterFit != null ||
-                            settingsPayload.equalizer != null || settingsPayload.hiSpecification != null)
+                        if (settingsPayload.acousticalParameters != null && settingsPayload.clusterFit != null &&
+                            settingsPayload.hiSpecification != null)
                         {
                             recommendation = _recommendationRepository.GetRecommendation(customer.CustomerId,
                                 EnumEarSide.Left);
@@ -247,8 +247,8 @@ namespace Basic.Core.ServiceAccessLayer
                                 .ToObject
                                 <HiSettings>
                                     ();
-                        if (settingsPayload.acousticalParameters != null || settingsPayload.clusterFit != null ||
-                            settingsPayload.equalizer != null || settingsPayload.hiSpecification != null)
+                        if (settingsPayload.acousticalParameters != null && settingsPayload.clusterFit != null &&
+                            settingsPayload.hiSpecification != null)
                         {
                             recommendation = _recommendationRepository.GetRecommendation(customer.CustomerId,
                                 EnumEarSide.Right);
