@@ -52,6 +52,7 @@ namespace Basic.Droid.UILayer
 
             float height = canvas.Height;
 
+            _path.Reset();
             _path.MoveTo(0, 0);
             _path.LineTo(0, height);           
             _path.LineTo(_width, height);
