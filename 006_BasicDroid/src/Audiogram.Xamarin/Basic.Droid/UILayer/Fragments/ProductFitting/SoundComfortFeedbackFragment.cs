@@ -254,13 +254,13 @@ namespace Basic.Droid.UILayer
 
             var nextEarSide = _customer.CurrentEarSide;
 
-            if (_customer.IsRightEarFittingDone && !_customer.IsLeftEarPairingDone)
+            if (_customer.IsRightEarFittingDone && !_customer.IsLeftEarFittingDone)
             {
                 nextEarSide = EnumEarSide.Left;
                 _customer.CurrentEarSide = nextEarSide;
             }
 
-            if (!_customer.IsRightEarFittingDone && _customer.IsLeftEarPairingDone)
+            if (!_customer.IsRightEarFittingDone && _customer.IsLeftEarFittingDone)
             {
                 nextEarSide = EnumEarSide.Right;
                 _customer.CurrentEarSide = nextEarSide;
