@@ -223,11 +223,11 @@ namespace Basic.Droid.UILayer
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
             object[] grantResultsObject = new object[grantResults.Length];
             Array.Copy(grantResults, grantResultsObject, grantResults.Length);
-            if (permissions.ElementAt(0) == Manifest.Permission.ReadPhoneState)
+            if (permissions.FirstOrDefault() == Manifest.Permission.ReadPhoneState)
             {
                 _permissionManager.OnRequestPermissionsResult(EnumPermission.ReadPhonestate, permissions, grantResultsObject);
             }
-            else if (permissions.ElementAt(0) == Manifest.Permission.GetAccounts)
+            else if (permissions.FirstOrDefault() == Manifest.Permission.GetAccounts)
             {
                 _permissionManager.OnRequestPermissionsResult(EnumPermission.AccountManager, permissions, grantResultsObject);
             }
