@@ -379,7 +379,7 @@ namespace Basic.Droid.UILayer
                         : Activity.Resources.GetString(Resource.String.Backup_Failure), _isAttached, _activity);
             await Task.Delay(1500);
             BackupRestoreHelper.DismissProgressBarDialog(_isAttached, _activity);
-            if (!isBackupSuccessful && _storageName == Storage.Local)
+            if (_isAttached && !isBackupSuccessful && _storageName == Storage.Local)
                 Toast.MakeText(Activity, GetString(Resource.String.file_already_exists),
                     ToastLength.Short).Show();
             var lastModifiedDate = string.Empty;
@@ -580,6 +580,8 @@ namespace Basic.Droid.UILayer
         private void LinkToGoogleDrive()
         {
             _googleDriveHandler.ConnectToGoogleDrive(_activity);
+            _googleDriveHandler.GoogleDriveAuthenticationCompleted -= OnGoogleDriveConnected;
+            _googleDriveHandler.GoogleDriveAuthenticationFailed -= OnGoogleDriveConnectionFailed;
             _googleDriveHandler.GoogleDriveAuthenticationCompleted += OnGoogleDriveConnected;
             _googleDriveHandler.GoogleDriveAuthenticationFailed += OnGoogleDriveConnectionFailed;
         }
