@@ -170,7 +170,7 @@ namespace Basic.Droid.UILayer
 						searchedCollection = _customerList.Where(
 						u => ((!string.IsNullOrEmpty(u.LastName) && u.LastName.ToLower().Contains(searchString) || (
 							(!string.IsNullOrEmpty(u.FirstName)) && u.FirstName.ToLower().Contains(searchString)))
-							|| u.DateOfBirth.ToShortDateString().Contains(searchString)));
+							|| u.DateOfBirth.ToShortDateString().Contains(searchString))).ToList();
 					}
 					catch(System.Exception)
 					{
@@ -379,7 +379,9 @@ namespace Basic.Droid.UILayer
 				int position = firstVisiblePosition + i;
 
 				long itemId = _customerListAdapter.GetItemId(position);
-				int startTop = _mItemIdTopMap[itemId];
+				int startTop;
+				if (!_mItemIdTopMap.TryGetValue(itemId, out startTop))
+					continue;
 				int top = child.Top;
 				if (startTop == top)
 				{
