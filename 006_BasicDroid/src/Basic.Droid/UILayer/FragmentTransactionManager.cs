@@ -35,6 +35,7 @@ namespace Basic.Droid.UILayer
         public FragmentTransactionManager(Android.Content.Context context,int containerId)
         {
             _fragmentActivity = (FragmentActivity)context;
+            _fragmentManager = _fragmentActivity.SupportFragmentManager;
             _fragmentTransaction = _fragmentActivity.SupportFragmentManager.BeginTransaction();
             _isSinglePane = true;
             _masterContainer = containerId;
