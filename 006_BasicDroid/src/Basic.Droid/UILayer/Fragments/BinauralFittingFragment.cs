@@ -298,16 +298,23 @@ namespace Basic.Droid.UILayer
 
         private void OnTimeEvent(object sender, ElapsedEventArgs e)
         {
+            var activity = Activity;
+            if (activity == null)
+            {
+                _timer.Enabled = false;
+                _timer.Dispose();
+                return;
+            }
             if (_countSeconds == 2)
             {
-                Activity.RunOnUiThread(() =>
+                activity.RunOnUiThread(() =>
                 {
                     _overlayHearingSystem.Visibility = ViewStates.Gone;
                 });
             }
             else if (_countSeconds == 1)
             {
-                Activity.RunOnUiThread(() =>
+                activity.RunOnUiThread(() =>
                 {
                     _overlaySoundProfile.Visibility = ViewStates.Gone;
                 });
@@ -601,7 +608,7 @@ namespace Basic.Droid.UILayer
         {
             _txtFitCoupling.Text = Resources.GetString(Resource.String.lbl_fit_coupling);
             EnumMold enumMoldType;
-            if (_currentEarSide == EnumEarSide.Right &&
+            if (_currentEarSide == EnumEarSide.Right && _recommendationList[0] != null &&
                     _recommendationList[0].Mold != EnumMold.Universal)
             {
                 enumMoldType = _recommendationList[0].Mold;
@@ -622,7 +629,7 @@ namespace Basic.Droid.UILayer
                         break;
                 }
             }
-            else if (_recommendationList[1].Mold != EnumMold.Universal)
+            else if (_recommendationList[1] != null && _recommendationList[1].Mold != EnumMold.Universal)
             {
                 enumMoldType = _recommendationList[1].Mold;
 
@@ -644,7 +651,7 @@ namespace Basic.Droid.UILayer
             }
             else //Universal FIt coupling
             {
-                enumMoldType = _recommendationList[(int)_currentEarSide].Mold;
+                enumMoldType = _recommendationList[(int)_currentEarSide]?.Mold ?? EnumMold.Universal;
 
                 switch (enumMoldType)
                 {

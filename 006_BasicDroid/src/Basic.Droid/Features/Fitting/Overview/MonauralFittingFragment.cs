@@ -369,16 +369,23 @@ namespace Basic.Droid.UILayer
         }
         private void OnTimeEvent(object sender, ElapsedEventArgs e)
         {
+            var activity = Activity;
+            if (activity == null)
+            {
+                _timer.Enabled = false;
+                _timer.Dispose();
+                return;
+            }
             if (_countSeconds == 2)
             {
-                Activity.RunOnUiThread(new Action(() =>
+                activity.RunOnUiThread(new Action(() =>
                 {
                     _overlayHearingSystem.Visibility = ViewStates.Gone;
                 }));
             }
             else if (_countSeconds == 1)
             {
-                Activity.RunOnUiThread(new Action(() =>
+                activity.RunOnUiThread(new Action(() =>
                 {
                     _overlaySoundProfile.Visibility = ViewStates.Gone;
                 }));
