@@ -154,6 +154,7 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
                 return;
             }
             _listviewHis.Adapter = new StatisticsHiListAdapter(Activity, _dictionary);
+            SetDynamicHeight(_listviewHis);
         }
 
         private void FindViewReferences()
