@@ -101,6 +101,7 @@ namespace Basic.Droid.UILayer
         private void PopulateHiList(IDictionary<string, int> dictionary)
         {
             _hiList.Adapter = new StatisticsHiListAdapter(Activity, dictionary);
+            SetDynamicHeight(_hiList);
         }
 
         #endregion
