@@ -254,10 +254,12 @@ namespace Basic.Droid.UILayer
                 {
                     float posX = _startX + _stepLengthX * i + (_stepLengthX / 2) + (_radius * 0.5f);
                     int value;
+                    if (audiogramValue[i] == -1)
+                        continue;
                     if(audiogramValue[i] > 90)
                     {
                         value = 90;
-                        _unheardIcons.Add(i);
+                        _unheardIcons.Add(_dataPoints.Count);
                     }
                     else
                     {
