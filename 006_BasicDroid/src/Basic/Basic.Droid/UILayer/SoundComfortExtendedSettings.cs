@@ -298,7 +298,13 @@ namespace Basic.Droid.UILayer
 
         private void OnTimeEvent(object sender, ElapsedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
+            {
+                _timer.Dispose();
+                return;
+            }
+            activity.RunOnUiThread(() =>
             {
                 _progressBar.IncrementProgressBy(26);
                 CheckProgress(_progressBar.Progress);

@@ -546,7 +546,13 @@ namespace Basic.Droid.UILayer.Screens.Fitting
 
         private void OnTimeEvent(object sender, System.Timers.ElapsedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
+            {
+                _timer.Dispose();
+                return;
+            }
+            activity.RunOnUiThread(() =>
             {
                 _progressBar.IncrementProgressBy(26);
                 CheckProgress(_progressBar.Progress);
