@@ -74,6 +74,12 @@ namespace Basic.Droid.UILayer
             _dataPass = (IFittingCommunication) Activity;
         }
 
+        public override void OnDestroyView()
+        {
+            _timer?.Dispose();
+            base.OnDestroyView();
+        }
+
         public void HandleActionBar()
         {
             _customerId = Activity.Intent.GetStringExtra("CustomerId")??"";
@@ -150,8 +156,13 @@ namespace Basic.Droid.UILayer
 
         private void OnTimeEvent(object sender, ElapsedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
+                return;
+            activity.RunOnUiThread(() =>
             {
+                if (View == null)
+                    return;
                 _progressBar.IncrementProgressBy(26);
                 CheckProgress(_progressBar.Progress);
             });
