@@ -192,6 +192,11 @@ namespace Basic.Droid.UILayer
 			}
 			StopBusySpinner();
 
+			if (!IsAdded || Activity == null)
+			{
+				return;
+			}
+
 			if (isTimeout)
 			{
 				Button[] button = new Button[1];
@@ -205,7 +210,7 @@ namespace Basic.Droid.UILayer
 					button[0].Click += delegate (object sender, EventArgs args)
 					{
 						dialog.Dismiss();
-						OnReceiveBackupList();
+						PopulateBackupsList();
 					};
 				}
 			}
