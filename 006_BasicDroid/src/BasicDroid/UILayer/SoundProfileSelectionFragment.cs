@@ -105,7 +105,7 @@ namespace Basic.Droid.UILayer
             _isFromSoundComfort = Arguments.GetBoolean("IsFromSoundComfort", false);
             _hiName = Arguments.GetString("HiName");
             HiData hiData = _hiDataManager.GetHiDataByName(_hiName);
-            _hiCategory = (HiCategory)(hiData?.Category);
+            _hiCategory = hiData != null ? (HiCategory)hiData.Category : default(HiCategory);
             _previousCluster = (int)_currentCluster;
             int ear = Arguments.GetInt("EarSide");
             _earSide = (ear == 1) ? EnumEarSide.Right : EnumEarSide.Left;
