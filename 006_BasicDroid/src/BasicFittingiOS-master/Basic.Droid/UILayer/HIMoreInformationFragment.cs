@@ -214,8 +214,8 @@ namespace Basic.Droid.UILayer
             for (int position = 0; position < _hiKeyFeatureList.Count; position++)
             {
                 var resourceId = (resourceName + _hiKeyFeatureList[position]);
-                var keyfeatureStr = Resources.GetString(Resources.GetIdentifier(resourceId, "string",
-                    Activity.PackageName));
+                var keyfeatureId = Resources.GetIdentifier(resourceId, "string", Activity.PackageName);
+                var keyfeatureStr = keyfeatureId != 0 ? Resources.GetString(keyfeatureId) : string.Empty;
                 if (!string.IsNullOrEmpty(keyfeatureStr))
                 {
                     string str = "• " + keyfeatureStr;
