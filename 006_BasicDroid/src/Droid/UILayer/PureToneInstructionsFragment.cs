@@ -285,7 +285,8 @@ namespace Basic.Droid.UILayer
                 ImageView imageView = (ImageView)view;
                 if (imageView.Drawable is BitmapDrawable)
                 {
-                    ((BitmapDrawable)imageView.Drawable).Bitmap.Recycle();
+                    if (imageView.Equals(_imgIllustration))
+                        ((BitmapDrawable)imageView.Drawable).Bitmap.Recycle();
                     ((BitmapDrawable)imageView.Drawable).SetCallback(null);
                     ((BitmapDrawable)imageView.Drawable).Dispose();
                 }
