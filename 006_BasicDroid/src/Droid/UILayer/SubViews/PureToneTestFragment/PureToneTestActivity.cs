@@ -447,13 +447,14 @@ namespace Basic.Droid.UILayer
 
         private void RecordAmbienceNoise()
         {
+            System.Timers.Timer timer = null;
             try
             {
                 int ambNoiseToLevel = 0;
                 int level = 10000;
                 _logger.Log(LogTag, "Record ambience noise start");
 
-                System.Timers.Timer timer = new System.Timers.Timer(9000);
+                timer = new System.Timers.Timer(9000);
                 timer.AutoReset = true;
                 timer.Elapsed += timer_Elapsed;
                 timer.Start();
@@ -483,6 +484,11 @@ namespace Basic.Droid.UILayer
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                timer?.Stop();
+                timer?.Dispose();
             }
         }
 
