@@ -123,7 +123,7 @@ namespace Basic.Droid.UILayer
                 fittingRangeList = _hiDataManager.GetUiFittingRange(_hiBrandNameConverter.ConvertEnumToString(_configurationManager.GetHiBrand()), hiName, null, false);
                 var isFunFast = false;
                 if (hiDataItem != null) {
-                    if (hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fun) || hiDataItem.Category.Equals(MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fast))
+                    if (hiDataItem.Category == (int)MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fun || hiDataItem.Category == (int)MobileFitting.Core.BusinessLayer.DataStructures.HiData.HiCategory.Fast)
                     {
                         if (hiDataItem.ProductGroupText != EnumProductGroup.SP.ToString())
                         {
