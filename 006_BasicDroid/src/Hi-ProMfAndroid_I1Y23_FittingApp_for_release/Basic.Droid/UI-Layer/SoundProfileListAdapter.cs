@@ -66,6 +66,8 @@ namespace Basic.Droid.UILayer
             textviewCluster.Text = hiCluster;
 
             soundProfileView.Alpha = 1;
+            soundProfileView.Visibility = ViewStates.Visible;
+            soundProfileView.Background = null;
             textviewCluster.Enabled = true;
 
             HideClusterOnMoldType(soundProfileView, textviewCluster, position);
