@@ -433,6 +433,7 @@ namespace Basic.Droid.UILayer
             layout.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 0, 1);
 
             var textView = GetInstructionTextView(content, 2);
+            textView.Id = View.GenerateViewId();
             var textViewLayout = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             textViewLayout.AddRule(LayoutRules.AlignParentBottom);
             textView.LayoutParameters = textViewLayout;
