@@ -431,7 +431,7 @@ namespace Basic.Droid.UILayer
                 // canvasLayout is used for getting the margins of the layout
                 var canvasLayout = (RelativeLayout.LayoutParams) frameParent.LayoutParameters;
 
-                var canvasWidth = (sliderFrameWidth*canvasLayout.LeftMargin + canvasLayout.RightMargin)*6;
+                var canvasWidth = (sliderFrameWidth + canvasLayout.LeftMargin + canvasLayout.RightMargin)*6;
 
                 _canvasView.DrawGridOnCanvas(_earSide, frameStartX, frameStartY, canvasHeight, canvasWidth, frameEndY, false);
             }
