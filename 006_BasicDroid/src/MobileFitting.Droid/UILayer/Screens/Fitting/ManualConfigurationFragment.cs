@@ -220,6 +220,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
 
                 if (status.Status == MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.Awaiting)
                 {
+                    _customer.CurrentEarSide = _customer.CurrentEarSide == EnumEarSide.Left ? EnumEarSide.Right : EnumEarSide.Left;
                     return;
                 }
                 if (status.Status != MobileFitting.Core.BusinessLayer.RecommendationEngine.EnumAcknowledge.Success)
