@@ -103,7 +103,7 @@ namespace Basic.Droid.UILayer
                 && !string.IsNullOrEmpty(Intent.Action)
                 && Intent.Action == Intent.ActionMain
                 || ((Intent.Flags & ActivityFlags.BroughtToFront) != 0
-                && Intent.Extras.Get("RootData") == null
+                && Intent.Extras?.Get("RootData") == null
                 || (Intent.Flags & ActivityFlags.BroughtToFront) != 0))
             {
                 Finish();
