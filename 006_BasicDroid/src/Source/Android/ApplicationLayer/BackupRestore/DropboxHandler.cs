@@ -129,6 +129,7 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
                         try
                         {
                             Java.Lang.Thread.Sleep(err.RetryAfter * 1000);
+                            fileStream.Position = 0;
                             await GenerateClient().Files.UploadAsync(DropboxConfig.FolderPath + "/" + fileName, mode: WriteMode.Overwrite.Instance, body: fileStream);
                         }
                         catch (RateLimitException)
@@ -163,11 +164,11 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
             try
             {
                 _commonHandler.PreRestorePrep();
-                using (var fileStream = File.OpenWrite(Path.Combine(DbData.DbSecondaryBackupDirectory, _sourceFileName)))
+                using (var fileStream = File.Create(Path.Combine(DbData.DbSecondaryBackupDirectory, _sourceFileName)))
                 {
                     //download large file as a stream 
                     var downloadInfo = await GenerateClient().Files.DownloadAsync(DropboxConfig.FolderPath + "/" + fileName);
-                    var bytes = downloadInfo.GetContentAsByteArrayAsync().Result;
+                    var bytes = await downloadInfo.GetContentAsByteArrayAsync();
                     fileStream.Write(bytes, 0, bytes.Length);
                 }
                 var preRestorePrepResult = _commonHandler.PreRestorePrep(password);

@@ -184,7 +184,7 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
             try
             {
                 inputStream = fileContent;
-                outputStream = File.OpenWrite(Path.Combine(DbData.DbSecondaryBackupDirectory, _sourceFileName));
+                outputStream = File.Create(Path.Combine(DbData.DbSecondaryBackupDirectory, _sourceFileName));
                 await inputStream.CopyToAsync(outputStream);
             }
             catch (Exception)
