@@ -25,6 +25,7 @@ namespace Basic.Droid.UILayer.Screens.NavigationDrawer.General
         {
             View view = inflater.Inflate(Resource.Layout.ScreenSizeWarning, container, false);
             _singlePane = MFApplication.AppInstance.SinglePane;
+            _dataPass = (ParentFragment as IGeneralRefreshFragmentCommunication) ?? (Activity as IGeneralRefreshFragmentCommunication);
             HandleActionBar();
             Initialise(view);
             return view;
