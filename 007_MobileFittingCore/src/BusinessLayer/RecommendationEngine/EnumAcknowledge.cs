@@ -25,12 +25,12 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents a result the user is to be warned about (e.g. no suitable HI).
         /// </summary>
-        Warning,
+        Warning = 4,
 
         /// <summary>
         ///     Represents a recommendation still waiting for its result (006's screens stay where they are).
         /// </summary>
-        Awaiting,
+        Awaiting = 3,
 
         // Names the app (006) uses
         OK = Success,
@@ -38,7 +38,7 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
         /// <summary>
         ///     Represents a recommendation to be asked for again (the overview stays as it is).
         /// </summary>
-        TryAgain,
+        TryAgain = 5,
 
         /// <summary>
         ///     Represents a recommendation that could not be saved.
