@@ -51,11 +51,23 @@ namespace MobileFitting.Core.BusinessLayer.HearingCategory
         public List<EnumHearingSituations.EnumHearingSituation> GetCombinedDifficultSituation(Audiogram audiogramLeft,
             Audiogram audiogramRight)
         {
+            _leftHearingSituationResult = null;
+            _rightHearingSituationResult = null;
+
             //Get the Filer of the Left Ear
             GetDifficultSituation(audiogramLeft, EnumEarSide.Left);
 
             //Get the Filer of the Right Ear
             GetDifficultSituation(audiogramRight, EnumEarSide.Right);
+
+            if (_leftHearingSituationResult == null)
+            {
+                _leftHearingSituationResult = _rightHearingSituationResult;
+            }
+            if (_rightHearingSituationResult == null)
+            {
+                _rightHearingSituationResult = _leftHearingSituationResult;
+            }
 
             //Get the Combined Filer
             var hearingSituations = new List<EnumHearingSituations.EnumHearingSituation>();
@@ -69,7 +81,7 @@ namespace MobileFitting.Core.BusinessLayer.HearingCategory
             }
 
             // If both case we get type D, we step back to the type B (Least difficult situations)
-            if ((hearingSituations.Count == 0) && HasDifficulty())
+            if (hearingSituations.Count == 0)
             {
                 var ht = new HearingType();
                 var dict = ht.GetHearingSituationCondition(HlCategories.B);
