@@ -139,6 +139,7 @@ namespace MobileFitting.Core.BusinessLayer.PureToneEstimation
 					break;
 				case EnumApplication.PhoneApp:
 				case EnumApplication.KioskApp:
+				case EnumApplication.OpticsApp:
 					headphones = new List<string>(_headphonesKiosk);
 					break;
 			}
