@@ -26,12 +26,21 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
             }
 
             _recorder = new MediaRecorder();
-            _recorder.SetAudioSource(AudioSource.Mic);
-            _recorder.SetOutputFormat(OutputFormat.ThreeGpp);
-            _recorder.SetAudioEncoder(AudioEncoder.AmrNb);
-            _recorder.SetOutputFile("/dev/null");
-            _recorder.Prepare();
-            _recorder.Start();
+            try
+            {
+                _recorder.SetAudioSource(AudioSource.Mic);
+                _recorder.SetOutputFormat(OutputFormat.ThreeGpp);
+                _recorder.SetAudioEncoder(AudioEncoder.AmrNb);
+                _recorder.SetOutputFile("/dev/null");
+                _recorder.Prepare();
+                _recorder.Start();
+            }
+            catch
+            {
+                _recorder.Release();
+                _recorder = null;
+                throw;
+            }
         }
 
         /// <summary>
@@ -44,9 +53,15 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
                 return;
             }
 
-            _recorder.Stop();
-            _recorder.Release();
-            _recorder = null;
+            try
+            {
+                _recorder.Stop();
+            }
+            finally
+            {
+                _recorder.Release();
+                _recorder = null;
+            }
         }
 
         /// <summary>
