@@ -85,6 +85,29 @@ namespace Basic.Tests.Droid
             Assert.Equal((0f, 1f), (track.LeftVolume, track.RightVolume));
         }
 
+        [Fact]
+        public void PureTone_PlayedRightAfterAStop_ReachesTheSpeaker()
+        {
+            var (player, track) = Player(SupportedDevices.SamsungGalaxyS7);
+
+            // The first tone is still being played (a device's Write takes the tone's time) when it is stopped and the next asked for.
+            var playing = new ManualResetEventSlim();
+            player.OnStart += () => { if (!playing.IsSet) { playing.Set(); Thread.Sleep(200); } };
+            player.Play(40, EnumFrequency.Freq500Hz, EnumEarSide.Right);
+            Assert.True(playing.Wait(5000));
+            player.StopPlayerTask();
+            player.Play(70, EnumFrequency.Freq1KHz, EnumEarSide.Right);
+
+            var amplitude = Math.Pow(2.718, (70 + 8 - 17.665) / 8.6987); // the second tone's, far above the first's
+            short Loudest() => track.WrittenSamples.DefaultIfEmpty().Max();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (Loudest() < amplitude - 2 && watch.ElapsedMilliseconds < 10000)
+            {
+                Thread.Sleep(10);
+            }
+            Assert.InRange(Loudest(), amplitude - 2, amplitude);
+        }
+
         [Theory]
         [InlineData("Samsung Galaxy S7", EnumEarSide.Left, 1f, 0f)]
         [InlineData("Medtronic", EnumEarSide.Right, 1f, 0f)] // the Medtronic's channels are the other way round

@@ -161,6 +161,11 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
                 Amplitude = splAmp
             };
 
+            if (null != _pureTonePlayerTask && _cancellationToken.IsCancellationRequested)
+            {
+                Task.WaitAny(_pureTonePlayerTask);
+            }
+
             _pureToneData = pureToneData;
 
             if (EnumEarSide.Right == earSide)
