@@ -414,7 +414,7 @@ namespace MobileFitting.Droid.Views.Audiogram
                 var spaceBetweenTwoFrequency = (float) (paddingBottom - paddingTop) / (_seekMaxValue / _step5);
 
                 var widLay = (RelativeLayout.LayoutParams) seek250HzParent.LayoutParameters;
-                var conAfter = (sliderFrameWidth * widLay.LeftMargin + widLay.RightMargin) * 6;
+                var conAfter = (sliderFrameWidth + widLay.LeftMargin + widLay.RightMargin) * 6;
 
                 _canvasView.DrawGridOnCanvas(_earSide, paddingLes, paddingTop, spaceBetweenTwoFrequency, conAfter, paddingBottom, false);
             }
