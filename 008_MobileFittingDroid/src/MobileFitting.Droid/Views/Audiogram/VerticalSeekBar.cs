@@ -17,6 +17,7 @@ namespace MobileFitting.Droid.Views.Audiogram
         private float _downX;
         private float _downY;
         private bool _sliding;
+        private bool _scrolling;
 
         #endregion
 
@@ -89,12 +90,14 @@ namespace MobileFitting.Droid.Views.Audiogram
                     _downX = e.GetX();
                     _downY = e.GetY();
                     _sliding = false;
+                    _scrolling = false;
                     return true;
                 case MotionEventActions.Move:
                     if (!_sliding)
                     {
                         if (HorizontalScroll && Math.Abs(e.GetX() - _downX) > Math.Abs(e.GetY() - _downY))
                         {
+                            _scrolling = true;
                             return false;
                         }
                         _sliding = true;
@@ -107,7 +110,7 @@ namespace MobileFitting.Droid.Views.Audiogram
                     {
                         OnStopTrackingTouch();
                     }
-                    else
+                    else if (!_scrolling)
                     {
                         ClickThumbTouch?.Invoke(this);
                     }
