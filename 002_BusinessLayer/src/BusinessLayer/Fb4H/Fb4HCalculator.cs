@@ -242,39 +242,39 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
             if (0 < fb4HCalcRecord.WindlessMinutes)
             {
                 // Calculating percentages
-                carPercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessCarMinutes,
+                carPercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessCarMinutes,
                     fb4HCalcRecord.WindlessMinutes);
-                quietPercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessQuietMinutes,
+                quietPercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessQuietMinutes,
                     fb4HCalcRecord.WindlessMinutes);
                 speechInNoisePercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessSpeechInNoiseMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessSpeechInNoiseMinutes,
                         fb4HCalcRecord.WindlessMinutes);
                 speechInQuietPercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessSpeechInQuietMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessSpeechInQuietMinutes,
                         fb4HCalcRecord.WindlessMinutes);
                 musicPercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessMusicMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessMusicMinutes,
                         fb4HCalcRecord.WindlessMinutes);
-                noisePercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindlessNoiseMinutes,
+                noisePercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindlessNoiseMinutes,
                     fb4HCalcRecord.WindlessMinutes);
             }
             else // Calculate windnoise
             {
                 // Calculating percentages
-                carPercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseCarMinutes,
+                carPercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseCarMinutes,
                     fb4HCalcRecord.WindnoiseMinutes);
-                quietPercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseQuietMinutes,
+                quietPercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseQuietMinutes,
                     fb4HCalcRecord.WindnoiseMinutes);
                 speechInNoisePercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseSpeechInNoiseMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseSpeechInNoiseMinutes,
                         fb4HCalcRecord.WindnoiseMinutes);
                 speechInQuietPercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseSpeechInQuietMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseSpeechInQuietMinutes,
                         fb4HCalcRecord.WindnoiseMinutes);
                 musicPercentage =
-                    CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseMusicMinutes,
+                    CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseMusicMinutes,
                         fb4HCalcRecord.WindnoiseMinutes);
-                noisePercentage = CalculateListeningSituationPercentage((int) fb4HCalcRecord.WindnoiseNoiseMinutes,
+                noisePercentage = CalculateListeningSituationPercentage(fb4HCalcRecord.WindnoiseNoiseMinutes,
                     fb4HCalcRecord.WindnoiseMinutes);
             }
 
@@ -365,8 +365,8 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
         public double CalculateListeningSituationPercentage(int sumOfClassValues, int numberOfMinutes)
         {
             /* Divide by 15 */
-            return ((double) sumOfClassValues / 15d) /
-                   (double) numberOfMinutes * 100d;
+            return (sumOfClassValues / 15d) /
+                   numberOfMinutes * 100d;
         }
 
         public double CalculateNoiseLevel(List<float> allNoiseLevels)
