@@ -42,7 +42,7 @@ namespace BluetoothLE.Core.BusinessLayer.Manager
                             list.TryGetValue(EnumEarSide.RIGHT, out ai);
                             if (null != ai)
                             {
-                                currentProgramNumber = (int)ai.UserControl.CurrentProgram; 
+                                currentProgramNumber = ai.UserControl.CurrentProgram; 
                             }
                         }
                         //Left Ear
@@ -52,7 +52,7 @@ namespace BluetoothLE.Core.BusinessLayer.Manager
                             list.TryGetValue(EnumEarSide.LEFT, out ai);
                             if (null != ai)
                             {
-                                currentProgramNumber = (int)ai.UserControl.CurrentProgram;
+                                currentProgramNumber = ai.UserControl.CurrentProgram;
                             }
                         }
                         //Right + Left Ear
@@ -62,7 +62,7 @@ namespace BluetoothLE.Core.BusinessLayer.Manager
                             list.TryGetValue(EnumEarSide.LEFT, out ai);
                             if (null != ai)
                             {
-                                currentProgramNumber = (int)ai.UserControl.CurrentProgram;
+                                currentProgramNumber = ai.UserControl.CurrentProgram;
                             }
                         }
                     }
