@@ -937,7 +937,7 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
         private void SaveAcousticAddressForEarSide(byte address, EnumEarSide earSide)
         {
             var branadedAcousticAddress = _bleUtilities.GetBrandedPairingAddress(address);
-            _sharedPairingChannel.SavePairingId((int)branadedAcousticAddress, earSide);
+            _sharedPairingChannel.SavePairingId(branadedAcousticAddress, earSide);
 
             if (EnumEarSide.Left == earSide)
             {
