@@ -31,7 +31,7 @@ namespace BluetoothLE.Core.BusinessLayer.DeviceAccess
         {
             if (EnumAppMode.ConfigurationClient != _foundationConfigurationManager.AppMode)
             {
-                _foundationConfigurationManager.IsReceiverMuted = (value == (byte)1 ? true : false);
+                _foundationConfigurationManager.IsReceiverMuted = (value == 1 ? true : false);
             }
         }
 
