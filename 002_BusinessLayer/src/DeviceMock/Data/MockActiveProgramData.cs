@@ -79,7 +79,7 @@ namespace BluetoothLE.Core.DeviceMock.Data
                 NewFb4HData,
                 AudioStreamingSource,
                 (byte)(SystemSoundHPChangeEnabled | SystemSoundPowerOnOfEnabled << 1 | SystemSoundIZoomUpDownLimitEnabled << 2|SystemSoundVCSCChangeEnabled << 3 | SystemSoundVCSCUpDownLimitEnabled << 4 | SystemSoundVCSCDefaultEnabled << 5 | SystemSoundLowBatEnabled << 6 ),
-                (byte)(SystemSoundLoudness),
+                SystemSoundLoudness,
                 (byte)(CROSLevel | MicrophoneAttenuation << 4),
                 temp[2],
                 temp[1],
