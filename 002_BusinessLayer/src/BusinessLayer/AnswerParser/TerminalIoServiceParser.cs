@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using BluetoothLE.Core.BusinessLayer.DataStructures;
 using Foundation.Core.BusinessLayer.AnswerParser;
 using Foundation.Core.BusinessLayer.Logger;
 
@@ -50,7 +48,7 @@ namespace BluetoothLE.Core.BusinessLayer.AnswerParser
         {
             try
             {
-                return (List<Fb4HPackage>)_fb4HParser.ParseFb4H(answerData);
+                return _fb4HParser.ParseFb4H(answerData);
             }
             catch (Exception err)
             {
