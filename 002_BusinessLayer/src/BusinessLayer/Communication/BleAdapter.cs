@@ -147,8 +147,7 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
         {
             if (service != null)
             {
-                ICharacteristic characteristic = await service.GetCharacteristicAsync(System.Guid.Parse(characteristicUuid));
-                return characteristic;
+                return await service.GetCharacteristicAsync(System.Guid.Parse(characteristicUuid));
             }
             return null;
         }
