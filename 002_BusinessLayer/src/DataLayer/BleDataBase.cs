@@ -53,9 +53,7 @@ namespace BluetoothLE.Core.DataLayer
         /// <returns></returns>
         public DeviceInformation GetDeviceInformation(int id)
         {
-            var item = _connection.Table<DeviceInformation>().FirstOrDefault();
-
-            return item;
+            return _connection.Table<DeviceInformation>().FirstOrDefault();
         }
 
         /// <summary>
