@@ -37,8 +37,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
             _logger.File(LogTag, "Inside GetInteger method.");
 
             GetSharedPreferences(AppData.ApplicationContext);
-            var result = _preferences.GetInt(key, 0);
-            return result;
+            return _preferences.GetInt(key, 0);
         }
 
         public void SetString(string key, string value)
@@ -56,8 +55,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
             _logger.File(LogTag, "Inside GetString method.");
 
             GetSharedPreferences(AppData.ApplicationContext);
-            var result = _preferences.GetString(key, string.Empty);
-            return result;
+            return _preferences.GetString(key, string.Empty);
         }
 
         public void SetBoolean(string key, bool value)
@@ -75,8 +73,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
             _logger.File(LogTag, "Inside GetBool method.");
 
             GetSharedPreferences(AppData.ApplicationContext);
-            var result = _preferences.GetBoolean(key, defValue);
-            return result;
+            return _preferences.GetBoolean(key, defValue);
         }
 
         public void SetStringList(string key, List<string> values)
