@@ -66,7 +66,7 @@ namespace BluetoothLE.Core.BusinessLayer.AnswerParser
             if (inputBytes != null && 6 == inputBytes.Length)
             {
                 IList<Byte> inputByteList = inputBytes.ToList();
-                var resultPackage = new Fb4HPackage()
+                return new Fb4HPackage()
                     {
                         OwnVoiceRaw = _answerParserUtils.Convert4BitsToInteger(inputByteList.Skip(0).Take(1).Single(), false),
                         Wind = _answerParserUtils.Convert4BitsToDouble(inputByteList.Skip(0).Take(1).Single(), 4, true),
@@ -83,7 +83,6 @@ namespace BluetoothLE.Core.BusinessLayer.AnswerParser
                         LevelMax = _answerParserUtils.ConvertByteToDouble(inputByteList.Skip(4).Take(1).Single(), 1),
                         LevelMean = _answerParserUtils.ConvertByteToDouble(inputByteList.Skip(5).Take(1).Single(), 1)
                     };
-                return resultPackage;
             }
             return null;
         }
