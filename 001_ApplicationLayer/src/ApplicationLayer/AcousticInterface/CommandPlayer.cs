@@ -45,7 +45,7 @@ namespace Acoustic.Droid.ApplicationLayer.AcousticInterface
             const Encoding audioEncodingType = Encoding.Pcm16bit;
             const AudioTrackMode audioTrackingMode = AudioTrackMode.Stream;
 
-            if ((int)Build.VERSION.SdkInt < 23)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.M)
             {
                 _audioTrack = new AudioTrack(_audioStream, CommandPlayer.SampleRate, channelOutMode, audioEncodingType, tone.Length, audioTrackingMode);
             }

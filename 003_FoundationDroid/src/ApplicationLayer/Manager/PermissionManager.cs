@@ -24,7 +24,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 		public void AskPermission(EnumPermission requestedPermission, EventHandler<bool> permissionEventHandler)
 		{
 			PermissionEventHandler = permissionEventHandler;
-			if ((int)Build.VERSION.SdkInt >= 23)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
 			{
 				// Check for permission
 				var permissions = _permissionCategory.GetPermissions(requestedPermission);
