@@ -68,7 +68,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 				{
 					permissionGranted = true;
 				}
-				else if (-1 == result)
+				else if ((int)Permission.Denied == result)
 				{
 					permissionGranted = false;
 					break;
