@@ -413,10 +413,10 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
                     return brandCheckStatus;
                 }
 
-                var ssArc = await PerformAcousticPairing(configFile);
-                if (EnumBlePairingStatus.AcousticPairingSuccess != ssArc)
+                var acousticPairingStatus = await PerformAcousticPairing(configFile);
+                if (EnumBlePairingStatus.AcousticPairingSuccess != acousticPairingStatus)
                 {
-                    return ssArc;
+                    return acousticPairingStatus;
                 }
             }
             else
@@ -431,10 +431,10 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
                 && 254 == _configurationManager.AcousticAddressRight)
                 {
                     configFile = _configFileManager.GetConfigFile();
-                    var ssArc = await PerformAcousticPairing(configFile);
-                    if (EnumBlePairingStatus.AcousticPairingSuccess != ssArc)
+                    var acousticPairingStatus = await PerformAcousticPairing(configFile);
+                    if (EnumBlePairingStatus.AcousticPairingSuccess != acousticPairingStatus)
                     {
-                        return ssArc;
+                        return acousticPairingStatus;
                     }
                 }
             }            
