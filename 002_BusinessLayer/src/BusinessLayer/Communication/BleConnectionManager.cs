@@ -165,9 +165,8 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 					{
 						_configurationManager.AppMode = EnumAppMode.RfMode;
 
-						var hiConnectionState = EnumBleConnectionState.RfModeConnected;
 						_aadManager.StartAad();
-						NotifyConnectionChangeToUi(hiConnectionState);
+						NotifyConnectionChangeToUi(EnumBleConnectionState.RfModeConnected);
 						_logger.Log(LogTag, "Foreground Reconnection is successful");
 					}
                     else if (EnumBlePairingStatus.FirmwareValidationFailed == status)
@@ -193,9 +192,8 @@ namespace BluetoothLE.Core.BusinessLayer.Communication
 					{
 						_configurationManager.AppMode = EnumAppMode.RfMode;
 
-						var hiConnectionState = EnumBleConnectionState.RfModeConnected;
 						_aadManager.StartAad();
-						NotifyConnectionChangeToUi(hiConnectionState);
+						NotifyConnectionChangeToUi(EnumBleConnectionState.RfModeConnected);
 						_logger.Log(LogTag, "Background Reconnection is successful");
 					}
                     else if (EnumBlePairingStatus.FirmwareValidationFailed == status)
