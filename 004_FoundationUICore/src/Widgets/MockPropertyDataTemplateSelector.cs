@@ -16,19 +16,19 @@ namespace FoundationUI.Core.Widgets
         public DataTemplate NumberTemplate { get; set; }
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            var type = item as MockProperty; 
-            if (type == null 
-                || type.Type == typeof(string) )
+            var mockProperty = item as MockProperty; 
+            if (mockProperty == null 
+                || mockProperty.Type == typeof(string) )
             {
                 return TextTemplate;
             }
-            if (type.Type == typeof(byte) 
-                || type.Type == typeof(int) 
-                || type.Type == typeof(UInt32))
+            if (mockProperty.Type == typeof(byte) 
+                || mockProperty.Type == typeof(int) 
+                || mockProperty.Type == typeof(UInt32))
             {
                 return NumberTemplate;
             }
-            if (type.Type == typeof(bool))
+            if (mockProperty.Type == typeof(bool))
             {
                 return BoolTemplate;
             }

@@ -136,9 +136,9 @@ namespace FoundationUI.Core.Views.MainDrawer {
             pageToBeSelected.IsSelected = true;
             Title = pageToBeSelected.Title;
             // notify VM, that it was selected, if it implements INavigatable
-            var pVVm = pageToBeSelected.ViewModel as INavigateable;
-            if (pVVm != null) {
-                pVVm.NavigatedTo(null);
+            var navigateableViewModel = pageToBeSelected.ViewModel as INavigateable;
+            if (navigateableViewModel != null) {
+                navigateableViewModel.NavigatedTo(null);
                 _navigationService.AddToNavigationStack(pageToBeSelected.ViewModel);
             }
         }
