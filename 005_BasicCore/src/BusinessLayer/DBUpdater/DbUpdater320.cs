@@ -24,10 +24,10 @@ namespace Basic.Core.BusinessLayer.DBUpdater
 
         public bool Update(string previousDbVersion)
         {
-            var prev = new Version(previousDbVersion);
-            var prev320 = new Version("3.2.0");
+            var previousVersion = new Version(previousDbVersion);
+            var version320 = new Version("3.2.0");
 
-            if (prev.CompareTo(prev320) >= 0)
+            if (previousVersion.CompareTo(version320) >= 0)
             {
                 return true;
             }
