@@ -168,20 +168,20 @@ namespace Basic.Core.BusinessLayer.DBManager
                 HiDataDto hiDataDto = PrepareHiDataDto(hiData);
                 IList<FrequencyData> frequencyData = _hiDataRepository.GetFrequencyData(hiData.HIName, hiData.CouplingType);
                 hiDataDto.V500Hz =
-                    (FrequencyDto)frequencyData.First(x => x.Freq.ToLower().Equals("v500hz"));
+                    frequencyData.First(x => x.Freq.ToLower().Equals("v500hz"));
                 hiDataDto.V1Khz =
-                    (FrequencyDto)frequencyData.First(x => x.Freq.ToLower().Equals("v1khz"));
+                    frequencyData.First(x => x.Freq.ToLower().Equals("v1khz"));
                 hiDataDto.V2Khz =
-                    (FrequencyDto)frequencyData.First(x => x.Freq.ToLower().Equals("v2khz"));
+                    frequencyData.First(x => x.Freq.ToLower().Equals("v2khz"));
                 hiDataDto.V4Khz =
-                    (FrequencyDto)frequencyData.First(x => x.Freq.ToLower().Equals("v4khz"));
+                    frequencyData.First(x => x.Freq.ToLower().Equals("v4khz"));
 
 
                 IList<ClusterData> clusterData = _hiDataRepository.GetClusterData(hiData.HIName, hiData.CouplingType);
                 List<ClusterDto> clusterDtos = new List<ClusterDto>();
                 foreach (ClusterData cluster in clusterData)
                 {
-                    clusterDtos.Add((ClusterDto)MapCluster(cluster));
+                    clusterDtos.Add(MapCluster(cluster));
                 }
                 hiDataDto.Clusters = clusterDtos;
                 result.Add(hiDataDto);

@@ -32,7 +32,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
             var rec = new Recommendation();
 
             var mold = _recommendationCore.RecommendedMold(recommendedHiData, _configurationManager.GetIsMoldsUsed());
-            Diff diff = _recommendationCore.RecommendedCluster((MobileFitting.Core.BusinessLayer.DataStructures.Audiogram.Audiogram)audiogram, recommendedHiData, mold);
+            Diff diff = _recommendationCore.RecommendedCluster(audiogram, recommendedHiData, mold);
 
             mold = _recommendationCore.RecommendedMold(recommendedHiData, diff.Cluster, mold);
 
@@ -57,8 +57,8 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
             };
 
             Diff diff = recommendedHiData.ProductGroupText == EnumProductGroup.SP.ToString() ?
-                _recommendationCore.RecommendedCluster((MobileFitting.Core.BusinessLayer.DataStructures.Audiogram.Audiogram)audiogram, recommendedHiData, couplingType)
-                : _recommendationCore.RecommendedCluster((MobileFitting.Core.BusinessLayer.DataStructures.Audiogram.Audiogram)audiogram, recommendedHiData, _recommendationCore.RecommendedMold(recommendedHiData, _configurationManager.GetIsMoldsUsed()));
+                _recommendationCore.RecommendedCluster(audiogram, recommendedHiData, couplingType)
+                : _recommendationCore.RecommendedCluster(audiogram, recommendedHiData, _recommendationCore.RecommendedMold(recommendedHiData, _configurationManager.GetIsMoldsUsed()));
 
             rec.Cluster = diff.Cluster;
             rec.BestVc = diff.VcPosition;

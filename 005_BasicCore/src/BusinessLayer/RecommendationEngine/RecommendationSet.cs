@@ -107,7 +107,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine {
 
                 Audiogram audiogram = audiograms.First(x => x.EarSide == recommendedEarSide);
 
-                var recommendedHiName = _recommendationCore.RecommendedHi((FittingAudiogram)audiogram, hiList).First();
+                var recommendedHiName = _recommendationCore.RecommendedHi(audiogram, hiList).First();
                 var hiData = hiList.First(x => x.HIName.ToLower().Equals(recommendedHiName.ToLower()));
                 var recommendedMold = _recommendationCore.RecommendedMold(hiData, _configurationManager.GetIsMoldsUsed());
 
