@@ -793,7 +793,7 @@ namespace Basic.Core.BusinessLayer.DBManager
                 hiData.FirstOrDefault(x =>
                 string.Equals(x.HIName, hiName, StringComparison.CurrentCultureIgnoreCase) &&
                 string.Equals(x.Brand, brand, StringComparison.CurrentCultureIgnoreCase) &&
-                string.Equals(x.CouplingType, mold.ToString(), StringComparison.CurrentCultureIgnoreCase));
+                string.Equals(x.CouplingType, mold, StringComparison.CurrentCultureIgnoreCase));
 
             return device?.ClusterInstant ?? -1;
         }

@@ -37,7 +37,7 @@ namespace Basic.Core.BusinessLayer.DBUpdater
                 return true;
             }
    
-            foreach (var recommendation in recommendations.Where(recommendation => recommendation.HiName.ToString().Equals("Targa 5A")))
+            foreach (var recommendation in recommendations.Where(recommendation => recommendation.HiName.Equals("Targa 5A")))
                 {
                     recommendation.HiName = "Targa S 5A";
                     itemsToUpdate.Add(recommendation);
