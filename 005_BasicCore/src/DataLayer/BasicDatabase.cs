@@ -140,7 +140,7 @@ namespace Basic.Core.DataLayer
 
         public IList<Customer> GetChangedCustomers()
         {            
-            return DBManager.DbData.SqLiteConnection.Table<Customer>().Where(v => ((int)v.Status == 1 || (int)v.Status == 0) ).ToList();
+            return DBManager.DbData.SqLiteConnection.Table<Customer>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified) ).ToList();
         }
 
         public int SaveCustomer(Customer record, bool isNewCustomer)
@@ -317,7 +317,7 @@ namespace Basic.Core.DataLayer
 
         public IList<Audiogram> GetChangedAudiograms()
         {
-            var res = DBManager.DbData.SqLiteConnection.Table<Audiogram>().Where(v => ((int)v.Status == 1 || (int)v.Status == 0)).ToList();
+            var res = DBManager.DbData.SqLiteConnection.Table<Audiogram>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
             return res;
         }
 
@@ -454,7 +454,7 @@ namespace Basic.Core.DataLayer
 
         public IList<Recommendation> GetChangedRecommendations()
         {
-            var res = DBManager.DbData.SqLiteConnection.Table<Recommendation>().Where(v => ((int)v.Status == 1 || (int)v.Status == 0)).ToList();
+            var res = DBManager.DbData.SqLiteConnection.Table<Recommendation>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
             return res;
         }
 
@@ -828,7 +828,7 @@ namespace Basic.Core.DataLayer
 
         public IList<SoundComfort> GetChangedSoundComforts()
         {
-            return DBManager.DbData.SqLiteConnection.Table<SoundComfort>().Where(v => ((int)v.Status == 1 || (int)v.Status == 0)).ToList();
+            return DBManager.DbData.SqLiteConnection.Table<SoundComfort>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
         }
 
         public int SaveSoundComfort(SoundComfort record)

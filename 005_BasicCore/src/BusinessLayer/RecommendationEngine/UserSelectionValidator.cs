@@ -117,7 +117,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
             if (lomax == -1)
                 return false;
             if (lomax == DevicePowerTypeP && _recommendation.Mold == EnumMold.OPENTIP &&
-                (int)_recommendation.Cluster >= 5)
+                _recommendation.Cluster >= EnumCluster.P5)
                 return true;
 
             return lomax == DevicePowerTypeSp && _recommendation.Mold == EnumMold.OPENTIP &&
