@@ -50,13 +50,11 @@ namespace FoundationUI.Core.Navigation
 
         public static object WrapPageInNavigationRoot_Static(Page pageToBeWrappedByNavigationPage)
         {
-            var navigationPage = new NavigationPage(pageToBeWrappedByNavigationPage)
+            return new NavigationPage(pageToBeWrappedByNavigationPage)
             {
                 BarBackgroundColor = Color.White,
                 BarTextColor = Color.Black
             };
-
-            return navigationPage;
         }
 
         public void ProcessToolbarItemForPage(ToolbarArgs toolbarArgs, Page page)

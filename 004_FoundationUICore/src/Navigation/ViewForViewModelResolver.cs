@@ -35,8 +35,7 @@ namespace FoundationUI.Core.Navigation
         {
             var mapping = Mappings.FirstOrDefault(mapping_ => viewModel.GetType() == mapping_.ViewModel);
             var pageType = mapping.Page;
-            var viewToReturn = pageType == null ? default(TView) : (TView)Activator.CreateInstance(pageType);
-            return viewToReturn;
+            return pageType == null ? default(TView) : (TView)Activator.CreateInstance(pageType);
         }
     }
 }

@@ -52,8 +52,7 @@ namespace FoundationUI.Core.Views.MainDrawer {
         }
 
         private void HandleSelectedChanged() {
-            var iconSource = IsSelected ? SelectedIconSource : UnselectedIconSource;
-            IconSource = iconSource;
+            IconSource = IsSelected ? SelectedIconSource : UnselectedIconSource;
         }
 
         /// <summary>
