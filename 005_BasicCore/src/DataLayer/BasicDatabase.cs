@@ -317,8 +317,7 @@ namespace Basic.Core.DataLayer
 
         public IList<Audiogram> GetChangedAudiograms()
         {
-            var res = DBManager.DbData.SqLiteConnection.Table<Audiogram>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
-            return res;
+            return DBManager.DbData.SqLiteConnection.Table<Audiogram>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
         }
 
         public int SaveAudiogram(Audiogram record)
@@ -454,8 +453,7 @@ namespace Basic.Core.DataLayer
 
         public IList<Recommendation> GetChangedRecommendations()
         {
-            var res = DBManager.DbData.SqLiteConnection.Table<Recommendation>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
-            return res;
+            return DBManager.DbData.SqLiteConnection.Table<Recommendation>().Where(v => (v.Status == EnumStatus.Added || v.Status == EnumStatus.Modified)).ToList();
         }
 
         public int SaveRecommendation(Recommendation record)

@@ -42,13 +42,12 @@ namespace Basic.Core.ServiceAccessLayer
             }
             foreach (var changedPatient in changedPatients)
             {
-                var dbCustomer = _customerRepository.GetCustomerByGuid(changedPatient.patientId) ?? new Customer
+                var customer = _customerRepository.GetCustomerByGuid(changedPatient.patientId) ?? new Customer
                 {
                     CustomerId = changedPatient.lastName + DateTime.Now.ToString("hh.mm.ss.ffffff"),
                     Guid = changedPatient.patientId
                 };
 
-                var customer = dbCustomer;
                 customer.LastName = changedPatient.lastName;
                 customer.FirstName = changedPatient.firstName;
                 customer.DateOfBirth = _utils.DateTimeParse(changedPatient.dateOfBirth);

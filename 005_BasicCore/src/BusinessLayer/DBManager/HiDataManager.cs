@@ -83,7 +83,7 @@ namespace Basic.Core.BusinessLayer.DBManager
 
         private HiDataDto PrepareHiDataDto(HiData hiData)
         {
-            HiDataDto hiDataDto = new HiDataDto()
+            return new HiDataDto()
             {
                 Brand = hiData.Brand,
                 HIName = hiData.HIName,
@@ -105,15 +105,13 @@ namespace Basic.Core.BusinessLayer.DBManager
                 HITypeId = hiData.HITypeId,
                 Category = hiData.Category
             };
-
-            return hiDataDto;
         }
 
 
 
         private HiData PrepareHiData(HiDataDto hiDataDto)
         {
-            HiData hiData = new HiData()
+            return new HiData()
             {
                 Brand = hiDataDto.Brand,
                 HIName = hiDataDto.HIName,
@@ -135,8 +133,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                 HITypeId = hiDataDto.HITypeId,
                 Category = hiDataDto.Category
             };
-
-            return hiData;
         }
 
         #endregion
@@ -193,7 +189,7 @@ namespace Basic.Core.BusinessLayer.DBManager
         /// </summary>
         public FrequencyData MapFrequency(FrequencyDto frequency)
         {
-            FrequencyData result = new FrequencyData
+            return new FrequencyData
             {
                 FitRangeMax = frequency.FitRangeMax,
                 FitRangeMin = frequency.FitRangeMin,
@@ -206,14 +202,13 @@ namespace Basic.Core.BusinessLayer.DBManager
                 OlgStat = frequency.OlgStat,
                 CouplingType = frequency.CouplingType
             };
-            return result;
         }
         /// <summary>
         /// Method to MapCluster
         /// </summary>
         public ClusterData MapCluster(ClusterDto cluster)
         {
-            ClusterData result = new ClusterData()
+            return new ClusterData()
             {
                 HIName = cluster.HIName,
                 LoMax = cluster.LoMax,
@@ -225,7 +220,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                 ClusterNumber = cluster.ClusterNumber,
                 CouplingType = cluster.CouplingType
             };
-            return result;
         }
         /// <summary>
         /// Method to GetHiTypeUri
@@ -402,7 +396,7 @@ namespace Basic.Core.BusinessLayer.DBManager
 
 			// Filter the clusters with cluster number zero and then order it with ascending cluster number
 			clusterDtos = clusterDtos.Where(x => x.ClusterNumber != 0).OrderBy(x => x.ClusterNumber).ToList();
-            Dictionary<EnumCluster, float> result = new Dictionary<EnumCluster, float>()
+            return new Dictionary<EnumCluster, float>()
             {
                 {EnumCluster.P1, clusterDtos[0].LoMax},
                 {EnumCluster.P2, clusterDtos[1].LoMax},
@@ -411,7 +405,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                 {EnumCluster.P5, clusterDtos[4].LoMax},
                 {EnumCluster.P6, clusterDtos[5].LoMax}
             };
-            return result;
         }
 
         public Dictionary<EnumCluster, float> GetLomaxForClusters(string hiName)
@@ -441,7 +434,7 @@ namespace Basic.Core.BusinessLayer.DBManager
 			// Filter the clusters with cluster number zero and then order it with ascending cluster number
 			clusterDtos = clusterDtos.Where(x => x.ClusterNumber != 0).OrderBy(x => x.ClusterNumber).ToList();
 
-            Dictionary<EnumCluster, float> result = new Dictionary<EnumCluster, float>()
+            return new Dictionary<EnumCluster, float>()
             {
                 {EnumCluster.P1, clusterDtos[0].LoMax},
                 {EnumCluster.P2, clusterDtos[1].LoMax},
@@ -450,7 +443,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                 {EnumCluster.P5, clusterDtos[4].LoMax},
                 {EnumCluster.P6, clusterDtos[5].LoMax}
             };
-            return result;
         }
         /// <summary>
         /// Method to GetFittingRange
@@ -477,7 +469,7 @@ namespace Basic.Core.BusinessLayer.DBManager
 
             if (device != null)
             {
-                Dictionary<int, float[]> result = new Dictionary<int, float[]>
+                return new Dictionary<int, float[]>
                 {
                     {
                         500,
@@ -496,7 +488,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                         new float[] {device.V4Khz.FitRangeMin, device.V4Khz.FitRangeMax}
                     }
                 };
-                return result;
             }
 
             return null;
@@ -615,7 +606,7 @@ namespace Basic.Core.BusinessLayer.DBManager
 
             if (device != null)
             {
-                Dictionary<int, float[]> result = new Dictionary<int, float[]>
+                return new Dictionary<int, float[]>
                 {
                     {
                         500,
@@ -634,7 +625,6 @@ namespace Basic.Core.BusinessLayer.DBManager
                         new float[] {device.V4Khz.FitRangeMinUi, device.V4Khz.FitRangeMaxUi}
                     }
                 };
-                return result;
             }
 
             return null;

@@ -33,8 +33,7 @@ namespace Basic.Core.BusinessLayer.RecommendationEngine
         {
             var configBrand = _configurationManager.GetHiBrand();
             var brand = _coreUtils.GetBrandForRecommendation(configBrand);
-            var hiList = _hiDataManager.GetHiData(brand.ToString(), _hiBrandNameConverter.ConvertEnumToString(configBrand));
-            return hiList;
+            return _hiDataManager.GetHiData(brand.ToString(), _hiBrandNameConverter.ConvertEnumToString(configBrand));
         }
 
         public HiDataDto GetHiData(string hiName)
