@@ -108,7 +108,7 @@ namespace Basic.Droid.UILayer
             {
                 _txtAppInfoMsg3.Visibility = ViewStates.Gone;
             }
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 _btnAppInfoAccept.StateListAnimator = null;
             }

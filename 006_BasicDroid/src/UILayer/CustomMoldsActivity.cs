@@ -131,7 +131,7 @@ namespace Basic.Droid.UILayer
             _txtIsUsed.Typeface = FontManager.Instance.Body;
             _switchUseMolds.Typeface = FontManager.Instance.Body;
             _txtAdvantageMsg.Typeface = FontManager.Instance.Body;
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 _btnContinue.StateListAnimator = null;
             }

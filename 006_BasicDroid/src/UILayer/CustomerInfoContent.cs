@@ -284,7 +284,7 @@ namespace Basic.Droid.UILayer
             sld.AddState(new int[] { }, new ColorDrawable(Color.Red));
 
             _btnDelete.SetBackgroundDrawable(sld);
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 _btnDelete.StateListAnimator = null;
 
             _btnContinue.SetAllCaps(false);

@@ -301,7 +301,7 @@ namespace Basic.Droid.UILayer
                 Stream outputStream;
 
                 // Write PDF files to internal directory 
-                if ((int)Build.VERSION.SdkInt >= 24)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                 {
                     outputStream = Activity.OpenFileOutput(file.Name, FileCreationMode.Private);
                     pdfPath = FileProvider.GetUriForFile(Activity, Activity.PackageName + ".provider", file);

@@ -126,7 +126,7 @@ namespace Basic.Droid.UILayer
             _txtMsg.Typeface = FontManager.Instance.Body;
             _btnYes.Typeface = FontManager.Instance.Body;
             _btnNo.Typeface = FontManager.Instance.Body;
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 _btnYes.StateListAnimator = null;
                 _btnNo.StateListAnimator = null;

@@ -134,7 +134,7 @@ namespace Basic.Droid.UILayer
             _btnRetry.Typeface = Managers.FontManager.Instance.Body;
 
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 _btnRetry.StateListAnimator = null;
             }

@@ -267,7 +267,7 @@ namespace Basic.Droid.UILayer
             SetStyles(_textViewInstruction1, Resources.GetString(Resource.String.HiConnectivity_Instructions_Line1), 2);
             SetStyles(_textViewInstruction2, Resources.GetString(Resource.String.HiConnectivity_Instructions_Line2), 2);
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 _btnConnect.StateListAnimator = null;
             }
