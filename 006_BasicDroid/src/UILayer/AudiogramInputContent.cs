@@ -650,7 +650,7 @@ namespace Basic.Droid.UILayer
 
             // dialog setting
             var numberDialog = new Dialog(_context);
-            numberDialog.RequestWindowFeature(1);
+            numberDialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
             numberDialog.SetContentView(Resource.Layout.dialog_audiogram_numberpicker);
             var window = numberDialog.Window;
             var wlp = window.Attributes;

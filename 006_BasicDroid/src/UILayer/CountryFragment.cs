@@ -229,7 +229,7 @@ namespace Basic.Droid.UILayer
         private void DismissKeyboard()
         {
             Android.Views.InputMethods.InputMethodManager keyboard = (Android.Views.InputMethods.InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
-            keyboard.HideSoftInputFromWindow(_edTxtSearch.WindowToken, 0);
+            keyboard.HideSoftInputFromWindow(_edTxtSearch.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
         }
         private void UiManipulationsForTab()
         {

@@ -486,11 +486,11 @@ namespace Basic.Droid.UILayer
         private void ShowDatePicker()
         {
             var dateDialog = new Dialog(_context);
-            dateDialog.RequestWindowFeature(1);
+            dateDialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
             dateDialog.SetContentView(Resource.Layout.custom_datepicker_dialog);
             Window window = dateDialog.Window;
             WindowManagerLayoutParams windowParams = window.Attributes;
-            window.SetLayout(-2, -2);
+            window.SetLayout(WindowManagerLayoutParams.WrapContent, WindowManagerLayoutParams.WrapContent);
             window.Attributes = windowParams;
 
             var datePicker = dateDialog.FindViewById<DatePicker>(Resource.Id.date_picker);

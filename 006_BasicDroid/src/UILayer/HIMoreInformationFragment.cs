@@ -231,7 +231,7 @@ namespace Basic.Droid.UILayer
 
         private TextView GetTextView(string content)
         {
-            var textView = new TextView(Activity) { LayoutParameters = new LinearLayout.LayoutParams(-1, -2) };
+            var textView = new TextView(Activity) { LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) };
             textView.Typeface = FontManager.Instance.Body;
             textView.TextSize = _applicationUtils.PixelsToSp(Activity, Resources.GetDimension(Resource.Dimension.txt_sizeXS));
             textView.SetText(content, TextView.BufferType.Normal);

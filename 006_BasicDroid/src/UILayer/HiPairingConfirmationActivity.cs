@@ -232,13 +232,13 @@ namespace Basic.Droid.UILayer
 
                 View v1 = new View(Activity)
                 {
-                    LayoutParameters = new LinearLayout.LayoutParams(-1, 1)
+                    LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 1)
                 };
                 v1.SetBackgroundResource(Resource.Color.secondaryColor);
 
                 Button btnOk = new Button(Activity)
                 {
-                    LayoutParameters = new LinearLayout.LayoutParams(-1, -2)
+                    LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
                 };
                 btnOk.SetTextAppearance(Activity, Resource.Style.DialogBoxButtonStyle);
                 btnOk.SetBackgroundResource(Resource.Drawable.btn_dialog_selector);
