@@ -141,8 +141,8 @@ namespace Basic.Droid.UILayer
                         var fragMgr = new FragmentTransactionManager(Activity);
                         fragMgr.ClearBackStack();
                         var bundle = new Bundle();
-                        bundle.PutInt("StorageName", 3);
-                        bundle.PutInt("StorageType", 3);
+                        bundle.PutInt("StorageName", (int)ApplicationLayer.BackupRestore.Storage.Others);
+                        bundle.PutInt("StorageType", (int)ApplicationLayer.BackupRestore.StorageAction.Others);
                         fragMgr.ReplaceFragment(backupRestoreInfoFx, bundle, InfoDetailEnum.BackupRestoreInfo.ToString());
                         fragMgr.CommitFragmentTransaction();
 
