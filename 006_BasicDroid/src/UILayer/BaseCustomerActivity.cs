@@ -164,7 +164,7 @@ namespace Basic.Droid.UILayer
 
             if (!_singlePane)
             {
-                if (_fittingResult == 0)
+                if (_fittingResult == FromFittingPage)
                 {
                     RefreshClientList();
                     _fittingResult = -1;
