@@ -407,7 +407,7 @@ namespace Basic.Droid.UILayer
                 yAxisText.LayoutParameters = yAxisParams;
                 yAxisText.SetIncludeFontPadding(false);
                 yAxisText.SetPadding(0, -2, 0, 0);
-                yAxisText.Paint.TextSize = (int) _context.Resources.GetDimensionPixelSize(Resource.Dimension.yaxis_text_size);
+                yAxisText.Paint.TextSize = _context.Resources.GetDimensionPixelSize(Resource.Dimension.yaxis_text_size);
                 yAxisText.SetTextColor(new Color(ContextCompat.GetColor(_context, Resource.Color.gray_geyser)));
                 ApplyTextViewTypeface(yAxisText);
                 yAxisText.Text = Convert.ToString(i*_step10);

@@ -97,7 +97,7 @@ namespace Basic.Droid.UILayer
             _startY = radius + 1;
             _endY = Height - radius;
 
-            _stepLengthX = (float)Width / (float)noOfSliders;
+            _stepLengthX = (float)Width / noOfSliders;
             _stepLengthY = ((Height - (2 * radius))) / heightDivider;
             _YAt20dB = _startY + 4f * _stepLengthY;
 

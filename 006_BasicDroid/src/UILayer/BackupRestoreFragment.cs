@@ -66,7 +66,7 @@ namespace Basic.Droid.UILayer
         private int BackupAndRestoreResult = 101;
         private void ResolveContainerObjects()
         {
-            using (var scope = ((ILifetimeScope) AutofacContainer.IoCContainer).BeginLifetimeScope())
+            using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _googleDriveHandler = scope.Resolve<CloudHandler>();
                 _applicationUtils = scope.Resolve<ApplicationUtils>();

@@ -174,14 +174,14 @@ namespace Basic.Droid.UILayer
             base.OnBackPressed();
             if (SupportFragmentManager.BackStackEntryCount >= 0)
             {
-                Android.Support.V4.App.Fragment fragment = (Android.Support.V4.App.Fragment)SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
+                Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
                 _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBar");
             }            
         }
 
         public override void OnBackPressed()
         {
-            Android.Support.V4.App.Fragment fragment = (Android.Support.V4.App.Fragment)SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
+            Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
             if (fragment != null)
             {
                 bool isClickHandled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents", ActionBarButtonClicks.Left);
@@ -195,7 +195,7 @@ namespace Basic.Droid.UILayer
         void HandleActionBarEvents()
         {
             OnActionBarButtonClicked += (ActionBarButtonClicks actionBarButtonClicks) => {
-                Android.Support.V4.App.Fragment fragment = (Android.Support.V4.App.Fragment)SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
+                Android.Support.V4.App.Fragment fragment = SupportFragmentManager.FindFragmentById(Resource.Id.initialstartup_fragment_container);
                 bool isClickHandled = _applicationUtils.InvokeMethodByReflection(fragment, "HandleActionBarEvents", actionBarButtonClicks);
                 if (actionBarButtonClicks == ActionBarButtonClicks.Left && !isClickHandled)
                 {

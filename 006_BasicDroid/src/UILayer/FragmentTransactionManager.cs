@@ -50,7 +50,7 @@ namespace Basic.Droid.UILayer
         public void ClearBackStack()
         {
             _fragmentActivity.SupportFragmentManager.PopBackStack(null,
-                (int)Android.Support.V4.App.FragmentManager.PopBackStackInclusive);
+                Android.Support.V4.App.FragmentManager.PopBackStackInclusive);
         }
 
         /// <summary>
