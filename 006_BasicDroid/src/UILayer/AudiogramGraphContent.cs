@@ -46,8 +46,7 @@ namespace Basic.Droid.UILayer
             _hiNames = hiNames;
             _molds = molds;
 
-            var rootView = CreateAudiogramValuesView();
-            return rootView;
+            return CreateAudiogramValuesView();
         }
 
         View CreateAudiogramValuesView()

@@ -256,9 +256,7 @@ namespace Basic.Droid.UILayer
 
             if (Storage.Dropbox == _storageName)
             {
-                var fileNameText = "";
-                fileNameText = "Fit2Go_DB_Backup_";
-				_backupFileName.Text = fileNameText + DateTime.Now.ToString("ddMMyyyy-HHmmss", CultureInfo.InvariantCulture);
+				_backupFileName.Text = "Fit2Go_DB_Backup_" + DateTime.Now.ToString("ddMMyyyy-HHmmss", CultureInfo.InvariantCulture);
             }
         }
 

@@ -870,13 +870,11 @@ namespace Basic.Droid.UILayer
 
         private int GetActuaProgressForDB(int value)
         {
-            int result = 3 * (3 - value);
-            return result;
+            return 3 * (3 - value);
         }
         private int GetActualValueForProgressBar(int value)
         {
-            int result = 3 - (value / 3);
-            return result;
+            return 3 - (value / 3);
         }
         private void PlayAcousticCommands()
         {
@@ -964,8 +962,7 @@ namespace Basic.Droid.UILayer
         {
             var metrics = new DisplayMetrics();
             Activity.WindowManager.DefaultDisplay.GetRealMetrics(metrics);
-            var densityDpi = Resources.DisplayMetrics.Density;
-            return densityDpi;
+            return Resources.DisplayMetrics.Density;
         }
         #region DI
         private void ResolveContainerObjects()

@@ -132,9 +132,7 @@ namespace Basic.Droid.UILayer
         /// <returns>Android.Support.V4.App.Fragment</returns>
         public Android.Support.V4.App.Fragment GetCurrentFragment(string tag)
         {
-            Android.Support.V4.App.Fragment currFrg = null;
-            currFrg = _fragmentActivity.SupportFragmentManager.FindFragmentByTag(tag);
-            return currFrg;
+            return _fragmentActivity.SupportFragmentManager.FindFragmentByTag(tag);
         }
 
         /// <summary>
@@ -158,9 +156,7 @@ namespace Basic.Droid.UILayer
 
         public Android.Support.V4.App.Fragment GetCurrentFragmentById(bool isDetailPane)
         {
-            Android.Support.V4.App.Fragment currFrg = null;
-            currFrg = _fragmentActivity.SupportFragmentManager.FindFragmentById(isDetailPane ? _detailContainer : _masterContainer);
-            return currFrg;
+            return _fragmentActivity.SupportFragmentManager.FindFragmentById(isDetailPane ? _detailContainer : _masterContainer);
         }
 
         /// <summary>

@@ -214,8 +214,7 @@ namespace Basic.Droid.UILayer
             }
             else
             {
-                var earSide = _earSide;
-                var recStatus = _recommendationEngine.Recommend(_customerId, earSide, hiName, EnumMold.Undefined);
+                var recStatus = _recommendationEngine.Recommend(_customerId, _earSide, hiName, EnumMold.Undefined);
                 _dataPass.OnFittingResult(EnumFittingOverviewClick.HISelection, recStatus.Status.ToString());
             }
         }

@@ -363,8 +363,7 @@ namespace Basic.Droid.UILayer
             b.PutInt("EarSide", _argsEarSide);
             b.PutInt("ClusterCurrent", _argsClusterCurrent);
 
-            sbyte pairingAdd = (sbyte)_pairingAddress;
-            b.PutByte("PairingAddress", pairingAdd);
+            b.PutByte("PairingAddress", (sbyte)_pairingAddress);
 
             _dataPass.OnFittingClick(EnumFittingOverviewClick.HIConnectionConfirmation, true, b);
         }
