@@ -663,7 +663,7 @@ namespace Basic.Droid.UILayer
             _progressBar = view.FindViewById<ProgressBar>(Resource.Id.progressBar1);
             _progressOverlay = view.FindViewById<View>(Resource.Id.progress_overlay);
         }
-        private void FindVFindViewReferencesForTablet(View view)
+        private void FindViewReferencesForTablet(View view)
         {
             _imgBtnVoiceIncrease = view.FindViewById<ImageButton>(Resource.Id.imgSpeechIncreaseRight);
             _imgBtnVoiceDecrease = view.FindViewById<ImageButton>(Resource.Id.imgSpeechDecreaseRight);
@@ -912,7 +912,7 @@ namespace Basic.Droid.UILayer
             setViewStyle.SetButtonWidth(_btnApply);
             _viewHorizontalLineAboveApply.Visibility = ViewStates.Gone;
             _viewHorizontalLineBelowApply.Visibility = ViewStates.Gone;
-            FindVFindViewReferencesForTablet(view);
+            FindViewReferencesForTablet(view);
             StyleViewsForTablet();
             RegisterEventsToViewForTablet();
         }
