@@ -291,8 +291,8 @@ namespace Basic.Droid.UILayer
 
         private void CreateAudiogramInstances()
         {
-            var romType = Type.GetType("Basic.Droid.UILayer.AudiogramInputContent");
-            if (romType != null)
+            var audiogramInputContentType = Type.GetType("Basic.Droid.UILayer.AudiogramInputContent");
+            if (audiogramInputContentType != null)
             {
                 var handleRight = Activator.CreateInstance(null, "Basic.Droid.UILayer.AudiogramInputContent");
                 if (handleRight != null)

@@ -505,9 +505,9 @@ namespace Basic.Droid.UILayer
                 Molds[1] = IsRecommendationExist(EnumEarSide.Left) ? _recommendationList[1].Mold : EnumMold.Universal;
 
                 //Load the graph content
-                Type someClass = Type.GetType("Basic.Droid.UILayer.AudiogramGraphContent");
+                Type audiogramGraphContentType = Type.GetType("Basic.Droid.UILayer.AudiogramGraphContent");
 
-                if (someClass != null)
+                if (audiogramGraphContentType != null)
                 {
                     ObjectHandle obj = Activator.CreateInstance(null, "Basic.Droid.UILayer.AudiogramGraphContent");
 
@@ -543,9 +543,9 @@ namespace Basic.Droid.UILayer
                 Molds[1] = IsRecommendationExist(enumAudiogramEarSide) ? _recommendationList[1].Mold : EnumMold.Universal;
 
                 //Load the graph content
-                Type someClass = Type.GetType("Basic.Droid.UILayer.PureToneGraphContent");
+                Type pureToneGraphContentType = Type.GetType("Basic.Droid.UILayer.PureToneGraphContent");
 
-                if (someClass != null)
+                if (pureToneGraphContentType != null)
                 {
                     ObjectHandle obj = Activator.CreateInstance(null, "Basic.Droid.UILayer.PureToneGraphContent");
 
