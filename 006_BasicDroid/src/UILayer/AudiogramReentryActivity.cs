@@ -282,8 +282,8 @@ namespace Basic.Droid.UILayer
         private void SetCanvas(int radius)
         {
             float divisor = _seekMaxValue / _step5;
-            var nthOption = 6;
-            _canvasView.DrawGridOnCanvas(radius, _step5, divisor, nthOption);
+            var xAxisUnits = 6;
+            _canvasView.DrawGridOnCanvas(radius, _step5, divisor, xAxisUnits);
             var checkedId = _rdGrpEarSide.CheckedRadioButtonId;
             switch (checkedId)
             {
