@@ -249,8 +249,8 @@ namespace Basic.Droid.UILayer
             FieldInfo field = typeof(Resource.Drawable).GetField(hiName);
             if (field != null)
             {
-                int countryId = (int)field.GetValue(null);
-                _imgDesc.SetImageResource(countryId);
+                int resourceId = (int)field.GetValue(null);
+                _imgDesc.SetImageResource(resourceId);
                 _imgTouchControl.SetImageResource(Resource.Drawable.img_hi_touch_control);
             }
 
@@ -279,8 +279,8 @@ namespace Basic.Droid.UILayer
             field = typeof(Resource.Drawable).GetField(graphResourceName);
             if (field != null)
             {
-                int countryId = (int)field.GetValue(null);
-                _imgFitting.SetImageResource(countryId);
+                int resourceId = (int)field.GetValue(null);
+                _imgFitting.SetImageResource(resourceId);
             }
 
             _txtHeading4.Text = _hiProductGroupInfo[2];
