@@ -292,22 +292,22 @@ namespace Basic.Droid.UILayer
 			for (int i = 0; i < sortedList.Count; i++)
 			{
 				Customer customer = sortedList.ElementAt(i);
-				string firstName = string.Empty;
+				string firstLetter = string.Empty;
 				if (!string.IsNullOrEmpty(customer.LastName))
 				{
-					firstName = customer.LastName.Substring(0, 1);
+					firstLetter = customer.LastName.Substring(0, 1);
 				}
 				else if (!string.IsNullOrEmpty(customer.FirstName))
 				{
-					firstName = customer.FirstName.Substring(0, 1);
+					firstLetter = customer.FirstName.Substring(0, 1);
 				}
 
 				if (_alphaIndexer == null)
 					_alphaIndexer = new Dictionary<string, int>();
 
 				if (_alphaIndexer.Keys == null || _alphaIndexer.Keys.Count() <= 0
-					|| !_alphaIndexer.ContainsKey(firstName.ToLower()))
-					_alphaIndexer[firstName.ToLower()] = i;
+					|| !_alphaIndexer.ContainsKey(firstLetter.ToLower()))
+					_alphaIndexer[firstLetter.ToLower()] = i;
 			}
             _logger.Log(LogTag, "Prepare Dictionary for Alphabetical Index end");
         }
