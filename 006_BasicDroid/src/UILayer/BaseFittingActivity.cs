@@ -235,10 +235,10 @@ namespace Basic.Droid.UILayer
             var currentFragment = SupportFragmentManager.FindFragmentById(_singlePane ? Resource.Id.trConsultMasterContainer : Resource.Id.trConsultationContainerDetail);
             if (currentFragment != null)
             {
-                var isHandCrafted = _applicationUtils.InvokeMethodByReflection(currentFragment,
+                var isClickHandled = _applicationUtils.InvokeMethodByReflection(currentFragment,
                     "HandleActionBarEvents", ActionBarButtonClicks.Left);
 
-                if (!isHandCrafted)
+                if (!isClickHandled)
                     OnBackClick();
             }
         }
