@@ -495,12 +495,12 @@ namespace Basic.Droid.UILayer
 
             var datePicker = dateDialog.FindViewById<DatePicker>(Resource.Id.date_picker);
 
-            var btnYesterday = dateDialog.FindViewById<TextView>(Resource.Id.btnYesterday);
-            var btnToday = dateDialog.FindViewById<TextView>(Resource.Id.btnToday);
-            var btnTomorrow = dateDialog.FindViewById<TextView>(Resource.Id.btnTomorrow);
-            btnYesterday.Typeface = FontManager.Instance.Body;
-            btnToday.Typeface = FontManager.Instance.Body;
-            btnTomorrow.Typeface = FontManager.Instance.Body;
+            var btnClear = dateDialog.FindViewById<TextView>(Resource.Id.btnYesterday);
+            var btnCancel = dateDialog.FindViewById<TextView>(Resource.Id.btnToday);
+            var btnDone = dateDialog.FindViewById<TextView>(Resource.Id.btnTomorrow);
+            btnClear.Typeface = FontManager.Instance.Body;
+            btnCancel.Typeface = FontManager.Instance.Body;
+            btnDone.Typeface = FontManager.Instance.Body;
 
             datePicker.MaxDate = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
 
@@ -521,18 +521,18 @@ namespace Basic.Droid.UILayer
                 datePicker.DateTime = new DateTime(DateTime.Today.AddYears(-65).Year, 1, 1);
             }
             
-            btnYesterday.Click += (b, c) =>
+            btnClear.Click += (b, c) =>
             {
                 _edTxtDob.Text = "";
                 dateDialog.Dismiss();
             };
 
-            btnToday.Click += (b, c) =>
+            btnCancel.Click += (b, c) =>
             {
                 dateDialog.Dismiss();
             };
 
-            btnTomorrow.Click += (b, c) =>
+            btnDone.Click += (b, c) =>
             {
                 try
                 {
