@@ -1206,14 +1206,14 @@ namespace Basic.Droid.UILayer
 
         #region EventHandlers
 
-        private void ShowUserSelectionValidationBeforeHiPairing(EnumEarSide _currentEarSide, Recommendation recommendation)
+        private void ShowUserSelectionValidationBeforeHiPairing(EnumEarSide earSide, Recommendation recommendation)
         {
             if (_singlePane)
             {
                 string message = CommonAlertDialog.ShowUserSelectionValidationDialog(Activity, recommendation);
                 if (message == string.Empty)
                 {
-                    NavigateToHiConnection(_currentEarSide, recommendation.Cluster, recommendation.HiName);
+                    NavigateToHiConnection(earSide, recommendation.Cluster, recommendation.HiName);
                 }
                 else
                 {
@@ -1235,7 +1235,7 @@ namespace Basic.Droid.UILayer
                             buttons[1].Click += (sender, args) =>
                             {
                                 _dialog.Dismiss();
-                                NavigateToHiConnection(_currentEarSide, recommendation.Cluster, recommendation.HiName);
+                                NavigateToHiConnection(earSide, recommendation.Cluster, recommendation.HiName);
                             };
                         }
                     }
@@ -1243,7 +1243,7 @@ namespace Basic.Droid.UILayer
             }
             else
             {
-                NavigateToHiConnection(_currentEarSide, recommendation.Cluster, recommendation.HiName);
+                NavigateToHiConnection(earSide, recommendation.Cluster, recommendation.HiName);
             }
         }
 
