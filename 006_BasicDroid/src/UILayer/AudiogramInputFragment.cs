@@ -191,8 +191,8 @@ namespace Basic.Droid.UILayer
             _btnActionBarRight.Text = GetString(Resource.String.ok);
             CreateAudiogramInstances();
 
-            var earSide = Arguments == null ? 1 : Arguments.GetInt("EarSide", 0);
-            _rdGrpEarSide.Check(earSide == 0 ? Resource.Id.radioButtonLeft : Resource.Id.radioButtonRight);
+            var earSide = Arguments == null ? (int)EnumEarSide.Right : Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
+            _rdGrpEarSide.Check(earSide == (int)EnumEarSide.Left ? Resource.Id.radioButtonLeft : Resource.Id.radioButtonRight);
             _rdGrpEarSide.ContentDescription = GetString(Resource.String.audiogram) + "_Input";
             PopulateAudiogramData();
         }

@@ -227,7 +227,7 @@ namespace Basic.Droid.UILayer
 
             var earside = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
 
-            _rdGrpEarSide.Check(earside == 0 ? Resource.Id.rd_btn_left : Resource.Id.rd_btn_right);
+            _rdGrpEarSide.Check(earside == (int)EnumEarSide.Left ? Resource.Id.rd_btn_left : Resource.Id.rd_btn_right);
 
             _rdGrpEarSide.ContentDescription = GetString(Resource.String.str_head_audiogram_new) + "_Reentry";
 

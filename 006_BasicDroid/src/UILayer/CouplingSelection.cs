@@ -70,8 +70,8 @@ namespace Basic.Droid.UILayer
 
         public void HandleActionBar()
         {
-            var momentaneousEarSide = Arguments.GetInt("EarSide", 0);
-            if (momentaneousEarSide == 1)
+            var momentaneousEarSide = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
+            if (momentaneousEarSide == (int)EnumEarSide.Right)
             {
                 _earSide = EnumEarSide.RightEar;
             }

@@ -123,8 +123,8 @@ namespace Basic.Droid.UILayer
         {
             _singlePane = MFApplication.AppInstance.SinglePane;
             _customerId = Activity.Intent.GetStringExtra("CustomerId") ?? "";
-            int earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            int earSide = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
+            _earSide = earSide == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
             int icon = _earSide == EnumEarSide.Right
                 ? Resource.Drawable.icon_ear_right
                 : Resource.Drawable.icon_ear_left;
@@ -297,8 +297,8 @@ namespace Basic.Droid.UILayer
         {
 
             FindViewReferences(view);
-            int earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            int earSide = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
+            _earSide = earSide == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
             _customer = _customerDataManager.GetCustomer(_customerId);
             switch (_customer.RecommendationStatus)
             {

@@ -77,9 +77,9 @@ namespace Basic.Droid.UILayer
 
         public void HandleActionBar()
         {
-            var momentaneousEarSide = Arguments.GetInt("EarSide", 0);
+            var momentaneousEarSide = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
             
-            if (momentaneousEarSide == 1)
+            if (momentaneousEarSide == (int)EnumEarSide.Right)
             {
                 _earSide = EnumEarSide.RightEar;
             }

@@ -53,8 +53,8 @@ namespace Basic.Droid.UILayer
         #region Internal Methods
         public void HandleActionBar()
         {
-            var earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            var earSide = Arguments.GetInt("EarSide", (int)EnumEarSide.Left);
+            _earSide = earSide == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
             var sideImageId = _earSide == EnumEarSide.Left ? Resource.Drawable.Default_Header_Image_Left_Ear : Resource.Drawable.Default_Header_Image_Right_Ear;
             if (_singlePane)
             {
