@@ -203,7 +203,7 @@ namespace Basic.Droid.UILayer
 
                 if (recommendation == null || !recommendation.HiName.Equals(hiName))
                 {
-                    bundle.PutInt("CouplingCurrent", 0);
+                    bundle.PutInt("CouplingCurrent", (int) EnumMold.None);
                 }
                 else
                 {
