@@ -301,7 +301,7 @@ namespace Basic.Droid.UILayer
             bundle.PutString("CustomerId", _customerId);
             bundle.PutInt("EarSide", (int)_customer.CurrentEarSide);
             bundle.PutInt("RecommendationStatus", (int)_customer.RecommendationStatus);
-            bundle.PutString(_customer.CurrentEarSide == EnumEarSide.Right ? "ClusterRight" : "ClusterLeft", ((Recommendation)_recommendation).Cluster.ToString());
+            bundle.PutString(_customer.CurrentEarSide == EnumEarSide.Right ? "ClusterRight" : "ClusterLeft", _recommendation.Cluster.ToString());
             bundle.PutBoolean("IsAudiogramExists", _customer.IsAudiogramExists);
             bundle.PutBoolean("AfterCloseSession", _afterCloseSession);
 

@@ -66,7 +66,7 @@ namespace Basic.Droid.UILayer
 
         public void ResolveContainerObjects()
         {
-            using (ILifetimeScope scope = ((ILifetimeScope)AutofacContainer.IoCContainer).BeginLifetimeScope())
+            using (ILifetimeScope scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _pureTonePlayer      = scope.Resolve<PureTonePlayer>();
                 _applicationUtils    = scope.Resolve<ApplicationUtils>();
@@ -106,7 +106,7 @@ namespace Basic.Droid.UILayer
         {
             _audioManager = (AudioManager)Activity.GetSystemService(Context.AudioService);
 
-            _singlePane = ((MFApplication)MFApplication.AppInstance).SinglePane;
+            _singlePane = MFApplication.AppInstance.SinglePane;
 
             FindViewReferences(view);
             StyleViews();

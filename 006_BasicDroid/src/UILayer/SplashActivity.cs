@@ -123,7 +123,7 @@ namespace Basic.Droid.UILayer
         private void NavigateToInitialScreens(int enumInitialStartup)
         {
             Intent intent = new Intent(this, typeof(BaseInitialStartupActivity));
-            intent.PutExtra("InitialState", (int)enumInitialStartup);
+            intent.PutExtra("InitialState", enumInitialStartup);
             StartActivity(intent);
             Finish();
         }

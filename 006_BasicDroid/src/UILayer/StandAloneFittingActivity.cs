@@ -141,7 +141,7 @@ namespace Basic.Droid.UILayer
                 audiograms[1] = _customerDataManager.GetAudiogram(_customerId, EnumEarSide.Left);
                 if (Type.GetType("Basic.Droid.UILayer.PureToneGraphContent") != null)
                 {
-                    var tone = Activator.CreateInstance((string)null, "Basic.Droid.UILayer.PureToneGraphContent");
+                    var tone = Activator.CreateInstance(null, "Basic.Droid.UILayer.PureToneGraphContent");
                     if (tone != null)
                     {
                         PureToneGraphContent content = (PureToneGraphContent)tone.Unwrap();

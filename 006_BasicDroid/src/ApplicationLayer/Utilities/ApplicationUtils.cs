@@ -191,7 +191,7 @@ namespace Basic.Droid.ApplicationLayer.Utilities
 
         public bool IsInternetConnected ()
 		{
-			ConnectivityManager connectivityManager = (ConnectivityManager)((Context)MFApplication.AppInstance).GetSystemService (Context.ConnectivityService);
+			ConnectivityManager connectivityManager = (ConnectivityManager)MFApplication.AppInstance.GetSystemService (Context.ConnectivityService);
 			if (connectivityManager != null) {
 				NetworkInfo[] netInfo = connectivityManager.GetAllNetworkInfo ();
 				if (netInfo != null) {

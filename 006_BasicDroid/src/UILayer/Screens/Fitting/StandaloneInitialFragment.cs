@@ -23,7 +23,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
 
         private void ResolveContainerObjects()
         {
-            using (var _graphScope = ((ILifetimeScope)AutofacContainer.IoCContainer).BeginLifetimeScope())
+            using (var _graphScope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
                 _customerDataManager = _graphScope.Resolve<ICustomerDataManager>();
             }
