@@ -55,9 +55,7 @@ namespace Basic.Droid.UILayer
             _resultCode = resultCode;
             _recommendationstatus = recommendationstatus;
             
-            View contentView = CreatePureToneValuesView();
-
-            return contentView;
+            return CreatePureToneValuesView();
         }
 
         private VerticalTextView GetVerticalTextView(Color earSideColor)

@@ -179,8 +179,7 @@ namespace Basic.Droid.UILayer
 
         internal void ApplySupportedHeadphone()
         {
-            var selectedDeviceAndroid = _selectedHeadphone;
-            _configurationManager.SetHeadphoneName(selectedDeviceAndroid);
+            _configurationManager.SetHeadphoneName(_selectedHeadphone);
         }
 
         void HandleActionBar()

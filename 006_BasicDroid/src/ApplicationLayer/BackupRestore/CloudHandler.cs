@@ -161,8 +161,7 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
                 return false;
             }
 
-            var fileExists = await _googleDriveServices.IsFileExist(fileName, _folderId, _configurationManager.GetGoogleDriveAccessToken());
-            return fileExists;
+            return await _googleDriveServices.IsFileExist(fileName, _folderId, _configurationManager.GetGoogleDriveAccessToken());
         }
 
         private static long GetFileSize(string fileName)

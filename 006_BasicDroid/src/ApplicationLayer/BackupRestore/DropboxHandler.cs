@@ -323,8 +323,7 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
                 return null;
             }
 
-            var accessToken = account.Properties["access_token"];
-            return accessToken;
+            return account.Properties["access_token"];
         }
 
 

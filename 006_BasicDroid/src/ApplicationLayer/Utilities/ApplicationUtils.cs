@@ -70,8 +70,7 @@ namespace Basic.Droid.ApplicationLayer.Utilities
         /// <returns>A string representation of Android version</returns>
         public string GetOsVersion()
         {
-            string osVersion = "Android_" + Build.VERSION.Release;
-            return osVersion;
+            return "Android_" + Build.VERSION.Release;
         }
 
         public string GetAppVersion()

@@ -276,8 +276,7 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
 
         private void SetStyleCustomTab(TabLayout.Tab tab, int id)
         {
-            TabLayout.Tab firstTab = tab;
-            var customView = firstTab.CustomView;
+            var customView = tab.CustomView;
 
             var textView = customView.FindViewById<TextView>(Resource.Id.txtStatisticsTab);
             textView.SetTextSize(Android.Util.ComplexUnitType.Px, Resources.GetDimension(Resource.Dimension.textsize_small));
