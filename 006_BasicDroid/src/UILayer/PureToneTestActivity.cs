@@ -713,7 +713,7 @@ namespace Basic.Droid.UILayer
 
             if (isChanged)
             {
-                int val = _customerDataManager.SaveAudiogram(audiogram);
+                _customerDataManager.SaveAudiogram(audiogram);
 
                 if (audiogram.EarSide == EnumEarSide.Right)
                 {

@@ -117,7 +117,7 @@ namespace Basic.Droid.UILayer
                 if (customer != null)
                 {
                     customer.RecommendationStatus = EnumRecommendation.RespFitting;
-                    int result = _customerDataManager.SaveCustomer(customer);
+                    _customerDataManager.SaveCustomer(customer);
                     _dataPass.OnFittingResult(EnumFittingOverviewClick.PuretoneStandAlone, "");
                 }
             };
