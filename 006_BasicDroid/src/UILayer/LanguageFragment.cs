@@ -156,7 +156,7 @@ namespace Basic.Droid.UILayer
         _listViewLanguages.SetBackgroundResource(Resource.Drawable.rounded_tab_shape);
       }
 
-      if ((int)Build.VERSION.SdkInt >= 21)
+      if ((int)Build.VERSION.SdkInt >= Build.VERSION_CODES.Lollipop)
       {
         _listViewLanguages.Divider = Resources.GetDrawable(Resource.Drawable.divider_list_tablet, null);
         _listViewLanguages.DividerHeight = (int)Resources.GetDimension(Resource.Dimension.TabRestoreDataHeight);

@@ -348,7 +348,7 @@ namespace Basic.Droid.UILayer
                 : _applicationUtils.GetPressedDrawable(Resource.Drawable.btn_soundbalanceleftdown,
                     Resource.Drawable.btn_soundbalanceleftdown_selected));
 
-            if ((int) Build.VERSION.SdkInt >= 21)
+            if ((int) Build.VERSION.SdkInt >= Build.VERSION_CODES.Lollipop)
             {
                 _btnTestOk.StateListAnimator = null;
                 _btnReset.StateListAnimator = null;

@@ -162,7 +162,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
             _txtInstruction3.Typeface = FontManager.Instance.Body;
             _txtInstruction4.Typeface = FontManager.Instance.Body;
            
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if ((int)Android.OS.Build.VERSION.SdkInt >= Android.OS.Build.VERSION_CODES.Lollipop)
             {
                 _btnNextEar.StateListAnimator = null;
                 _btnClose.StateListAnimator = null;
