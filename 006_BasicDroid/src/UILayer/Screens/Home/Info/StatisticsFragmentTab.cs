@@ -325,7 +325,7 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
         private void ShowDatePicker(EditText editText, bool isFormDate)
         {
             var dateDialog = new Dialog(Activity);
-            dateDialog.RequestWindowFeature(1);
+            dateDialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
             dateDialog.SetContentView(Resource.Layout.date_picker_dialog);
 
             var dialogWindow = dateDialog.Window;
