@@ -267,7 +267,7 @@ namespace Basic.Droid.UILayer
             _deviceAudioManager.InitializeDeviceAudioManager(Activity);
 
             int earSide = Arguments.GetInt("EarSide", 0);
-            _earSide = earSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            _earSide = earSide == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
 
             FindViewReferences(view);
             StyleViews();

@@ -87,7 +87,7 @@ namespace Basic.Droid.UILayer
         {
             _singlePane = MFApplication.AppInstance.SinglePane;
             int tmp = Arguments.GetInt("EarSide");
-            _earSide = tmp == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            _earSide = tmp == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
 
             FindViewReferences(view);
             StyleViews();

@@ -108,7 +108,7 @@ namespace Basic.Droid.UILayer
             _hiCategory = hiData != null ? (HiCategory)hiData.Category : default(HiCategory);
             _previousCluster = (int)_currentCluster;
             int ear = Arguments.GetInt("EarSide");
-            _earSide = (ear == 1) ? EnumEarSide.Right : EnumEarSide.Left;
+            _earSide = (ear == (int)EnumEarSide.Right) ? EnumEarSide.Right : EnumEarSide.Left;
             int resource = (_earSide == EnumEarSide.Right) ? (Resource.Drawable.earHeadRight) : (Resource.Drawable.earHeadLeft);
             _recommededCluster = _recommendationEngine.RecommendationCluster(_customerId, _earSide, _hiName, default(EnumMold));
             if (_singlePane)

@@ -185,7 +185,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
         {
             _singlePane = MFApplication.AppInstance.SinglePane;
             var numEarSide = Arguments.GetInt("EarSide", 0);
-            _earSide = numEarSide == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            _earSide = numEarSide == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
             ResolveContainerObjects();
             FindViewReferences(view);
             StyleViews();

@@ -256,7 +256,7 @@ namespace Basic.Droid.UILayer.Screens.Fitting
             _singlePane = MFApplication.AppInstance.SinglePane;
             _customerId = Activity.Intent.GetStringExtra("CustomerId") ?? "";
             int earSideValue = Arguments.GetInt("EarSide", 0);
-            _earSide = earSideValue == 1 ? EnumEarSide.Right : EnumEarSide.Left;
+            _earSide = earSideValue == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
             int imageResource = _earSide == EnumEarSide.Right
                 ? Resource.Drawable.right_small
                 : Resource.Drawable.left_small;
