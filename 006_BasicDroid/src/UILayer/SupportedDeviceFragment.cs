@@ -117,20 +117,20 @@ namespace Basic.Droid.UILayer
             _listViewDevices.Adapter = new SupportedDeviceListAdapter(Activity, devices, _selectedDevice);
             _listViewDevices.ItemClick += (sender, e) =>
             {
-                var tempHeadPhone = devices[e.Position];
+                var clickedDevice = devices[e.Position];
 
-                if (!_selectedDevice.Equals(SupportedDevices.Medtronic) && tempHeadPhone.Equals(SupportedDevices.Medtronic))
+                if (!_selectedDevice.Equals(SupportedDevices.Medtronic) && clickedDevice.Equals(SupportedDevices.Medtronic))
                 {
                     if (!_selectedHeadphone.Equals(SupportedDevices.HVirFirth2))
                         _selectedHeadphone = "";
                 }
-                if (_selectedDevice.Equals(SupportedDevices.Medtronic) || tempHeadPhone.Equals(SupportedDevices.Medtronic))
+                if (_selectedDevice.Equals(SupportedDevices.Medtronic) || clickedDevice.Equals(SupportedDevices.Medtronic))
                 {
-                    PopulateHeadphoneList(tempHeadPhone);
+                    PopulateHeadphoneList(clickedDevice);
                     SetDynamicHeight(_listViewHeadphones);
                 }
 
-                _selectedDevice = tempHeadPhone;
+                _selectedDevice = clickedDevice;
                 ((SupportedDeviceListAdapter)_listViewDevices.Adapter).UpdateCurrentSelection(_selectedDevice);
                 if (!_singlePane)
                     ApplySupportedDevice();
