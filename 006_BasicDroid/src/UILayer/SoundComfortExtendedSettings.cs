@@ -233,8 +233,8 @@ namespace Basic.Droid.UILayer
                 return;
             }
 
-            var isVolumeDialogShown = _volumeManager.ShowVolumeDialog(Activity);
-            if (isVolumeDialogShown == null)
+            var volumeDialog = _volumeManager.ShowVolumeDialog(Activity);
+            if (volumeDialog == null)
             {
                 ShowProgressBar();
                 _acousticCommandTask = new Task(PlayAcousticCommands);
@@ -242,7 +242,7 @@ namespace Basic.Droid.UILayer
             }
             else
             {
-                isVolumeDialogShown.SetOnDismissListener(new OnVolumeDismissListener(() =>
+                volumeDialog.SetOnDismissListener(new OnVolumeDismissListener(() =>
                 {
                     if (_volumeManager.IsDeviceVolumeInRange())
                         SendFourBandCommands();
