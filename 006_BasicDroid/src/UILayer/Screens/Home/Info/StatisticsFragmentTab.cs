@@ -112,13 +112,13 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
         private void PopulateData(EnumDuration duration, bool isCustom = false)
         {
 
-            var numberOfHisFittedToday = 0;
+            var numberOfHisFitted = 0;
             var newCustomers = 0;
             var modifiedCustomers = 0;
             if (isCustom == false)
             {
                 _dictionary = _statistics.NumberOfHIsFittedRespectively(duration);
-                numberOfHisFittedToday = _statistics.NumberOfHIsFittedTotal(duration);
+                numberOfHisFitted = _statistics.NumberOfHIsFittedTotal(duration);
                 newCustomers = _statistics.NewCustomers(duration);
                 modifiedCustomers = _statistics.ModifiedCustomers(duration);
             }
@@ -128,11 +128,11 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
                 {
                     _txtNewCustomersCount.Text = newCustomers.ToString();
                     _txtReturnCustomersCount.Text = modifiedCustomers.ToString();
-                    _txtHiConfiguredCount.Text = numberOfHisFittedToday.ToString();
+                    _txtHiConfiguredCount.Text = numberOfHisFitted.ToString();
                     return;
                 }
                 _dictionary = _statistics.NumberOfHIsFittedRespectively(_fromDateTime, _toDateTime);
-                numberOfHisFittedToday = _statistics.NumberOfHIsFittedTotal(_fromDateTime, _toDateTime);
+                numberOfHisFitted = _statistics.NumberOfHIsFittedTotal(_fromDateTime, _toDateTime);
                 newCustomers = _statistics.NewCustomers(_fromDateTime, _toDateTime);
                 modifiedCustomers = _statistics.ModifiedCustomers(_fromDateTime, _toDateTime);
 
@@ -140,9 +140,9 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
             }
             _txtNewCustomersCount.Text = newCustomers.ToString();
             _txtReturnCustomersCount.Text = modifiedCustomers.ToString();
-            _txtHiConfiguredCount.Text = numberOfHisFittedToday.ToString();
+            _txtHiConfiguredCount.Text = numberOfHisFitted.ToString();
 
-            if (numberOfHisFittedToday != 0)
+            if (numberOfHisFitted != 0)
             {
                 _listviewHis.Visibility = ViewStates.Visible;
                 _horizontalAboveHiListLine.Visibility = ViewStates.Visible;
