@@ -321,8 +321,8 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
         /// Shows the date picker.
         /// </summary>
         /// <param name="editText">The edit text.</param>
-        /// <param name="isFormDate">if set to <c>true</c> [is form date].</param>
-        private void ShowDatePicker(EditText editText, bool isFormDate)
+        /// <param name="isFromDate">if set to <c>true</c> [is from date].</param>
+        private void ShowDatePicker(EditText editText, bool isFromDate)
         {
             var dateDialog = new Dialog(Activity);
             dateDialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
@@ -377,7 +377,7 @@ namespace Basic.Droid.UILayer.Screens.Home.Info
                 try
                 {
                     editText.Text = datePicker.DateTime.ToShortDateString();
-                    if (isFormDate)
+                    if (isFromDate)
                     {
                         
                         this._fromDateTime = DateTime.SpecifyKind(datePicker.DateTime, DateTimeKind.Utc)+ DateTime.UtcNow.TimeOfDay;
