@@ -733,10 +733,10 @@ namespace Basic.Droid.UILayer
 
         public void NavigateToNextEarOrOverview()
         {
-            EnumEarSide EnumEarSide = EnumEarSide.Right;
-            EnumEarSide EnumEarSide1 = EnumEarSide.Left;
-            Audiogram audiogramRight = _customerDataManager.GetAudiogram(_customerId, EnumEarSide);
-            Audiogram audiogramLeft = _customerDataManager.GetAudiogram(_customerId, EnumEarSide1);
+            EnumEarSide rightEarSide = EnumEarSide.Right;
+            EnumEarSide leftEarSide = EnumEarSide.Left;
+            Audiogram audiogramRight = _customerDataManager.GetAudiogram(_customerId, rightEarSide);
+            Audiogram audiogramLeft = _customerDataManager.GetAudiogram(_customerId, leftEarSide);
             Customer customer = _customerDataManager.GetCustomer(_customerId);
             EnumRecommendation recommendationStatus = customer.RecommendationStatus;
 
@@ -746,7 +746,7 @@ namespace Basic.Droid.UILayer
 
             if (audiogramRight == null && audiogramLeft == null)
             {
-                bundle.PutInt("EarSide", (int)EnumEarSide1);
+                bundle.PutInt("EarSide", (int)leftEarSide);
                 bundle.PutBoolean("ShowInst", true);
                 _dataPass.OnFittingClick(EnumFittingOverviewClick.PureToneTest, true, bundle);
             }
@@ -756,7 +756,7 @@ namespace Basic.Droid.UILayer
                     _dataPass.OnFittingResult(EnumFittingOverviewClick.PureToneTest, "", bundle);
                 else
                 {
-                    bundle.PutInt("EarSide", (int)EnumEarSide);
+                    bundle.PutInt("EarSide", (int)rightEarSide);
                     bundle.PutBoolean("ShowInst", true);
                     _dataPass.OnFittingClick(EnumFittingOverviewClick.PureToneTest, true, bundle);
                 }
@@ -767,14 +767,14 @@ namespace Basic.Droid.UILayer
                     _dataPass.OnFittingResult(EnumFittingOverviewClick.PureToneTest, "", bundle);
                 else
                 {
-                    bundle.PutInt("EarSide", (int)EnumEarSide1);
+                    bundle.PutInt("EarSide", (int)leftEarSide);
                     bundle.PutBoolean("ShowInst", true);
                     _dataPass.OnFittingClick(EnumFittingOverviewClick.PureToneTest, true, bundle);
                 }
             }
             else
             {
-                bundle.PutInt("EarSide", (int)EnumEarSide);
+                bundle.PutInt("EarSide", (int)rightEarSide);
                 bundle.PutBoolean("ShowInst", true);
                 _dataPass.OnFittingResult(EnumFittingOverviewClick.PureToneTest, "", bundle);
             }
