@@ -934,7 +934,7 @@ namespace Basic.Droid.UILayer
             _dataPass.OnFittingClick(IsFunAndFastDevice() ? EnumFittingOverviewClick.FALConnection : EnumFittingOverviewClick.HIConnection, false, bundle);
         }
 
-        private void NavigateToInstruction(InstructionType instructionType, EnumFittingOverviewClick FittingType)
+        private void NavigateToInstruction(InstructionType instructionType, EnumFittingOverviewClick fittingClick)
         {
             var bundle = new Bundle();
             bundle.PutInt("EarSide", (int)_customer.CurrentEarSide);
@@ -945,7 +945,7 @@ namespace Basic.Droid.UILayer
             {
                 bundle.PutInt("FittingType", (int)Enum.Parse(typeof(FittingType), deviceType.ToUpper()));
             }
-            _dataPass.OnFittingClick(FittingType, false, bundle);
+            _dataPass.OnFittingClick(fittingClick, false, bundle);
         }
 
         private void NavigateToSideSelection()
