@@ -821,9 +821,9 @@ namespace Basic.Droid.UILayer
         {
             if (IsFunAndFastDevice())
             {
-                EnumEarSide currentEar = _customer.CurrentEarSide == EnumEarSide.Left ? EnumEarSide.Right : EnumEarSide.Left;
+                EnumEarSide otherEar = _customer.CurrentEarSide == EnumEarSide.Left ? EnumEarSide.Right : EnumEarSide.Left;
 
-                var audiogram = _customerDataManager.GetAudiogram(_customer.CustomerId, currentEar);
+                var audiogram = _customerDataManager.GetAudiogram(_customer.CustomerId, otherEar);
                 if (audiogram != null)
                 {
                     return true;
