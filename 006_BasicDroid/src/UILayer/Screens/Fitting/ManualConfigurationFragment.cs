@@ -92,8 +92,8 @@ namespace Basic.Droid.UILayer.Screens.Fitting
 
         private void SetImageBasedOnCategory()
         {
-            var imageName = Arguments.GetString("HiName") ?? "";
-            var hiData = _hiDataManager.GetHiDataByName(imageName);
+            var hiName = Arguments.GetString("HiName") ?? "";
+            var hiData = _hiDataManager.GetHiDataByName(hiName);
             if (hiData != null && ((int) EnumHiCategory.Humanitarian == hiData.Category))
                 _imgManualConfiguration.SetImageResource(Resource.Drawable.maunal_no_hat_config);
             else
