@@ -86,8 +86,8 @@ namespace Basic.Droid.UILayer
         private void Initialize(View view)
         {
             _singlePane = MFApplication.AppInstance.SinglePane;
-            int tmp = Arguments.GetInt("EarSide");
-            _earSide = tmp == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
+            int earSideValue = Arguments.GetInt("EarSide");
+            _earSide = earSideValue == (int)EnumEarSide.Right ? EnumEarSide.Right : EnumEarSide.Left;
 
             FindViewReferences(view);
             StyleViews();
