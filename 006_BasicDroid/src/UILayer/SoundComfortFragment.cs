@@ -276,10 +276,10 @@ namespace Basic.Droid.UILayer
                 {
                     case EnumRecommendation.Recommendation:
 
-                        var some = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
-                        if (some != null)
+                        var contentHandle = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
+                        if (contentHandle != null)
                         {
-                            _firstSoundcomfortContent = (SoundComfortContent)some.Unwrap();
+                            _firstSoundcomfortContent = (SoundComfortContent)contentHandle.Unwrap();
                         }
                         _firstView = _firstSoundcomfortContent.GetContentView(Activity, _earSide, _savedInstance);
                         _layoutMain.AddView(_firstView);
@@ -290,18 +290,18 @@ namespace Basic.Droid.UILayer
 
                         _rdGrpEarSide.Visibility = ViewStates.Visible;
 
-                        var create1 = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
-                        if (create1 != null)
+                        var firstContentHandle = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
+                        if (firstContentHandle != null)
                         {
-                            _firstSoundcomfortContent = (SoundComfortContent)create1.Unwrap();
+                            _firstSoundcomfortContent = (SoundComfortContent)firstContentHandle.Unwrap();
                         }
                         _firstView = _firstSoundcomfortContent.GetContentView(Activity, EnumEarSide.Right, _savedInstance);
                         _layoutMain.AddView(_firstView);
 
-                        var created2 = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
-                        if (created2 != null)
+                        var secondContentHandle = Activator.CreateInstance(null, "Basic.Droid.UILayer.SoundComfortContent");
+                        if (secondContentHandle != null)
                         {
-                            _secondSoundcomfortContent = (SoundComfortContent)created2.Unwrap();
+                            _secondSoundcomfortContent = (SoundComfortContent)secondContentHandle.Unwrap();
                         }
                         _secondView = _secondSoundcomfortContent.GetContentView(Activity, EnumEarSide.Left, _savedInstance);
                         _layoutMain.AddView(_secondView);
