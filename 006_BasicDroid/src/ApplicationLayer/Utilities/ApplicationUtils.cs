@@ -152,12 +152,12 @@ namespace Basic.Droid.ApplicationLayer.Utilities
         internal Drawable GetPressedDrawable(int resId)
         {
             var consumerAppContext = MFApplication.AppInstance.ApplicationContext;
-            var sideWalkedResource = consumerAppContext.Resources.GetResourceEntryName(resId).ToLowerInvariant() + "_Pressed";
-            sideWalkedResource = sideWalkedResource.Replace("_", " ");
+            var pressedResourceName = consumerAppContext.Resources.GetResourceEntryName(resId).ToLowerInvariant() + "_Pressed";
+            pressedResourceName = pressedResourceName.Replace("_", " ");
             var textInfo = new CultureInfo("en-US", false).TextInfo;
-            sideWalkedResource = textInfo.ToTitleCase(sideWalkedResource);
-            sideWalkedResource = sideWalkedResource.Replace(" ", "_");
-            var pressedResource = typeof(Resource.Drawable).GetField(sideWalkedResource) !=  null ? (int)typeof(Resource.Drawable).GetField(sideWalkedResource).GetValue(null) :  -1;
+            pressedResourceName = textInfo.ToTitleCase(pressedResourceName);
+            pressedResourceName = pressedResourceName.Replace(" ", "_");
+            var pressedResource = typeof(Resource.Drawable).GetField(pressedResourceName) !=  null ? (int)typeof(Resource.Drawable).GetField(pressedResourceName).GetValue(null) :  -1;
             if (pressedResource != -1)
             {
                 return GetPressedDrawable(resId, pressedResource);
