@@ -333,8 +333,8 @@ namespace Basic.Droid.ApplicationLayer.Utilities
 			var regexChars = new Regex(@"[ &/.,]");
 			country = regexChars.Replace(country, "");
 
-			string modelResType = string.IsNullOrEmpty(country) ? "Email_Zzzzz" : "Email_" + country;
-			int resourceId = ctx.Resources.GetIdentifier(modelResType, "string", ctx.PackageName);
+			string resourceKey = string.IsNullOrEmpty(country) ? "Email_Zzzzz" : "Email_" + country;
+			int resourceId = ctx.Resources.GetIdentifier(resourceKey, "string", ctx.PackageName);
 
 			return ctx.Resources.GetString(resourceId);
 		}
