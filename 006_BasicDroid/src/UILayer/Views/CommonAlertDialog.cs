@@ -405,8 +405,8 @@ namespace Basic.Droid.UILayer.Views
 			}
 
             var btnCancel = dialog.FindViewById<TextView>(Resource.Id.tvBtnCancel);
-            var btnSendEmail = dialog.FindViewById<TextView>(Resource.Id.tvBtnOk);
-            btnSendEmail.Typeface = FontManager.Instance.BodyBold;
+            var btnOk = dialog.FindViewById<TextView>(Resource.Id.tvBtnOk);
+            btnOk.Typeface = FontManager.Instance.BodyBold;
 
             btnCancel.Click += (object sender, EventArgs args) =>
             {
@@ -414,7 +414,7 @@ namespace Basic.Droid.UILayer.Views
             };
 
             // OK takes the password the caller reads from the dialog's etPassword: none entered, it asks for one
-            btnSendEmail.Click += (object sender, EventArgs args) =>
+            btnOk.Click += (object sender, EventArgs args) =>
             {
                 if (string.IsNullOrEmpty(etPassword.Text?.Trim()))
                 {
