@@ -151,10 +151,10 @@ namespace Basic.Droid.UILayer
                     break;
                 
                 case WebContentType.UserGuide:
-                    var type1 = _applicationUtils.IsPhone() ? "phone" : "tablet";  
+                    var deviceType = _applicationUtils.IsPhone() ? "phone" : "tablet";  
                     var brand = _foundationConfigurationManager.AppBrand.ToString().ToLowerInvariant();
                     url = AzureUrl + "&ver=" +_applicationUtils.GetAppVersion()  + "&brand=" + brand + "&lang=" +
-                                   _localizationManager.GetLanguageCode(_foundationConfigurationManager.Language) +"&type="+type1;
+                                   _localizationManager.GetLanguageCode(_foundationConfigurationManager.Language) +"&type="+deviceType;
                     break;
                
                 default:
