@@ -278,12 +278,12 @@ namespace Basic.Droid.UILayer
 
         internal void NavigateToPureToneTestActivity()
         {
-            Bundle paktBundle = new Bundle();
-            paktBundle.PutInt("EarSide", (int)_earSide); // 0-- Left, 1-- Right
-            paktBundle.PutString("HiName", Arguments.GetString("HiName") ?? "");
-            paktBundle.PutInt("MoldType", Arguments.GetInt("MoldType", (int)MoldType.Acuzon));
-            paktBundle.PutBoolean("ShowInst", Arguments.GetBoolean("ShowInst", false));
-            _dataPass.OnFittingClick(EnumFittingOverviewClick.PureToneTest, true, paktBundle);
+            Bundle pureToneTestBundle = new Bundle();
+            pureToneTestBundle.PutInt("EarSide", (int)_earSide); // 0-- Left, 1-- Right
+            pureToneTestBundle.PutString("HiName", Arguments.GetString("HiName") ?? "");
+            pureToneTestBundle.PutInt("MoldType", Arguments.GetInt("MoldType", (int)MoldType.Acuzon));
+            pureToneTestBundle.PutBoolean("ShowInst", Arguments.GetBoolean("ShowInst", false));
+            _dataPass.OnFittingClick(EnumFittingOverviewClick.PureToneTest, true, pureToneTestBundle);
         }
 
         private void AddPageIndicatorViews()
