@@ -249,7 +249,7 @@ namespace Basic.Droid.UILayer
                     audiogram.Frequency2KHz, audiogram.Frequency4KHz };
                 float pixelsPer5dB = _actualHeight / (_maxValue * 2);
 
-                bool sw = false;
+                bool pathStarted = false;
                 for (int i = 0; i < audiogramValue.Length; i++)
                 {
                     float posX = _startX + _stepLengthX * i + (_stepLengthX / 2) + (_radius * 0.5f);
@@ -270,10 +270,10 @@ namespace Basic.Droid.UILayer
                     _dataPoints.Add(new PointF(posX, posY));
                     if (audiogramValue[i] != -1 && audiogramValue[i] <= 90)
                     {
-                        if (!sw)
+                        if (!pathStarted)
                         {
                             _path.MoveTo(posX, posY);
-                            sw = true;
+                            pathStarted = true;
                         }
                         else _path.LineTo(posX, posY);
                     }
