@@ -106,7 +106,7 @@ namespace Basic.Droid.UILayer.Screens.NavigationDrawer.General
                 Activity.RequestedOrientation = Android.Content.PM.ScreenOrientation.Landscape;
             }
         }
-        private void AssignCustomerSetting(EnumImageView size, int i)
+        private void AssignCustomerSetting(EnumImageView size, int buttonId)
         {
             string sizeString = "IMGSIZE_SMALLHORZ";
 
