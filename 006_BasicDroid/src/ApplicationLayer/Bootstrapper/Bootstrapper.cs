@@ -20,7 +20,6 @@ using MobileFitting.Core.BusinessLayer.Bootstrapper;
 using MobileFitting.Core.BusinessLayer.PureToneEstimation;
 using MobileFitting.Droid.ApplicationLayer.Bootstrapper;
 using MobileFitting.Droid.ApplicationLayer.PureToneEstimation;
-using AppBrand = Foundation.Core.BusinessLayer.Configuration.AppData;
 using EnumApp = Foundation.Core.BusinessLayer.Configuration.EnumApplication;
 using EnumBrand = Foundation.Core.BusinessLayer.Configuration.EnumBrand;
 using Application = Android.App.Application;
@@ -140,11 +139,11 @@ namespace Basic.Droid.ApplicationLayer.Bootstrapper
             }
             if (configurationManager.GetHiBrand() == EnumHiBrand.Mode3OpenDryMaster)
             {
-                AppBrand.ApplicationBrand = EnumBrand.BelmerexMedical;
+                AppData.ApplicationBrand = EnumBrand.BelmerexMedical;
                 foundationConfigurationManager.AppBrand = EnumBrand.BelmerexMedical;
                 return;
             }
-            AppBrand.ApplicationBrand = EnumBrand.Belmerex;
+            AppData.ApplicationBrand = EnumBrand.Belmerex;
             foundationConfigurationManager.AppBrand = EnumBrand.Belmerex;
         }
 
@@ -179,11 +178,11 @@ namespace Basic.Droid.ApplicationLayer.Bootstrapper
         public override void InitializeFoundationLayer(FoundationBootstrapperConfiguration configuration)
         {
             configuration = new FoundationBootstrapperConfiguration();
-            AppBrand.ApplicationBrand = EnumBrand.Belmerex;
+            AppData.ApplicationBrand = EnumBrand.Belmerex;
             configuration.ApplicationBrand = EnumBrand.Belmerex;
-            AppBrand.IsAlphaBuild = false;
+            AppData.IsAlphaBuild = false;
             configuration.IsAlphaBuild = false;
-            AppBrand.LogFilePath =
+            AppData.LogFilePath =
                 Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "BasicLogFile.log");
             configuration.ApplicationPlatform = Foundation.Core.BusinessLayer.Configuration.EnumPlatform.Android;
             configuration.ApplicationName = Foundation.Core.BusinessLayer.Configuration.EnumApplication.Basic;
