@@ -376,9 +376,9 @@ namespace Basic.Droid.UILayer
             _permissionManager.AskPermission(EnumPermission.AudioRecord, (o, b) => MicrophonePermissionEventHandler(o, b), Activity);
         }
 
-        private void MicrophonePermissionEventHandler(object o, bool b)
+        private void MicrophonePermissionEventHandler(object o, bool isPermissionGranted)
         {
-            if (b)
+            if (isPermissionGranted)
             {
                 ResumeAmbientNoise();
             }

@@ -818,9 +818,9 @@ namespace Basic.Droid.UILayer
             _permissionManager.AskPermission(EnumPermission.Microphone, MicrophonePermissionEventHandler, Activity);
         }
 
-        private void MicrophonePermissionEventHandler(object o, bool b)
+        private void MicrophonePermissionEventHandler(object o, bool isPermissionGranted)
         {
-            if (b)
+            if (isPermissionGranted)
             {
                 ResumeAmbientNoise();
             }
