@@ -179,8 +179,8 @@ namespace Basic.Droid.UILayer
         private TextView GetInstructionTextView(string content, int highLightLength, bool isFirstInstruction = false)
         {
             var spannableString = new SpannableStringBuilder(content);
-            var blue = new ForegroundColorSpan(new Color(ContextCompat.GetColor(Activity, Resource.Color.clr_000000)));
-            var sky = new ForegroundColorSpan(new Color(ContextCompat.GetColor(Activity, Resource.Color.aboutSubText)));
+            var highlightSpan = new ForegroundColorSpan(new Color(ContextCompat.GetColor(Activity, Resource.Color.clr_000000)));
+            var textSpan = new ForegroundColorSpan(new Color(ContextCompat.GetColor(Activity, Resource.Color.aboutSubText)));
             var textView = new TextView(Activity);
             var normalPadding = (int)Resources.GetDimension(Resource.Dimension.normalPaddingStandard);
             var mParams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
@@ -189,8 +189,8 @@ namespace Basic.Droid.UILayer
             textView.SetPadding(0, 10, 0, 0); //here it is used only top padding to make uniform spacing between text view and list
             textView.TextSize = _applicationUtils.PixelsToSp(Activity, (int)Resources.GetDimension(Resource.Dimension.microText));
             textView.Typeface = FontManager.Instance.Body;
-            spannableString.SetSpan(blue, 0, highLightLength, SpanTypes.ExclusiveExclusive);
-            spannableString.SetSpan(sky, highLightLength, content.Length, SpanTypes.ExclusiveExclusive);
+            spannableString.SetSpan(highlightSpan, 0, highLightLength, SpanTypes.ExclusiveExclusive);
+            spannableString.SetSpan(textSpan, highLightLength, content.Length, SpanTypes.ExclusiveExclusive);
             textView.SetText(spannableString, TextView.BufferType.Editable);
             return textView;
         }
