@@ -56,13 +56,13 @@ namespace Basic.Droid.ApplicationLayer.BackupRestore
             DbData.DbMainPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "BASIC_DB.db");
             AppData.DbPath = DbData.DbMainPath;
             _foundationBootstrapper.InitializeFoundationDatabase();
-            IFoundationConfigurationManager _foundationConfigurationManager;
+            IFoundationConfigurationManager foundationConfigurationManager;
             using (var scope = AutofacContainer.IoCContainer.BeginLifetimeScope())
             {
-                _foundationConfigurationManager = scope.Resolve<IFoundationConfigurationManager>();
+                foundationConfigurationManager = scope.Resolve<IFoundationConfigurationManager>();
             }
-            _foundationConfigurationManager.AppMode = EnumAppMode.FitManager;
-            _foundationConfigurationManager.PairedHiSide = EnumEarSide.Both;
+            foundationConfigurationManager.AppMode = EnumAppMode.FitManager;
+            foundationConfigurationManager.PairedHiSide = EnumEarSide.Both;
         }
 
         public void InitializeFoundationManagers()
