@@ -19,7 +19,7 @@ using R = Basic.Droid.Resource.Id;
 namespace Basic.Tests.App.Fitting
 {
     /// <summary>
-    /// Audiograms, the pure-tone test and the overviews (issue 13), driven through the fitting's views.
+    /// Audiograms, the pure-tone test and the overviews, driven through the fitting's views.
     /// </summary>
     [Collection("Global")]
     public sealed class FittingTests
