@@ -21,7 +21,6 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
         public Dictionary<EnumFourBandEqualizer, int> IncreaseSpeech(
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues, bool firstStep = false)
         {
-            var i = currentBandvalues;
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
             var valueB3 = currentBandvalues[EnumFourBandEqualizer.Band3];
 
@@ -29,103 +28,99 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             {
                 if ((valueB3 >= MaxValue) || (valueB3%3 != 0))
                 {
-                    return i;
+                    return currentBandvalues;
                 }
                 valueB3 += Interval;
-                i[EnumFourBandEqualizer.Band3] = valueB3;
+                currentBandvalues[EnumFourBandEqualizer.Band3] = valueB3;
             }
             else
             {
                 if ((valueB2 < MaxValue) && (valueB2%3 == 0))
                 {
                     valueB2 += Interval;
-                    i[EnumFourBandEqualizer.Band2] = valueB2;
+                    currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
                 }
                 if ((valueB3 >= MaxValue) || (valueB3%3 != 0))
                 {
-                    return i;
+                    return currentBandvalues;
                 }
                 valueB3 += Interval;
-                i[EnumFourBandEqualizer.Band3] = valueB3;
+                currentBandvalues[EnumFourBandEqualizer.Band3] = valueB3;
             }
-            return i;
+            return currentBandvalues;
         }
 
         public Dictionary<EnumFourBandEqualizer, int> DecreaseSpeech(
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues)
         {
-            var i = currentBandvalues;
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
             var valueB3 = currentBandvalues[EnumFourBandEqualizer.Band3];
 
             if ((valueB2 > MinValue) && (valueB2%3 == 0))
             {
                 valueB2 -= Interval;
-                i[EnumFourBandEqualizer.Band2] = valueB2;
+                currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
             }
             if ((valueB3 <= MinValue) || (valueB3%3 != 0))
             {
-                return i;
+                return currentBandvalues;
             }
             valueB3 -= Interval;
-            i[EnumFourBandEqualizer.Band3] = valueB3;
-            return i;
+            currentBandvalues[EnumFourBandEqualizer.Band3] = valueB3;
+            return currentBandvalues;
         }
 
         public Dictionary<EnumFourBandEqualizer, int> IncreaseVoice(
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues)
         {
-            var i = currentBandvalues;
             var valueB1 = currentBandvalues[EnumFourBandEqualizer.Band1];
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
 
             if ((valueB1 < MaxValue) && (valueB1%3 == 0))
             {
                 valueB1 += Interval;
-                i[EnumFourBandEqualizer.Band1] = valueB1;
+                currentBandvalues[EnumFourBandEqualizer.Band1] = valueB1;
             }
             if ((valueB2 >= MaxValue) || (valueB2%3 != 0))
             {
-                return i;
+                return currentBandvalues;
             }
             valueB2 += Interval;
-            i[EnumFourBandEqualizer.Band2] = valueB2;
-            return i;
+            currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
+            return currentBandvalues;
         }
 
         public Dictionary<EnumFourBandEqualizer, int> DecreaseVoice(
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues)
         {
-            var i = currentBandvalues;
             var valueB1 = currentBandvalues[EnumFourBandEqualizer.Band1];
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
 
             if ((valueB1 > MinValue) && (valueB1%3 == 0))
             {
                 valueB1 -= Interval;
-                i[EnumFourBandEqualizer.Band1] = valueB1;
+                currentBandvalues[EnumFourBandEqualizer.Band1] = valueB1;
             }
             if ((valueB2 <= MinValue) || (valueB2%3 != 0))
             {
-                return i;
+                return currentBandvalues;
             }
             valueB2 -= Interval;
-            i[EnumFourBandEqualizer.Band2] = valueB2;
-            return i;
+            currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
+            return currentBandvalues;
         }
 
         public Dictionary<EnumFourBandEqualizer, int> ReduceFeedback(
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues)
         {
-            var i = currentBandvalues;
             var valueB3 = currentBandvalues[EnumFourBandEqualizer.Band3];
             if ((valueB3 <= MinValue) || (valueB3%3 != 0))
             {
-                return i;
+                return currentBandvalues;
             }
             valueB3 -= Interval;
-            i[EnumFourBandEqualizer.Band3] = valueB3;
-            return i;
+            currentBandvalues[EnumFourBandEqualizer.Band3] = valueB3;
+            return currentBandvalues;
         }
 
         #endregion
