@@ -26,7 +26,7 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
 
             if (firstStep)
             {
-                if ((valueB3 >= MaxValue) || (valueB3%3 != 0))
+                if ((valueB3 >= MaxValue) || (valueB3%Interval != 0))
                 {
                     return currentBandvalues;
                 }
@@ -35,12 +35,12 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             }
             else
             {
-                if ((valueB2 < MaxValue) && (valueB2%3 == 0))
+                if ((valueB2 < MaxValue) && (valueB2%Interval == 0))
                 {
                     valueB2 += Interval;
                     currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
                 }
-                if ((valueB3 >= MaxValue) || (valueB3%3 != 0))
+                if ((valueB3 >= MaxValue) || (valueB3%Interval != 0))
                 {
                     return currentBandvalues;
                 }
@@ -56,12 +56,12 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
             var valueB3 = currentBandvalues[EnumFourBandEqualizer.Band3];
 
-            if ((valueB2 > MinValue) && (valueB2%3 == 0))
+            if ((valueB2 > MinValue) && (valueB2%Interval == 0))
             {
                 valueB2 -= Interval;
                 currentBandvalues[EnumFourBandEqualizer.Band2] = valueB2;
             }
-            if ((valueB3 <= MinValue) || (valueB3%3 != 0))
+            if ((valueB3 <= MinValue) || (valueB3%Interval != 0))
             {
                 return currentBandvalues;
             }
@@ -76,12 +76,12 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             var valueB1 = currentBandvalues[EnumFourBandEqualizer.Band1];
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
 
-            if ((valueB1 < MaxValue) && (valueB1%3 == 0))
+            if ((valueB1 < MaxValue) && (valueB1%Interval == 0))
             {
                 valueB1 += Interval;
                 currentBandvalues[EnumFourBandEqualizer.Band1] = valueB1;
             }
-            if ((valueB2 >= MaxValue) || (valueB2%3 != 0))
+            if ((valueB2 >= MaxValue) || (valueB2%Interval != 0))
             {
                 return currentBandvalues;
             }
@@ -96,12 +96,12 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             var valueB1 = currentBandvalues[EnumFourBandEqualizer.Band1];
             var valueB2 = currentBandvalues[EnumFourBandEqualizer.Band2];
 
-            if ((valueB1 > MinValue) && (valueB1%3 == 0))
+            if ((valueB1 > MinValue) && (valueB1%Interval == 0))
             {
                 valueB1 -= Interval;
                 currentBandvalues[EnumFourBandEqualizer.Band1] = valueB1;
             }
-            if ((valueB2 <= MinValue) || (valueB2%3 != 0))
+            if ((valueB2 <= MinValue) || (valueB2%Interval != 0))
             {
                 return currentBandvalues;
             }
@@ -114,7 +114,7 @@ namespace MobileFitting.Core.BusinessLayer.Fitting
             Dictionary<EnumFourBandEqualizer, int> currentBandvalues)
         {
             var valueB3 = currentBandvalues[EnumFourBandEqualizer.Band3];
-            if ((valueB3 <= MinValue) || (valueB3%3 != 0))
+            if ((valueB3 <= MinValue) || (valueB3%Interval != 0))
             {
                 return currentBandvalues;
             }
