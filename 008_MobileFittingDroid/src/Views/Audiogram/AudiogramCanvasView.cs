@@ -91,11 +91,9 @@ namespace MobileFitting.Droid.Views.Audiogram
 		/// <summary>
 		/// Do a initial draw of the grid on the canvas
 		/// </summary>
-		internal void DrawGridOnCanvas(EnumEarSide earSidePos, float startX, float startY, float stepLength,
+		internal void DrawGridOnCanvas(EnumEarSide earSide, float startX, float startY, float stepLength,
             int width, float height, bool pureTone)
         {
-            var earSide = earSidePos;
-
             _startX = startX;
             _startY = startY;
             _stepLength = stepLength;
