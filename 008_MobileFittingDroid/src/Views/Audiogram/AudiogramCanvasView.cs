@@ -110,11 +110,11 @@ namespace MobileFitting.Droid.Views.Audiogram
                 ? new Color(ContextCompat.GetColor(Context, Resource.Color.RightEar_Color))
                 : new Color(ContextCompat.GetColor(Context, Resource.Color.LeftEar_Color));
 
-            var rightGradientTopColor = earSide == EnumEarSide.Right
+            var gradientTopColor = earSide == EnumEarSide.Right
                 ? new Color(ContextCompat.GetColor(Context, Resource.Color.RightEar_GradientTop))
                 : new Color(ContextCompat.GetColor(Context, Resource.Color.LeftEar_GradientTop));
 
-            var rightGradientBottomColor = earSide == EnumEarSide.Right
+            var gradientBottomColor = earSide == EnumEarSide.Right
                 ? new Color(ContextCompat.GetColor(Context, Resource.Color.RightEar_GradientBottom))
                 : new Color(ContextCompat.GetColor(Context, Resource.Color.LeftEar_GradientBottom));
 
@@ -132,8 +132,8 @@ namespace MobileFitting.Droid.Views.Audiogram
                     _YAt20dB,
                     startX,
                     height,
-                    rightGradientTopColor,
-                    rightGradientBottomColor,
+                    gradientTopColor,
+                    gradientBottomColor,
                     Shader.TileMode.Clamp));
             }
             else
@@ -142,8 +142,8 @@ namespace MobileFitting.Droid.Views.Audiogram
                     _YAt20dB,
                     startX,
                     height,
-                    rightGradientBottomColor,
-                    rightGradientTopColor,
+                    gradientBottomColor,
+                    gradientTopColor,
                     Shader.TileMode.Clamp));
             }
 
