@@ -123,16 +123,16 @@ namespace MobileFitting.Droid.Views.Audiogram
                                        ((ViewGroup.MarginLayoutParams) parentRelativeLayout.LayoutParameters).RightMargin) *
                                       2;
 
-                    var temp = 4;
+                    var visibleSliders = 4;
                     if (!_singlePane)
                     {
-                        temp = 6;
+                        visibleSliders = 6;
                         _imgBtnNext.Visibility = ViewStates.Invisible;
                         _imgBtnPrev.Visibility = ViewStates.Invisible;
                     }
 
-                    _sliderFrameWidth = (_layoutScrollContainer.Width - totalMargin) / temp;
-                    var sliderFrameWidth = _layoutScrollContainer.Width / temp - totalMargin;
+                    _sliderFrameWidth = (_layoutScrollContainer.Width - totalMargin) / visibleSliders;
+                    var sliderFrameWidth = _layoutScrollContainer.Width / visibleSliders - totalMargin;
 
                     _seekMaxValue = 120;
 
@@ -406,17 +406,17 @@ namespace MobileFitting.Droid.Views.Audiogram
 
             if (_seek250Hz.Parent is RelativeLayout seek250HzParent)
             {
-                var paddingLes = seek250HzParent.Left + seek250HzParent.PaddingLeft;
+                var paddingLeft = seek250HzParent.Left + seek250HzParent.PaddingLeft;
                 var paddingTop = seek250HzParent.Top + seek250HzParent.PaddingTop + _seek250Hz.ThumbOffset;
                 var paddingBottom = _seek250Hz.MeasuredHeight - _seek250Hz.ThumbOffset;
 
                 //(maximum value / step of Y axis)
                 var spaceBetweenTwoFrequency = (float) (paddingBottom - paddingTop) / (_seekMaxValue / _step5);
 
-                var widLay = (RelativeLayout.LayoutParams) seek250HzParent.LayoutParameters;
-                var conAfter = (sliderFrameWidth + widLay.LeftMargin + widLay.RightMargin) * 6;
+                var sliderLayoutParams = (RelativeLayout.LayoutParams) seek250HzParent.LayoutParameters;
+                var canvasWidth = (sliderFrameWidth + sliderLayoutParams.LeftMargin + sliderLayoutParams.RightMargin) * 6;
 
-                _canvasView.DrawGridOnCanvas(_earSide, paddingLes, paddingTop, spaceBetweenTwoFrequency, conAfter, paddingBottom, false);
+                _canvasView.DrawGridOnCanvas(_earSide, paddingLeft, paddingTop, spaceBetweenTwoFrequency, canvasWidth, paddingBottom, false);
             }
             _canvasView.Invalidate();
         }
@@ -454,18 +454,18 @@ namespace MobileFitting.Droid.Views.Audiogram
         {
             //Remove Tooltip If It's Visible
             _layoutDelete.Visibility = ViewStates.Invisible;
-            var temp = sender as VerticalSeekBar;
-            DrawPath(temp);
-            UpdateSeekBarValuesToTextViews(temp);
+            var seekBar = sender as VerticalSeekBar;
+            DrawPath(seekBar);
+            UpdateSeekBarValuesToTextViews(seekBar);
         }
 
         private void SeekBarStopTrackingTouch(object sender, SeekBar.StopTrackingTouchEventArgs e)
         {
             //Remove Tooltip If It's Visible
             _layoutDelete.Visibility = ViewStates.Invisible;
-            var tempSender = sender as VerticalSeekBar;
-            DrawPath(tempSender);
-            UpdateSeekBarValuesToTextViews(tempSender);
+            var seekBar = sender as VerticalSeekBar;
+            DrawPath(seekBar);
+            UpdateSeekBarValuesToTextViews(seekBar);
         }
 
         private void ClickThumb(object sender)
@@ -477,19 +477,19 @@ namespace MobileFitting.Droid.Views.Audiogram
             }
             else
             {
-                var tempSender = sender as VerticalSeekBar;
-                if (tempSender != null)
+                var seekBar = sender as VerticalSeekBar;
+                if (seekBar != null)
                 {
-                    var editTag = int.Parse(tempSender.Tag.ToString());
+                    var editTag = int.Parse(seekBar.Tag.ToString());
 
                     if (_dataPoints[editTag].X == -1 && _dataPoints[editTag].Y == -1) //Unconfigured Mode
                     {
-                        DrawPath(tempSender);
-                        UpdateSeekBarValuesToTextViews(tempSender);
+                        DrawPath(seekBar);
+                        UpdateSeekBarValuesToTextViews(seekBar);
                         return;
                     }
 
-                    var layout = (RelativeLayout) tempSender.Parent;
+                    var layout = (RelativeLayout) seekBar.Parent;
                     var padding = Math.Abs(_layoutDelete.Width - _layoutDelete.Height);
 
                     float paddingLeft = layout.Left + layout.PaddingLeft;
@@ -501,28 +501,28 @@ namespace MobileFitting.Droid.Views.Audiogram
 
                     _imgBtnDelete.SetPadding(0, 0, 0, 0);
 
-                    if (tempSender.Progress < tempSender.Max / 3)
+                    if (seekBar.Progress < seekBar.Max / 3)
                     {
                         if (editTag == 0) //250Hz
                         {
-                            paddingLeft = paddingLeft + tempSender.Thumb.Bounds.Top + _layoutDelete.Width + tempSender.ThumbOffset / 2;
+                            paddingLeft = paddingLeft + seekBar.Thumb.Bounds.Top + _layoutDelete.Width + seekBar.ThumbOffset / 2;
                             _layoutDelete.Rotation = 90f;
                         }
                         else
                         {
-                            paddingLeft = paddingLeft + tempSender.Thumb.Bounds.Top - _layoutDelete.Width;
+                            paddingLeft = paddingLeft + seekBar.Thumb.Bounds.Top - _layoutDelete.Width;
                             _layoutDelete.RotationX = 180f;
                             _layoutDelete.Rotation = -90f;
                         }
                         _imgBtnDelete.SetPadding(padding, 0, 0, 0);
 
-                        paddingTop = paddingTop + tempSender.Thumb.Bounds.Left - (tempSender.ThumbOffset / 6);
+                        paddingTop = paddingTop + seekBar.Thumb.Bounds.Left - (seekBar.ThumbOffset / 6);
                         _imgBtnDelete.Rotation = -90f;
                     }
                     else
                     {
-                        paddingLeft = paddingLeft + tempSender.Thumb.Bounds.ExactCenterY() - (_layoutDelete.Width / 4);
-                        paddingTop = paddingTop + tempSender.Thumb.Bounds.Left - _layoutDelete.Height - tempSender.ThumbOffset / 2;
+                        paddingLeft = paddingLeft + seekBar.Thumb.Bounds.ExactCenterY() - (_layoutDelete.Width / 4);
+                        paddingTop = paddingTop + seekBar.Thumb.Bounds.Left - _layoutDelete.Height - seekBar.ThumbOffset / 2;
                         _imgBtnDelete.SetPadding(0, 0, 0, padding);
                     }
 
@@ -532,7 +532,7 @@ namespace MobileFitting.Droid.Views.Audiogram
                 _layoutDelete.Visibility = ViewStates.Visible;
                 _imgBtnDelete.SetImageResource(_earSide == EnumEarSide.Right
                     ? Resource.Drawable.Icon_Tooltip_Delete_R : Resource.Drawable.Icon_Tooltip_Delete_L);
-                _imgBtnDelete.Tag = tempSender?.Tag;
+                _imgBtnDelete.Tag = seekBar?.Tag;
             }
         }
 
@@ -541,13 +541,13 @@ namespace MobileFitting.Droid.Views.Audiogram
             //Remove Tooltip If It's Visible
             _layoutDelete.Visibility = ViewStates.Invisible;
             
-            var temp = sender as TextView;
-            var tag = int.Parse(temp.Tag.ToString());
+            var textView = sender as TextView;
+            var tag = int.Parse(textView.Tag.ToString());
             var slider = FindSeekbarFromTag(tag);
 
             if (slider != null)
             {
-                ShowNumberPicker(slider, temp);
+                ShowNumberPicker(slider, textView);
             }
         }
 
@@ -631,18 +631,18 @@ namespace MobileFitting.Droid.Views.Audiogram
             numberPicker.Tag = seekBar.Tag;
 
             var noOfDisplayedValues = numberPicker.MaxValue - numberPicker.MinValue;
-            var dPVals = new string[noOfDisplayedValues + 1];
-            var temp2 = 0;
-            var tempVal1 = 0;
+            var displayedValues = new string[noOfDisplayedValues + 1];
+            var index = 0;
+            var progress = 0;
 
-            while (temp2 <= noOfDisplayedValues)
+            while (index <= noOfDisplayedValues)
             {
-                dPVals[temp2] = Convert.ToString(tempVal1 * _step5) + " dB";
-                temp2++;
-                tempVal1++;
+                displayedValues[index] = Convert.ToString(progress * _step5) + " dB";
+                index++;
+                progress++;
             }
 
-            numberPicker.SetDisplayedValues(dPVals);
+            numberPicker.SetDisplayedValues(displayedValues);
             numberPicker.Value = seekBar.Progress;
 
             txtCancel.Click += (e, h) =>
