@@ -9,7 +9,7 @@ namespace MobileFitting.Droid
 {
     public class PinSetupErrorDialog
     {
-        AlertDialog builder;
+        AlertDialog _dialog;
         private Activity _activity;
         TextView _textViewTimer;
         Timer _timer;
@@ -31,12 +31,12 @@ namespace MobileFitting.Droid
             textView_Msg.Text = msg;
             textView_Title.Text = title;
 
-            builder = new AlertDialog.Builder(activity).Create();
+            _dialog = new AlertDialog.Builder(activity).Create();
 
-            builder.SetView(view);
-            builder.SetCanceledOnTouchOutside(false);
-            builder.SetCancelable(false);
-            builder.Show();
+            _dialog.SetView(view);
+            _dialog.SetCanceledOnTouchOutside(false);
+            _dialog.SetCancelable(false);
+            _dialog.Show();
 
             _timer = new Timer();
             _timer.Interval = 1000;
@@ -68,7 +68,7 @@ namespace MobileFitting.Droid
             if (_countSeconds == 0)
             {
                 _timer.Stop();
-                builder.Cancel();
+                _dialog.Cancel();
             }
         }
 
