@@ -134,7 +134,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
             {
                 if (_headphone.Equals(SupportedDevices.HVirFirth2))
                 {
-                    if (1000 == (int)frequency || 2000 == (int)frequency)
+                    if (EnumFrequency.Freq1KHz == frequency || EnumFrequency.Freq2KHz == frequency)
                     {
                         splAmp = splAmp < 1.05 ? 1.05 : splAmp;
                     }
