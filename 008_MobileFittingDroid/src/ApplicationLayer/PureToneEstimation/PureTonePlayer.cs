@@ -30,9 +30,9 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
         private const int NumberOfSamples = 22050;
 
         /// <summary>
-        /// The cancellation token
+        /// The cancellation token source
         /// </summary>
-        private CancellationTokenSource _cancellationToken = new CancellationTokenSource();
+        private CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
 
         /// <summary>
         /// The maximum tone count
@@ -161,7 +161,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
                 Amplitude = splAmp
             };
 
-            if (null != _pureTonePlayerTask && _cancellationToken.IsCancellationRequested)
+            if (null != _pureTonePlayerTask && _cancellationTokenSource.IsCancellationRequested)
             {
                 Task.WaitAny(_pureTonePlayerTask);
             }
@@ -203,9 +203,9 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
         /// <returns>Player Task </returns>
         private Task PlayerTask()
         {
-            _cancellationToken = new CancellationTokenSource();
+            _cancellationTokenSource = new CancellationTokenSource();
 
-            var task = new Task(PlayPureTone, _cancellationToken.Token);
+            var task = new Task(PlayPureTone, _cancellationTokenSource.Token);
             if (!task.IsCompleted) task.Start();
             return task;
         }
@@ -226,7 +226,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
         {
             if (null != _pureTonePlayerTask && false == _pureTonePlayerTask.IsCompleted)
             {
-                _cancellationToken.Cancel();
+                _cancellationTokenSource.Cancel();
             }
 
             Stop();
@@ -248,7 +248,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
 
                 var counter = 0;
 
-                while (counter < _maxToneCount && false == _cancellationToken.IsCancellationRequested)
+                while (counter < _maxToneCount && false == _cancellationTokenSource.IsCancellationRequested)
                 {
                     if (null != _pureToneData)
                     {
@@ -266,7 +266,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
                         else continue;
                     }
 
-                    if (null == _pureToneData && false == _cancellationToken.IsCancellationRequested)
+                    if (null == _pureToneData && false == _cancellationTokenSource.IsCancellationRequested)
                     {
                         if (0 == counter % 2)
                             _audioTrack.Write(toneData, 0, toneData.Length);
