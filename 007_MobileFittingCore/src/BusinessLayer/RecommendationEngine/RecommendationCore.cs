@@ -89,7 +89,7 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
 
         private bool IsInBannedRegion(Audiogram audiogram, HiDataDto hiDataDto)
         {
-            if ((hiDataDto.Category == 1 && hiDataDto.ProductGroupText == "P") || hiDataDto.Category == 2)
+            if ((hiDataDto.Category == (int)HiCategory.Fun && hiDataDto.ProductGroupText == "P") || hiDataDto.Category == (int)HiCategory.Fast)
             {
                 if (audiogram.Frequency500Hz < hiDataDto?.V500Hz.FitRangeMin ||
                     audiogram.Frequency1KHz < hiDataDto?.V1Khz.FitRangeMin ||
