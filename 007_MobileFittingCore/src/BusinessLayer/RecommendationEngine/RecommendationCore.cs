@@ -71,8 +71,7 @@ namespace MobileFitting.Core.BusinessLayer.RecommendationEngine
                 };
                 if (!IsInBannedRegion(audiogram, hiData))
                 {
-                    var hitCount = HitCount(hiData, audiogram);
-                    fingerFit.HitCount = hitCount;
+                    fingerFit.HitCount = HitCount(hiData, audiogram);
                     fingerFitsList.Add(fingerFit);
                 }
             }
