@@ -69,8 +69,7 @@ namespace MobileFitting.Droid.ApplicationLayer.PureToneEstimation
         /// </summary>
         public int GetRawAmplitude()
         {
-            var recorder = _recorder;
-            return recorder?.MaxAmplitude ?? 0;
+            return _recorder?.MaxAmplitude ?? 0;
         }
 
         /// <summary>
