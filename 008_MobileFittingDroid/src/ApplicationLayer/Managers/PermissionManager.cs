@@ -58,11 +58,11 @@ namespace MobileFitting.Droid.ApplicationLayer.Managers
 
             foreach (int grantResult in grantResults)
             {
-                if (0 == grantResult)
+                if ((int)Permission.Granted == grantResult)
                 {
                     permissionGranted = true;
                 }
-                else if (-1 == grantResult)
+                else if ((int)Permission.Denied == grantResult)
                 {
                     permissionGranted = false;
                     break;
