@@ -22,8 +22,8 @@ namespace MobileFitting.Core.BusinessLayer.PureToneEstimation
 				Headphone = headphone
 			};
 			var value = _gainCalculator.Gain(info);
-			if (value > 32767)
-				value = 32767;
+			if (value > short.MaxValue)
+				value = short.MaxValue;
 			return value;
 		}
 	}
