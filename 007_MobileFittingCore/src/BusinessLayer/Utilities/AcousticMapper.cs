@@ -70,9 +70,9 @@ namespace MobileFitting.Core.BusinessLayer.Utilities
             }
         }
 
-        public int SoundBalanceMapper(int program)
+        public int SoundBalanceMapper(int soundBalance)
         {
-            switch (program)
+            switch (soundBalance)
             {
                 case 0:
                     return 8;
