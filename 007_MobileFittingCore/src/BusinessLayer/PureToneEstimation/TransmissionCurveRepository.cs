@@ -85,10 +85,10 @@ namespace MobileFitting.Core.BusinessLayer.PureToneEstimation
 		{
 			if (string.IsNullOrEmpty(headphone))
 				return HeadPhoneOther;
-			string curveValue;
-			_headphoneOffsetDict.TryGetValue(headphone, out curveValue);
-			if(!string.IsNullOrEmpty(curveValue))
-				return curveValue;
+			string offsetValue;
+			_headphoneOffsetDict.TryGetValue(headphone, out offsetValue);
+			if(!string.IsNullOrEmpty(offsetValue))
+				return offsetValue;
 			return HeadPhoneOther;
 		}
 	}
