@@ -378,18 +378,12 @@ namespace BluetoothLE.Core.BusinessLayer.Fb4H
             else if (storedMeanIndex == currentMeanIndex)
             {
                 var windlessValueList = _sharedPreference.GetStringList(WindlessMeanValuesKey) ?? new List<string>();
-                if (null != windlessValueList)
-                {
-                    windlessValueList.AddRange(windlessMeanValuesList);
-                    _sharedPreference.SetStringList(WindlessMeanValuesKey, windlessValueList);
-                }
+                windlessValueList.AddRange(windlessMeanValuesList);
+                _sharedPreference.SetStringList(WindlessMeanValuesKey, windlessValueList);
 
                 var windnoiseValueList = _sharedPreference.GetStringList(WindnoiseMeanValuesKey) ?? new List<string>();
-                if (null != windnoiseValueList)
-                {
-                    windnoiseValueList.AddRange(windnoiseMeanValuesList);
-                    _sharedPreference.SetStringList(WindnoiseMeanValuesKey, windnoiseValueList);
-                }
+                windnoiseValueList.AddRange(windnoiseMeanValuesList);
+                _sharedPreference.SetStringList(WindnoiseMeanValuesKey, windnoiseValueList);
             }
             else if (storedMeanIndex != currentMeanIndex)
             {
