@@ -62,6 +62,10 @@ namespace AndroidHostExample
                     // the sound around the device, as the microphone hears it (amplitude 0..32767)
                     Android.Media.MediaRecorder.SoundLevel = int.Parse(parts[1]);
                     return "";
+                case "deny":
+                    // the device's user: a permission denied for good ("don't ask again"), e.g. android.permission.GET_ACCOUNTS
+                    AndroidHost.DeniedPermissions.Add(parts[1]);
+                    return "";
                 case "item":
                     var list = Find<AdapterView>(parts);
                     var position = Number(parts);

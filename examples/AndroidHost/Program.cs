@@ -10,7 +10,7 @@ namespace AndroidHostExample
 {
     /// <summary>
     /// Starts the app as Android does (MFApplication, then the MainLauncher activity) and then takes the user's
-    /// touches from standard input, one a line: screen, tap ID, touch ID, swipe ID, type ID TEXT, check ID, seek ID N, item ID N, plug [out], noise N, rows TABLE, back, quit.
+    /// touches from standard input, one a line: screen, tap ID, touch ID, swipe ID, type ID TEXT, check ID, seek ID N, item ID N, plug [out], noise N, deny PERMISSION, rows TABLE, back, quit.
     /// </summary>
     public static class Program
     {
@@ -24,7 +24,7 @@ namespace AndroidHostExample
 
             AndroidHost.Start(typeof(MFApplication));
             AndroidHost.Launch();
-            Console.WriteLine("started; commands: screen, tap ID, touch ID, swipe ID, type ID TEXT, check ID, seek ID N, item ID N, plug [out], noise N, rows TABLE, back, quit");
+            Console.WriteLine("started; commands: screen, tap ID, touch ID, swipe ID, type ID TEXT, check ID, seek ID N, item ID N, plug [out], noise N, deny PERMISSION, rows TABLE, back, quit");
 
             string line;
             while ((line = Console.ReadLine()) != null)

@@ -146,13 +146,14 @@ namespace Basic.Droid.UILayer
             string systemPermissionText = Resources.GetString(Resource.String.GetAccountsPermissionAndroidMessage);
             string secondaryButtonTitle = Resources.GetString(Resource.String.Cancel);
 
-            Button[] secondaryButton = new Button[1];
+            Button[] buttons = new Button[2];
 
-            Dialog dialog = CommonAlertDialog.ShowAlert(Activity, primaryButtonTitle, systemPermissionText,
-                                        new string[] { secondaryButtonTitle }, secondaryButton);
-            if (secondaryButton[0] != null)
+            Dialog dialog = CommonAlertDialog.ShowAlert(Activity, string.Empty, systemPermissionText,
+                                        new string[] { primaryButtonTitle, secondaryButtonTitle }, buttons);
+            if (buttons[0] != null)
             {
-                secondaryButton[0].Click += (sender, args) =>
+                buttons[1].Click += (sender, args) => dialog.Dismiss();
+                buttons[0].Click += (sender, args) =>
                 {
                     dialog.Dismiss();
                     //Application settings page intent

@@ -199,10 +199,10 @@ namespace Android.App
             StartActivityForResult(new Intent(this, activityType), requestCode);
         }
 
-        /// <summary>Permissions are granted: the answer comes at once, all Granted.</summary>
+        /// <summary>The answer comes at once: Granted, but Denied for a permission in AndroidHost.DeniedPermissions.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
         {
-            OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Granted).ToArray());
+            OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => AndroidHost.DeniedPermissions.Contains(p) ? Permission.Denied : Permission.Granted).ToArray());
         }
 
         public bool ShouldShowRequestPermissionRationale(string permission) => false;

@@ -33,6 +33,9 @@ namespace Android.App
         private static XElement _manifest;
         private static bool _manifestRead;
 
+        /// <summary>Permissions the user has denied for good ("don't ask again"): not granted, and a request for one is denied.</summary>
+        public static readonly HashSet<string> DeniedPermissions = new HashSet<string>();
+
         /// <summary>Held while UI code runs (RunOnUiThread, Post, host commands), so timer threads and the host take turns.</summary>
         public static readonly object UiLock = new object();
 
@@ -146,7 +149,7 @@ namespace Android.App
 
         /// <summary>
         /// Starts the app as Android does: creates the Application class and runs its OnCreate.
-        /// Forgets any app started before (activities, dialogs, resources, volumes).
+        /// Forgets any app started before (activities, dialogs, resources, volumes, denied permissions).
         /// </summary>
         public static Application Start(Type applicationType)
         {
@@ -156,6 +159,7 @@ namespace Android.App
                 OpenDialogs.Clear();
                 OtherAppIntents.Clear();
                 ShownToasts.Clear();
+                DeniedPermissions.Clear();
                 _resourceType = null;
                 _resources = null;
                 _assets = null;

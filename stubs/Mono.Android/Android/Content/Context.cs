@@ -85,7 +85,8 @@ namespace Android.Content
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
 
-        public virtual Permission CheckSelfPermission(string permission) => Permission.Granted;
+        public virtual Permission CheckSelfPermission(string permission) =>
+            AndroidHost.DeniedPermissions.Contains(permission) ? Permission.Denied : Permission.Granted;
 
         public virtual void StartActivity(Intent intent)
         {

@@ -96,12 +96,7 @@ namespace Basic.Tests.App.Startup
         [Fact]
         public void ARefusedAccessCodeShowsTheNegativeFeedbackAndNeedCodeOpensTheMail()
         {
-            _app.GoTo(EnumInitialStartup.Legitimation);
-            _app.Type(R.txtCode1, "1234");
-            _app.Type(R.txtCode2, "5678");
-            _app.Type(R.txtCode3, "9012");
-
-            _app.Tap(R.btnActionBarRight);
+            SendARefusedAccessCode();
 
             Assert.IsType<LegitimationFeedbackNegativeActivity>(_app.Step);
             Assert.Equal("The access code is not valid.", _app.View<TextView>(R.txtMsg).Text);
@@ -110,6 +105,27 @@ namespace Basic.Tests.App.Startup
             _app.Tap(R.txtNeedCode);
 
             Assert.IsType<LegitimationMailClientActivity>(_app.Step);
+        }
+
+        [Fact]
+        public void NeedCodeWithTheAccountsPermissionDeniedForGoodOffersTheSettingsOrCancels()
+        {
+            SendARefusedAccessCode();
+            AndroidHost.DeniedPermissions.Add(Android.Manifest.Permission.GetAccounts);
+
+            _app.Tap(R.txtNeedCode);
+            var buttons = AndroidHost.Dialogs.Single().FindViewById<LinearLayout>(R.llButtonContainer);
+            Assert.Equal(new[] { "Open settings", "Cancel" }, new[] { 0, 2 }.Select(i => ((Button)buttons.GetChildAt(i)).Text));
+            buttons.GetChildAt(2).PerformClick();
+
+            Assert.Empty(AndroidHost.Dialogs);
+            Assert.Empty(AndroidHost.IntentsForOtherApps);
+
+            _app.Tap(R.txtNeedCode);
+            AndroidHost.Dialogs.Single().FindViewById<LinearLayout>(R.llButtonContainer).GetChildAt(0).PerformClick();
+
+            Assert.Equal(Android.Provider.Settings.ActionApplicationDetailsSettings, AndroidHost.IntentsForOtherApps.Single().Action);
+            Assert.IsType<LegitimationFeedbackNegativeActivity>(_app.Step);
         }
 
         [Fact]
@@ -203,6 +219,16 @@ namespace Basic.Tests.App.Startup
         {
             Configuration.SetCountry("India");
             Configuration.SetSetupState(EnumSetup.CloudOptIn);
+        }
+
+        private void SendARefusedAccessCode()
+        {
+            _app.GoTo(EnumInitialStartup.Legitimation);
+            _app.Type(R.txtCode1, "1234");
+            _app.Type(R.txtCode2, "5678");
+            _app.Type(R.txtCode3, "9012");
+
+            _app.Tap(R.btnActionBarRight);
         }
 
         private void AcceptTerms()
