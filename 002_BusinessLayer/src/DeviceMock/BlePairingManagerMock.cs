@@ -163,6 +163,7 @@ namespace BluetoothLE.Core.DeviceMock
                         return await pairingManagerTask;
                     }
 
+                    _cancellationTokenSource.Cancel();
                     throw new TimeoutException("The operation has timed out.");
                 }
                 _logger.Log(LogTag, "Pairing is already going on");
@@ -203,6 +204,7 @@ namespace BluetoothLE.Core.DeviceMock
 
         private async Task<EnumBlePairingStatus> PairMethod()
         {
+            var cancellationToken = _cancellationToken;
             await SaveFirmwareVersion(_hiList);
             EnumBlePairingStatus pairingStatus = EnumBlePairingStatus.HiValidationFailed;
             if (EnumPlatform.IOS == AppData.ApplicationPlatform) // ios
@@ -217,6 +219,11 @@ namespace BluetoothLE.Core.DeviceMock
             if (EnumBlePairingStatus.HiValidationSuccess != pairingStatus)
             {
                 return pairingStatus;
+            }
+
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return EnumBlePairingStatus.PairingTimeOut;
             }
 
             SaveRfAddress();
@@ -287,6 +294,11 @@ namespace BluetoothLE.Core.DeviceMock
                         return acousticPairingStatus;
                     }
                 }
+            }
+
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return EnumBlePairingStatus.PairingTimeOut;
             }
 
             //RegisterNotifications

@@ -221,6 +221,7 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
                     Task<EnumBlePairingStatus> pairingManagerTask = Task.Factory.StartNew(PairingTask, _cancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Current);
                     if (pairingManagerTask != await Task.WhenAny(pairingManagerTask, Task.Delay(new TimeSpan(0, 0, PairingTimeOut), _cancellationToken)))
                     {
+                        _cancellationTokenSource.Cancel();
                         throw new TimeoutException("The operation has timed out.");
                     }
                     else
@@ -300,6 +301,7 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
 
         private async Task<EnumBlePairingStatus> PairMethod()
         {
+            var cancellationToken = _cancellationToken;
             var status = await ValidateFirmwareVersion(_hiList);
             if (EnumBlePairingStatus.FirmwareValidationSuccess != status)
             {
@@ -320,6 +322,11 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
             if (EnumBlePairingStatus.HiValidationSuccess != hiValidateStatus)
             {
                 return hiValidateStatus;
+            }
+
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return EnumBlePairingStatus.PairingTimeOut;
             }
 
             SaveRfAddress();
@@ -438,6 +445,11 @@ namespace BluetoothLE.Core.BusinessLayer.PairingManager
                     }
                 }
             }            
+
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return EnumBlePairingStatus.PairingTimeOut;
+            }
 
             try
             {
