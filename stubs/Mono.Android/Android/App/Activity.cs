@@ -199,10 +199,10 @@ namespace Android.App
             StartActivityForResult(new Intent(this, activityType), requestCode);
         }
 
-        /// <summary>The answer comes at once: Granted, but Denied for a permission in AndroidHost.DeniedPermissions.</summary>
+        /// <summary>The answer comes at once: no one is asked, so each permission is answered as CheckSelfPermission finds it.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
         {
-            OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => AndroidHost.DeniedPermissions.Contains(p) ? Permission.Denied : Permission.Granted).ToArray());
+            OnRequestPermissionsResult(requestCode, permissions, permissions.Select(CheckSelfPermission).ToArray());
         }
 
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
